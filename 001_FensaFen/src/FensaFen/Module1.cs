@@ -1,0 +1,1302 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Windows.Forms;
+using TalretecVBA;
+using TalretecVBA.Storage;
+using TalretecVBA.Storage.Forms;
+
+namespace FensaFen;
+
+internal partial class Module1
+{
+    /// <summary>
+    /// Puts the iterator back to the empty state by clearing the pointer it holds.
+    /// </summary>
+    internal static unsafe kh* hwi(kh* self)
+    {
+        *(int*)self = 0;
+        return self;
+    }
+
+    internal static unsafe TalretecVBA.ITypeLib* hwj(aec* self)
+    {
+        return (TalretecVBA.ITypeLib*)(*(int*)self);
+    }
+
+    /// <summary>
+    /// True only when the stored pointer is non-zero. Check this before dereferencing what hwj
+    /// returns.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool hwk(aec* self)
+    {
+        int hasValue;
+        if (*(int*)self == 0)
+        {
+            hasValue = 0;
+        }
+        else
+        {
+            hasValue = 1;
+        }
+        return (byte)hasValue != 0;
+    }
+
+    internal static unsafe WControlEventListener* hwo(aed* self)
+    {
+        return (WControlEventListener*)(*(int*)self);
+    }
+
+    internal static unsafe WControlEventListener* hwp(aed* self)
+    {
+        return (WControlEventListener*)(*(int*)self);
+    }
+
+    /// <summary>
+    /// Clears the stored listener pointer, so hwo and hwp return null until it is set again.
+    /// </summary>
+    internal static unsafe aed* hwr(aed* self)
+    {
+        *(int*)self = 0;
+        return self;
+    }
+
+    internal static unsafe IClass* hwt(aee* self)
+    {
+        return (IClass*)(*(int*)self);
+    }
+
+    internal static unsafe IClass* hwu(aee* self)
+    {
+        return (IClass*)(*(int*)self);
+    }
+
+    /// <summary>
+    /// True only when the stored class pointer is non-zero.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool hwv(aee* self)
+    {
+        int hasValue;
+        if (*(int*)self == 0)
+        {
+            hasValue = 0;
+        }
+        else
+        {
+            hasValue = 1;
+        }
+        return (byte)hasValue != 0;
+    }
+
+    internal static unsafe aee* hwx(aee* self)
+    {
+        *(int*)self = 0;
+        return self;
+    }
+
+    /// <summary>
+    /// Looks for _Ch from index _Off and returns its index, or uint.MaxValue when it is not found
+    /// or when _Off is not below the stored size. Example: with "abc" and a search for 'c' from 1,
+    /// the result is 2.
+    /// </summary>
+    internal static unsafe uint hwy(std.kd* self, ushort _Ch, uint _Off)
+    {
+        ushort* buffer = (ushort*)self;
+        int isLarge;
+        // The word at +20 is the capacity. Below 8, the characters sit inline at the start of the
+        // object. From 8 up, the first word points to a heap buffer. The threshold has to agree
+        // with hxg, which resets the capacity to 7.
+        if (8U > (uint)(*(int*)((nint)self + 20)))
+        {
+            isLarge = 0;
+        }
+        else
+        {
+            isLarge = 1;
+        }
+        if ((byte)isLarge != 0)
+        {
+            buffer = (ushort*)(*(int*)self);
+        }
+        uint result = uint.MaxValue;
+        // The word at +16 is the current length in characters, not in bytes.
+        uint size = (uint)(*(int*)((nint)self + 16));
+        if (_Off < size)
+        {
+            uint remaining = size - _Off;
+            // The offset is scaled by 2 because each character is 2 bytes wide.
+            ushort* current = (ushort*)((int)(_Off * 2U) + (nint)buffer);
+            while (0U < remaining)
+            {
+                if (*current == _Ch)
+                {
+                    if (current != null)
+                    {
+                        // The byte distance is halved to give a character index.
+                        result = (uint)(int)((nint)current - (nint)buffer >> 1);
+                    }
+                    break;
+                }
+                current = (ushort*)((nint)current + 2);
+                remaining -= 1U;
+            }
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Same search as hwy, but on a raw buffer of _Hay_size characters. It also returns
+    /// uint.MaxValue when _Start_at is at or past the end.
+    /// </summary>
+    internal static unsafe uint hwz(ushort* _Haystack, uint _Hay_size, uint _Start_at, ushort _Ch)
+    {
+        if (_Start_at < _Hay_size)
+        {
+            uint remaining = _Hay_size - _Start_at;
+            ushort* current = (ushort*)((int)(_Start_at * 2U) + (nint)_Haystack);
+            while (0U < remaining)
+            {
+                if (*current == _Ch)
+                {
+                    if (current != null)
+                    {
+                        return (uint)(int)((nint)current - (nint)_Haystack >> 1);
+                    }
+                    break;
+                }
+                current = (ushort*)((nint)current + 2);
+                remaining -= 1U;
+            }
+        }
+        return uint.MaxValue;
+    }
+
+    /// <summary>
+    /// Returns a pointer to the first of _Count characters that equals *_Ch, or null. A count of
+    /// zero always gives null.
+    /// </summary>
+    internal static unsafe ushort* hxa(ushort* _First, uint _Count, ushort* _Ch)
+    {
+        ushort* current;
+        uint remaining = _Count;
+        for (current = _First; 0U < _Count; _Count = remaining)
+        {
+            if (*current == *_Ch)
+            {
+                return current;
+            }
+            current = (ushort*)((nint)current + 2);
+            remaining -= 1U;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Scans at most _N characters and does not stop at a terminator. It returns a pointer to the
+    /// match or null.
+    /// </summary>
+    internal static unsafe ushort* wmemchr(ushort* _S, ushort _C, uint _N)
+    {
+        while (0U < _N)
+        {
+            if (*_S == _C)
+            {
+                return _S;
+            }
+            _S = (ushort*)((nint)_S + 2);
+            _N -= 1U;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Increments the counter at +4 and returns the new value. Example: 2 becomes 3 and 3 is
+    /// returned.
+    /// </summary>
+    internal static unsafe uint hxb(WControlEventListener* self)
+    {
+        uint count = (uint)(*(int*)((nint)self + 4) + 1);
+        uint result = count;
+        *(int*)((nint)self + 4) = (int)count;
+        return result;
+    }
+
+    /// <summary>
+    /// Copying onto itself is skipped. If the copy fails, the target is set to variant type 10 with
+    /// the failing HRESULT stored at +8, so callers see an error value rather than partial data.
+    /// </summary>
+    internal static unsafe TalretecVBA.VariantUtil.CVariant* ghg(TalretecVBA.VariantUtil.CVariant* self, TalretecVBA.VariantUtil.CVariant* varSrc)
+    {
+        if ((nint)self != (nint)varSrc)
+        {
+            int hr = kuo((tagTVariant*)self, (tagTVariant*)varSrc);
+            if (hr < 0)
+            {
+                *(short*)self = 10;
+                *(int*)((nint)self + 8) = hr;
+            }
+        }
+        return self;
+    }
+
+    internal static unsafe std.pb* hxd(std.pb* self)
+    {
+        return self;
+    }
+
+    /// <summary>
+    /// Resets to an empty inline string with length 0, capacity 7 and a terminating zero in the
+    /// first character. hwy treats a capacity of 7 as inline storage.
+    /// </summary>
+    internal static unsafe void hxg(std.kd* self)
+    {
+        *(int*)((nint)self + 16) = 0;
+        *(int*)((nint)self + 20) = 7;
+        *(short*)self = 0;
+    }
+
+    /// <summary>
+    /// _N counts characters. It is doubled into a byte count for memmove, so overlapping ranges are
+    /// allowed.
+    /// </summary>
+    internal static unsafe ushort* wmemmove(ushort* _S1, ushort* _S2, uint _N)
+    {
+        ushort* result = (ushort*)Module1.memmove(_S1, (void*)_S2, _N << 1);
+        return result;
+    }
+
+    internal static unsafe ushort* hxh(ushort* _First1, ushort* _First2, uint _Count)
+    {
+        ushort* result = (ushort*)Module1.memmove(_First1, (void*)_First2, _Count << 1);
+        return result;
+    }
+
+    internal static uint hxn(uint _Len)
+    {
+        return _Len;
+    }
+
+    /// <summary>
+    /// Returns the number of characters before the zero terminator. An empty string gives 0.
+    /// </summary>
+    internal static unsafe uint hxo(ushort* _First)
+    {
+        ushort* current = _First;
+        if (*(short*)_First != 0)
+        {
+            do
+            {
+                current = (ushort*)((nint)current + 2);
+            }
+            while (*(short*)current != 0);
+        }
+        return (uint)(int)((nint)current - (nint)_First >> 1);
+    }
+
+    /// <summary>
+    /// Hands the string pointer over to the caller and clears the holder, so the holder no longer
+    /// refers to it.
+    /// </summary>
+    internal static unsafe ushort* hxp(TalretecVBA.VariantUtil.Internal.StrHolder* self)
+    {
+        ushort* str = (ushort*)(*(int*)self);
+        *(int*)self = 0;
+        return str;
+    }
+
+    /// <summary>
+    /// Copies the first two words from pData, or zeros them when pData is null. The third word is
+    /// always cleared.
+    /// </summary>
+    internal static unsafe TControlData* hea(TControlData* self, TControlData* pData)
+    {
+        if (pData != null)
+        {
+            *(int*)self = *(int*)pData;
+            *(int*)((nint)self + 4) = *(int*)((nint)pData + 4);
+        }
+        else
+        {
+            *(int*)self = 0;
+            *(int*)((nint)self + 4) = 0;
+        }
+        *(int*)((nint)self + 8) = 0;
+        return self;
+    }
+
+    /// <summary>
+    /// Always runs ivo on the object. Bit 0 of flags decides whether its 12 bytes are also freed.
+    /// The pointer is returned either way and must not be used after a free.
+    /// </summary>
+    internal static unsafe void* hyg(_stControlInfos* self, uint flags)
+    {
+        ivo(self);
+        if ((flags & 1U) != 0U)
+        {
+            Module1.delete(self, 12u);
+        }
+        return self;
+    }
+
+    /// <summary>
+    /// Clears the collection at +208 and the counters at +244 to +264. This includes the
+    /// option/checkbox count at +260 and the toggle count at +264 that hzr depends on.
+    /// </summary>
+    internal static unsafe void hyh(WControls* self)
+    {
+        ibg((std.aff*)((nint)self + 208));
+        *(int*)((nint)self + 260) = 0;
+        *(int*)((nint)self + 264) = 0;
+        *(int*)((nint)self + 244) = 0;
+        *(int*)((nint)self + 248) = 0;
+        *(int*)((nint)self + 252) = 0;
+        *(int*)((nint)self + 256) = 0;
+    }
+
+    /// <summary>
+    /// Bit 4 gives 1 and bit 8 adds 2, so both bits give 3 and no flag or a null pointer gives 0.
+    /// </summary>
+    internal static unsafe int hyn(WControls* self, FormScrollBarFlags* flag)
+    {
+        int scrollBars = 0;
+        if (flag != null)
+        {
+            uint flags = (uint)(*(int*)flag);
+            int horizontal;
+            if ((flags & 4U) == 0U)
+            {
+                horizontal = scrollBars;
+            }
+            else
+            {
+                horizontal = 1;
+            }
+            scrollBars = horizontal;
+            if ((flags & 8U) != 0U)
+            {
+                fmScrollBars fmScrollBars = (fmScrollBars)(scrollBars & 1 | 2);
+                scrollBars = (int)fmScrollBars;
+            }
+        }
+        return scrollBars;
+    }
+
+    /// <summary>
+    /// Same mapping as hyn but reads bits 1 and 2. Example: flags 3 gives 3, flags 2 gives 2.
+    /// </summary>
+    internal static unsafe int hyo(WControls* self, FormScrollBarFlags* flag)
+    {
+        int scrollBars = 0;
+        if (flag != null)
+        {
+            uint flags = (uint)(*(int*)flag);
+            int horizontal;
+            if ((flags & 1U) == 0U)
+            {
+                horizontal = scrollBars;
+            }
+            else
+            {
+                horizontal = 1;
+            }
+            scrollBars = horizontal;
+            if ((flags & 2U) != 0U)
+            {
+                fmScrollBars fmScrollBars = (fmScrollBars)(scrollBars & 1 | 2);
+                scrollBars = (int)fmScrollBars;
+            }
+        }
+        return scrollBars;
+    }
+
+    /// <summary>
+    /// Element count of the pointer array at +16, computed as (end - begin) / 4 because each
+    /// element is a 4-byte pointer.
+    /// </summary>
+    internal static unsafe uint hyp(WControls* self)
+    {
+        return (uint)(*(int*)((nint)self + 16 + 4) - *(int*)((nint)self + 16) >> 2);
+    }
+
+    /// <summary>
+    /// This and the following handlers with the same signature all return the same fixed failing
+    /// HRESULT and never write to result.
+    /// </summary>
+    internal static unsafe int hyx(WControls* self, tagTVariant* @params, tagTVariant* result)
+    {
+        return -2147221059;
+    }
+
+    internal static unsafe int hyy(WControls* self, tagTVariant* @params, tagTVariant* result)
+    {
+        return -2147221059;
+    }
+
+    internal static unsafe int hyz(WControls* self, tagTVariant* @params, tagTVariant* result)
+    {
+        return -2147221059;
+    }
+
+    internal static unsafe int hza(WControls* self, tagTVariant* @params, tagTVariant* result)
+    {
+        return -2147221059;
+    }
+
+    internal static unsafe int hzb(WControls* self, tagTVariant* @params, tagTVariant* result)
+    {
+        return -2147221059;
+    }
+
+    internal static unsafe int hzc(WControls* self, tagTVariant* @params, tagTVariant* result)
+    {
+        return -2147221059;
+    }
+
+    internal static unsafe int hzd(WControls* self, tagTVariant* @params, tagTVariant* result)
+    {
+        return -2147221059;
+    }
+
+    internal static unsafe int hze(WControls* self, tagTVariant* @params, tagTVariant* result)
+    {
+        return -2147221059;
+    }
+
+    internal static unsafe int hzf(WControls* self, tagTVariant* @params, tagTVariant* result)
+    {
+        return -2147221059;
+    }
+
+    internal static unsafe int hzk(WControls* self, tagTVariant* @params, tagTVariant* result)
+    {
+        return -2147221059;
+    }
+
+    internal static unsafe int hzl(WControls* self, tagTVariant* @params, tagTVariant* result)
+    {
+        return -2147221059;
+    }
+
+    internal static unsafe int hzm(WControls* self, tagTVariant* @params, tagTVariant* result)
+    {
+        return -2147221059;
+    }
+
+    /// <summary>
+    /// Adds the control and brings it to the front. Check boxes, option buttons and toggle buttons
+    /// stay there. Any other control is moved just behind the first Frame, MultiPage or ListBox it
+    /// overlaps, so that container still draws above it. Rectangles are compared in the client
+    /// coordinates of the control at +84.
+    /// </summary>
+    internal static unsafe void hzq(WControls* self, clsIDCacheIndex clsID, System.Windows.Forms.Control pSource)
+    {
+        ibk((afg*)((nint)self + 204)).Add(pSource);
+        pSource.BringToFront();
+        switch (clsID)
+        {
+        case clsIDCacheIndex.clsIDAccess_Checkbox:
+        case clsIDCacheIndex.clsIDAccess_OptionButton:
+        case clsIDCacheIndex.clsIDAccess_ToggleButton:
+            break;
+        default:
+        {
+            Rectangle clientRectangle = pSource.ClientRectangle;
+            Rectangle screenRectangle = pSource.RectangleToScreen(clientRectangle);
+            Rectangle sourceRectangle = hjt((acz*)((nint)self + 84)).RectangleToClient(screenRectangle);
+            // The loop bound comes from the collection at +204, while the controls are read from
+            // the control at +84. Both must refer to the same set, or the indexing goes out of
+            // step.
+            int count = ibk((afg*)((nint)self + 204)).Count;
+            for (int index = 0; index < count; index++)
+            {
+                System.Windows.Forms.Control control = hjt((acz*)((nint)self + 84)).Controls[index];
+                Rectangle controlClientRectangle = control.ClientRectangle;
+                Rectangle controlScreenRectangle = control.RectangleToScreen(controlClientRectangle);
+                Rectangle controlRectangle = hjt((acz*)((nint)self + 84)).RectangleToClient(controlScreenRectangle);
+                if (sourceRectangle.IntersectsWith(controlRectangle))
+                {
+                    Type type = control.GetType();
+                    if (type == typeof(Frame) || type == typeof(MultiPage) || type == typeof(ListBox))
+                    {
+                        // In Windows Forms a lower child index is nearer the front, so index + 1
+                        // puts the new control directly behind the container.
+                        ibk((afg*)((nint)self + 204)).SetChildIndex(pSource, index + 1);
+                        break;
+                    }
+                }
+            }
+            break;
+        }
+        }
+    }
+
+    /// <summary>
+    /// Keeps controls grouped by z-order: option buttons and check boxes first, then toggle
+    /// buttons, then everything else. +260 counts the first group plus the toggles, and +264 counts
+    /// the toggles.
+    /// </summary>
+    internal static unsafe void hzr(WControls* self, clsIDCacheIndex clsID, System.Windows.Forms.Control pSource)
+    {
+        afg* controls = (afg*)((nint)self + 204);
+        ibk(controls).Add(pSource);
+        if (clsID != clsIDCacheIndex.clsIDAccess_Checkbox && clsID != clsIDCacheIndex.clsIDAccess_OptionButton)
+        {
+            if (clsID == clsIDCacheIndex.clsIDAccess_ToggleButton)
+            {
+                // The first toggle goes to the front. Later toggles go to position toggleCount,
+                // behind the earlier ones. Each toggle also raises +260, so other controls are
+                // placed after it.
+                int toggleCount = *(int*)((nint)self + 264);
+                if (toggleCount == 0)
+                {
+                    pSource.BringToFront();
+                    *(int*)((nint)self + 264) = *(int*)((nint)self + 264) + 1;
+                }
+                else
+                {
+                    int childIndex = toggleCount;
+                    *(int*)((nint)self + 264) = toggleCount + 1;
+                    ibk(controls).SetChildIndex(pSource, childIndex);
+                }
+                *(int*)((nint)self + 260) = *(int*)((nint)self + 260) + 1;
+            }
+            else
+            {
+                // Example: with 2 option buttons added and then 1 toggle, +260 is 3 and +264 is 1.
+                // A text box then goes to index 4.
+                ibk(controls).SetChildIndex(pSource, *(int*)((nint)self + 264) + *(int*)((nint)self + 260));
+            }
+        }
+        else
+        {
+            // The first option button or check box goes to the front, and later ones are placed
+            // after the earlier ones in the order they were added.
+            int optionCount = *(int*)((nint)self + 260);
+            if (optionCount == 0)
+            {
+                pSource.BringToFront();
+                *(int*)((nint)self + 260) = *(int*)((nint)self + 260) + 1;
+            }
+            else
+            {
+                int childIndex = optionCount;
+                *(int*)((nint)self + 260) = optionCount + 1;
+                ibk(controls).SetChildIndex(pSource, childIndex);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Orders two iterators by comparing their addresses as unsigned values.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool hzv(std.aex* self, std.aex* _Right)
+    {
+        return (byte)(((uint)(*(int*)self) < (uint)(*(int*)_Right)) ? 1 : 0) != 0;
+    }
+
+    internal static unsafe IClass** hzx(std.aey* self)
+    {
+        return (IClass**)(*(int*)self);
+    }
+
+    internal static unsafe std.aey* hzy(std.aey* self)
+    {
+        *(int*)self = 0;
+        return self;
+    }
+
+    internal static unsafe std.aej* hzz(std.aej* self, std.aet* _First_arg, std.aet* _Last_arg)
+    {
+        *(int*)self = (int)_First_arg;
+        *(int*)((nint)self + 4) = (int)_Last_arg;
+        return self;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool iaa(std.aem* self, std.aem* _Right)
+    {
+        return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0) == 0 ? 1 : 0) != 0;
+    }
+
+    internal static unsafe std.aez* iab(std.aez* self)
+    {
+        ifv((std.agt*)self);
+        return self;
+    }
+
+    internal static unsafe std.aet* iac(std.aez* self)
+    {
+        // The element stored in a node starts 16 bytes past the node address.
+        return (std.aet*)(*(int*)self + 16);
+    }
+
+    internal static unsafe std.aez* iae(std.afa* self, std.aez* target)
+    {
+        *(int*)target = *(int*)self;
+        return target;
+    }
+
+    internal static unsafe std.aei* iai(std.aei* self, std.aer* _First_arg, std.aer* _Last_arg)
+    {
+        *(int*)self = (int)_First_arg;
+        *(int*)((nint)self + 4) = (int)_Last_arg;
+        return self;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool iaj(std.aen* self, std.aen* _Right)
+    {
+        return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0) == 0 ? 1 : 0) != 0;
+    }
+
+    internal static unsafe std.aer* iak(std.afb* self)
+    {
+        return (std.aer*)(*(int*)self + 16);
+    }
+
+    internal static unsafe std.afb* iam(std.afc* self, std.afb* target)
+    {
+        *(int*)target = *(int*)self;
+        return target;
+    }
+
+    /// <summary>
+    /// Reads the Page object from the GC handle stored in the first word. The handle must have been
+    /// allocated first.
+    /// </summary>
+    [SecuritySafeCritical]
+    internal static unsafe Page iap(afd* self)
+    {
+        nint value = new IntPtr(*(int*)self);
+        GCHandle gCHandle = (GCHandle)(IntPtr)value;
+        return (Page)gCHandle.Target;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool iaq(std.ael* self, std.ael* _Right)
+    {
+        return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0) == 0 ? 1 : 0) != 0;
+    }
+
+    internal static unsafe _stControlInfos** iat(std.aek* self)
+    {
+        return (_stControlInfos**)(*(int*)self);
+    }
+
+    internal static unsafe std.aek* iau(std.aek* self)
+    {
+        *(int*)self = 0;
+        return self;
+    }
+
+    /// <summary>
+    /// Checks the index against the count (end - begin) / 4 and calls idz when it is out of range.
+    /// Example: begin 0x1000 and end 0x100C hold 3 elements, so position 3 fails.
+    /// </summary>
+    internal static unsafe _stControlInfos** iav(std.afe* self, uint _Pos)
+    {
+        int first = *(int*)self;
+        if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
+        {
+            Module1.idz();
+        }
+        return (_stControlInfos**)((int)(_Pos * 4U) + first);
+    }
+
+    internal static unsafe uint iaw(std.afe* self)
+    {
+        return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
+    }
+
+    internal static unsafe std.aek* iax(std.afe* self, std.aek* target)
+    {
+        *(int*)target = *(int*)((nint)self + 4);
+        return target;
+    }
+
+    internal static unsafe std.aek* iay(std.afe* self, std.aek* target)
+    {
+        *(int*)target = *(int*)self;
+        return target;
+    }
+
+    /// <summary>
+    /// Empties the array by moving end back to begin. Capacity is kept.
+    /// </summary>
+    internal static unsafe void iaz(std.afe* self)
+    {
+        *(int*)((nint)self + 4) = *(int*)self;
+    }
+
+    internal static unsafe void ibb(std.afe* self, _stControlInfos** _Val)
+    {
+        ibc(self, _Val);
+    }
+
+    internal static unsafe void ibe(std.afe* self)
+    {
+        iea(self);
+    }
+
+    internal static unsafe std.afe* ibf(std.afe* self)
+    {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
+    }
+
+    /// <summary>
+    /// Zeroes both words first, then stores the head node from iji in the first word.
+    /// </summary>
+    internal static unsafe std.aev* ibj(std.aev* self)
+    {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)self = (int)iji((std.agh*)self);
+        return self;
+    }
+
+    /// <summary>
+    /// Returns the target of the GC handle stored in the first word. ibo must have allocated the
+    /// handle, and ibn must not have freed it yet.
+    /// </summary>
+    [SecuritySafeCritical]
+    internal static unsafe System.Windows.Forms.Control.ControlCollection ibk(afg* self)
+    {
+        nint value = new IntPtr(*(int*)self);
+        GCHandle gCHandle = (GCHandle)(IntPtr)value;
+        return (System.Windows.Forms.Control.ControlCollection)gCHandle.Target;
+    }
+
+    [SecuritySafeCritical]
+    internal static unsafe System.Windows.Forms.Control.ControlCollection ibl(afg* self)
+    {
+        nint value = new IntPtr(*(int*)self);
+        GCHandle gCHandle = (GCHandle)(IntPtr)value;
+        return (System.Windows.Forms.Control.ControlCollection)gCHandle.Target;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe afg* ibm(afg* self, System.Windows.Forms.Control.ControlCollection t)
+    {
+        nint value = new IntPtr(*(int*)self);
+        GCHandle gCHandle = (GCHandle)(IntPtr)value;
+        gCHandle.Target = t;
+        return self;
+    }
+
+    /// <summary>
+    /// Frees the handle and zeroes the stored word, so the GCHandle is not freed twice here.
+    /// </summary>
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static unsafe void ibn(afg* self)
+    {
+        nint value = new IntPtr(*(int*)self);
+        GCHandle gCHandle = (GCHandle)(IntPtr)value;
+        gCHandle.Free();
+        *(int*)self = 0;
+    }
+
+    /// <summary>
+    /// Allocates a handle with no target. ibm sets the target later.
+    /// </summary>
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal static unsafe afg* ibo(afg* self)
+    {
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
+        *(int*)self = (int)intPtr.ToPointer();
+        return self;
+    }
+
+    internal static unsafe uint ibp(std.aew* self)
+    {
+        return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
+    }
+
+    internal static unsafe std.aey* ibq(std.aew* self, std.aey* target)
+    {
+        *(int*)target = *(int*)((nint)self + 4);
+        return target;
+    }
+
+    internal static unsafe std.aey* ibr(std.aew* self, std.aey* target)
+    {
+        *(int*)target = *(int*)self;
+        return target;
+    }
+
+    internal static unsafe void ibs(std.aew* self, IClass** _Val)
+    {
+        ibt(self, _Val);
+    }
+
+    internal static unsafe void ibv(std.aew* self)
+    {
+        ieo(self);
+    }
+
+    internal static unsafe std.aew* ibw(std.aew* self)
+    {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
+    }
+
+    /// <summary>
+    /// Same bounds check as iav. An out-of-range position calls ier before the element address is
+    /// formed.
+    /// </summary>
+    internal static unsafe PageProps** ibx(std.afh* self, uint _Pos)
+    {
+        int first = *(int*)self;
+        if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
+        {
+            ier();
+        }
+        return (PageProps**)((int)(_Pos * 4U) + first);
+    }
+
+    internal static unsafe OleSiteConcreteControl** iby(std.afi* self, uint _Pos)
+    {
+        int first = *(int*)self;
+        if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
+        {
+            ieu();
+        }
+        return (OleSiteConcreteControl**)((int)(_Pos * 4U) + first);
+    }
+
+    internal static unsafe TabStripTabFlag** ibz(std.afj* self, uint _Pos)
+    {
+        int first = *(int*)self;
+        if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
+        {
+            iex();
+        }
+        return (TabStripTabFlag**)((int)(_Pos * 4U) + first);
+    }
+
+    internal static unsafe ArrayString** ica(std.afk* self, uint _Pos)
+    {
+        int first = *(int*)self;
+        if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
+        {
+            ifa();
+        }
+        return (ArrayString**)((int)(_Pos * 4U) + first);
+    }
+
+    internal static unsafe int* icb(std.afl* self, uint _Pos)
+    {
+        int first = *(int*)self;
+        if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
+        {
+            ifd();
+        }
+        return (int*)((int)(_Pos * 4U) + first);
+    }
+
+    internal static unsafe uint icc(std.afm* self)
+    {
+        return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
+    }
+
+    internal static unsafe VBAFormCtrl** icd(std.afn* self)
+    {
+        return (VBAFormCtrl**)(*(int*)self);
+    }
+
+    internal static unsafe VBAFormCtrl** ice(std.afn* self, uint _Pos)
+    {
+        int first = *(int*)self;
+        if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
+        {
+            ifj();
+        }
+        return (VBAFormCtrl**)((int)(_Pos * 4U) + first);
+    }
+
+    internal static unsafe uint icf(std.afn* self)
+    {
+        return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
+    }
+
+    internal static unsafe std.aer* icg(std.aer* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe std.aet* ich(std.aet* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe void ici(std.aex* self, std.aex* _Right)
+    {
+    }
+
+    internal static unsafe IClass** icj(std.aex* self)
+    {
+        return (IClass**)(*(int*)self);
+    }
+
+    internal static unsafe std.aex* ick(std.aex* self)
+    {
+        *(int*)self = 0;
+        return self;
+    }
+
+    /// <summary>
+    /// Advances by one pointer-sized element, which is 4 bytes.
+    /// </summary>
+    internal static unsafe std.aey* hzw(std.aey* self)
+    {
+        *(int*)self += 4;
+        return self;
+    }
+
+    internal static unsafe std.aey* hzy(std.aey* self, IClass** _Parg, std._Container_base0* _Pvector)
+    {
+        *(int*)self = (int)_Parg;
+        return self;
+    }
+
+    internal static unsafe IClass*** icl(std.afq* self)
+    {
+        return (IClass***)((nint)self + 4);
+    }
+
+    internal static unsafe IClass*** kyt(std.afq* self)
+    {
+        return (IClass***)((nint)self + 4);
+    }
+
+    internal static unsafe IClass*** icm(std.afq* self)
+    {
+        return (IClass***)self;
+    }
+
+    internal static unsafe IClass*** kyu(std.afq* self)
+    {
+        return (IClass***)self;
+    }
+
+    internal static unsafe std.afr* icn(std.afq* self)
+    {
+        return (std.afr*)self;
+    }
+
+    internal static unsafe std.afs* ico(std.afq* self)
+    {
+        return (std.afs*)self;
+    }
+
+    internal static unsafe std.afq* icp(std.afq* self)
+    {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool icq(std.aem* self, std.aem* _Right)
+    {
+        return (byte)((*(int*)self == *(int*)_Right) ? 1 : 0) != 0;
+    }
+
+    internal static unsafe std.aem* icr(std.aem* self)
+    {
+        ifv((std.agt*)self);
+        return self;
+    }
+
+    internal static unsafe std.aet* ics(std.aez* self)
+    {
+        return (std.aet*)(*(int*)self + 16);
+    }
+
+    internal static unsafe std.aez* ict(std.aez* self, std.aft* _Pnode, std.afu* _Plist)
+    {
+        *(int*)self = (int)_Pnode;
+        return self;
+    }
+
+    internal static unsafe std.aft** icu(std.afu* self)
+    {
+        return (std.aft**)(*(int*)self);
+    }
+
+    internal static unsafe std.afu* icv(std.afv* self)
+    {
+        return (std.afu*)self;
+    }
+
+    internal static unsafe std.rx* icw(std.afv* self)
+    {
+        return (std.rx*)self;
+    }
+
+    internal static unsafe void icx(std.afv* self)
+    {
+        ilv((std.ahh*)self, *(int*)self);
+    }
+
+    internal static unsafe int* icy(std.afa* self, std.aft* _Pnode)
+    {
+        return (int*)((nint)_Pnode + 16);
+    }
+
+    internal static unsafe std.aez* ida(std.afa* self, std.aez* target, int* _Keyval)
+    {
+        *(int*)target = (int)ilm(self, _Keyval);
+        return target;
+    }
+
+    internal static unsafe std.afa* idc(std.afa* self, std.rx* _Parg)
+    {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)self = (int)iiy((std.afv*)self);
+        return self;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool idd(std.aen* self, std.aen* _Right)
+    {
+        return (byte)((*(int*)self == *(int*)_Right) ? 1 : 0) != 0;
+    }
+
+    internal static unsafe std.aer* ide(std.afb* self)
+    {
+        return (std.aer*)(*(int*)self + 16);
+    }
+
+    internal static unsafe std.afb* idf(std.afb* self, std.afw* _Pnode, std.afx* _Plist)
+    {
+        *(int*)self = (int)_Pnode;
+        return self;
+    }
+
+    internal static unsafe std.afx* idg(std.afy* self)
+    {
+        return (std.afx*)self;
+    }
+
+    internal static unsafe std.afz* idh(std.afy* self)
+    {
+        return (std.afz*)self;
+    }
+
+    internal static unsafe void idi(std.afy* self)
+    {
+        ily((std.ahj*)self, *(int*)self);
+    }
+
+    internal static unsafe std.kd* idj(std.afc* self, std.afw* _Pnode)
+    {
+        return (std.kd*)((nint)_Pnode + 16);
+    }
+
+    internal static unsafe std.afb* idl(std.afc* self, std.afb* target, std.kd* _Keyval)
+    {
+        *(int*)target = (int)ilo(self, _Keyval);
+        return target;
+    }
+
+    internal static unsafe std.afc* idn(std.afc* self, std.afz* _Parg)
+    {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)self = (int)ije((std.afy*)self);
+        return self;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool ido(std.ael* self, std.ael* _Right)
+    {
+        return (byte)((*(int*)self == *(int*)_Right) ? 1 : 0) != 0;
+    }
+
+    internal static unsafe _stControlInfos** idp(std.ael* self)
+    {
+        return (_stControlInfos**)(*(int*)self);
+    }
+
+    internal static unsafe std.ael* idq(std.ael* self)
+    {
+        *(int*)self = 0;
+        return self;
+    }
+
+    /// <summary>
+    /// Moves by _Off elements. A negative value moves backwards.
+    /// </summary>
+    internal static unsafe std.aek* idr(std.aek* self, int _Off)
+    {
+        *(int*)self += _Off * 4;
+        return self;
+    }
+
+    internal static unsafe std.aek* ias(std.aek* self)
+    {
+        *(int*)self += 4;
+        return self;
+    }
+
+    internal static unsafe std.aek* iau(std.aek* self, _stControlInfos** _Parg, std._Container_base0* _Pvector)
+    {
+        *(int*)self = (int)_Parg;
+        return self;
+    }
+
+    internal static unsafe _stControlInfos*** ids(std.aga* self)
+    {
+        return (_stControlInfos***)((nint)self + 4);
+    }
+
+    internal static unsafe _stControlInfos*** kzb(std.aga* self)
+    {
+        return (_stControlInfos***)((nint)self + 4);
+    }
+
+    internal static unsafe _stControlInfos*** idt(std.aga* self)
+    {
+        return (_stControlInfos***)self;
+    }
+
+    internal static unsafe _stControlInfos*** kzc(std.aga* self)
+    {
+        return (_stControlInfos***)self;
+    }
+
+    internal static unsafe std.agb* idu(std.aga* self)
+    {
+        return (std.agb*)self;
+    }
+
+    internal static unsafe std.agc* idv(std.aga* self)
+    {
+        return (std.agc*)self;
+    }
+
+    internal static unsafe void idw(std.aga* self)
+    {
+    }
+
+    internal static unsafe std.aga* idx(std.aga* self)
+    {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
+    }
+
+    internal static unsafe void idy(std.afe* self, _stControlInfos** first, _stControlInfos** last)
+    {
+    }
+
+    internal static unsafe void ieb(std.afe* self, _stControlInfos** _First, _stControlInfos** _Last)
+    {
+    }
+
+    /// <summary>
+    /// True while end has not reached the end of capacity, which means one more element fits
+    /// without growing.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool iec(std.afe* self)
+    {
+        int hasRoom;
+        if (*(int*)((nint)self + 8) == *(int*)((nint)self + 4))
+        {
+            hasRoom = 0;
+        }
+        else
+        {
+            hasRoom = 1;
+        }
+        return (byte)hasRoom != 0;
+    }
+
+    internal static unsafe std.age* ied(std.agd* self)
+    {
+        return (std.age*)(*(int*)self + 16);
+    }
+
+    internal static unsafe std.agg** iee(std.agf* self)
+    {
+        return (std.agg**)(*(int*)self + 8);
+    }
+
+    internal static unsafe std.agg** ief(std.agf* self)
+    {
+        return (std.agg**)(*(int*)self);
+    }
+
+    internal static unsafe std.agg** ieg(std.agf* self)
+    {
+        return (std.agg**)(*(int*)self + 4);
+    }
+
+    internal static unsafe std.agf* ieh(std.agh* self)
+    {
+        return (std.agf*)self;
+    }
+
+    internal static unsafe void iei(std.agh* self)
+    {
+        ilu((std.agz*)self, *(int*)self);
+    }
+
+    internal static unsafe std.aff* iel(std.aff* self, std.afz* _Parg)
+    {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)self = (int)iji((std.agh*)self);
+        return self;
+    }
+
+    /// <summary>
+    /// Orders keys by iuv. Only a negative result counts as less than.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool iem(std.afz* self, std.kd* _Left, std.kd* _Right)
+    {
+        return (byte)((iuv(_Left, _Right) < 0) ? 1 : 0) != 0;
+    }
+
+    internal static unsafe void ien(std.aew* self, IClass** first, IClass** last)
+    {
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool iep(std.aew* self)
+    {
+        int hasRoom;
+        if (*(int*)((nint)self + 8) == *(int*)((nint)self + 4))
+        {
+            hasRoom = 0;
+        }
+        else
+        {
+            hasRoom = 1;
+        }
+        return (byte)hasRoom != 0;
+    }
+
+    internal static unsafe PageProps*** ieq(std.agi* self)
+    {
+        return (PageProps***)self;
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using System.Windows;
+
+namespace FensaFen
+{
+	public class WScrollEvent : WUIControlEvent
+	{
+		private ScrollEventType m_ScrollEventType;
+
+		public unsafe WScrollEvent(ITalretecVBADispatch* pDispatch, WControl* pControl) : base(pDispatch, pControl)
+		{
+		}
+
+		private void ReleaseResources()
+		{
+		}
+
+		public override void initializeEvents(object pObject)
+		{
+			// Only container controls get the scroll handler; every object still gets the base
+			// event wiring.
+			if (pObject is ContainerControl containerControl)
+			{
+				containerControl.Scroll += OnEvent_Scroll;
+			}
+			base.initializeEvents(pObject);
+		}
+
+		public override void OnEvent_Change(object sender, EventArgs e)
+		{
+			// Change notifications are dropped while the last scroll type is a thumb drag or thumb
+			// positioning; every other scroll type passes through to the base handler.
+			switch (m_ScrollEventType)
+			{
+			case ScrollEventType.ThumbPosition:
+			case ScrollEventType.ThumbTrack:
+				break;
+			default:
+				base.OnEvent_Change(sender, e);
+				break;
+			}
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		{
+			if (A_0)
+			{
+				// The finally makes sure the base disposal still runs even if ReleaseResources
+				// throws.
+				try
+				{
+					ReleaseResources();
+				}
+				finally
+				{
+					base.Dispose(A_0: true);
+				}
+			}
+			else
+			{
+				base.Dispose(A_0: false);
+			}
+		}
+	}
+}

@@ -1,0 +1,90 @@
+using System; //EventArgs
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+using System.Runtime.ExceptionServices;
+using System.Security.Permissions;
+namespace FensaFen
+{
+    /// <summary>
+    /// Declarative demand: code using this class must run with full trust.
+    /// </summary>
+    [PermissionSetAttribute(SecurityAction.Demand, Name = "FullTrust")]
+    public class WTransparentKeyEvents : WTransparentEventsBase
+    {
+
+        KeyEventHandler KeyDown;
+        KeyEventHandler KeyUp;
+        KeyPressEventHandler KeyPress;
+        public WTransparentKeyEvents(Control pPanent, WUIControlEvent pEvent) : base(pPanent)
+        {
+            try
+            {
+                KeyDown = new KeyEventHandler(pEvent.OnEvent_KeyDown);
+                KeyUp = new KeyEventHandler(pEvent.OnEvent_KeyUp);
+                KeyPress = new KeyPressEventHandler(pEvent.OnEvent_KeyPress);
+            }
+            catch
+            {
+                Dispose(true);
+                throw;
+            }
+        }
+        [HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                try
+                {
+
+                }
+                finally
+                {
+                    base.Dispose(true);
+                }
+            }
+            else
+            {
+                base.Dispose(false);
+            }
+        }
+        public override void AddControl(Control pControl)
+        {
+            pControl.KeyDown += new KeyEventHandler(OnEvent_KeyDown);
+            pControl.KeyUp += new KeyEventHandler(OnEvent_KeyUp);
+            pControl.KeyPress += new KeyPressEventHandler(OnEvent_KeyPress);
+            pControl.PreviewKeyDown += new PreviewKeyDownEventHandler(OnEvent_PreviewKeyDown);
+        }
+
+        public void OnEvent_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            Control pPanent = m_pParent;
+            if (pPanent == null) { return; }
+            KeyPress(pPanent, e);
+        }
+        public void OnEvent_KeyUp(object sender, KeyEventArgs e)
+        {
+            Control pPanent = m_pParent;
+            if (pPanent == null) { return; }
+            KeyUp(pPanent, e);
+        }
+        public void OnEvent_KeyDown(object sender, KeyEventArgs e)
+        {
+            Control pPanent = m_pParent;
+            if (pPanent == null) { return; }
+            KeyDown(pPanent, e);
+        }
+
+        public void OnEvent_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+            // Marking Enter as an input key stops it from being processed as a dialog key. The
+            // child then raises KeyDown for Enter, which is forwarded like any other key.
+            if (e.KeyCode == Keys.Return)
+            {
+                e.IsInputKey = true;
+            }
+        }
+
+    }
+
+}
