@@ -1,5 +1,7 @@
 using System;
 
+namespace FensaFen;
+
 internal partial class Module1
 {
     internal unsafe static int ixo(WReturnValue* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)

@@ -8,6 +8,8 @@ using TalretecVBA;
 using TalretecVBA.Storage.Forms;
 using TalretecVBA.VariantUtil;
 
+namespace FensaFen;
+
 internal partial class Module1
 {
 	/// <summary>

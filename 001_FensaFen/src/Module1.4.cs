@@ -6,6 +6,8 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Threading;
 
+namespace FensaFen;
+
 internal partial class Module1
 {
 	/// <summary>

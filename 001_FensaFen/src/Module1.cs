@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 
+namespace FensaFen;
+
 internal partial class Module1
 {
     internal static unsafe void ins(std.afe* self, _stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std.bi __unnamed003) => ipj(_First, _Last, _Dest, ((std.agc*)(self)));
@@ -417,7 +419,7 @@ internal partial class Module1
 
     internal static unsafe std.aem* irh(std.aem* self)
     {
-        irs(((std.agt*)(self)));
+        ifv(((std.agt*)(self)));
         return self;
     }
 
@@ -429,14 +431,14 @@ internal partial class Module1
 
     internal static unsafe void iri(std.afv* self, std.aft* _Pnode)
     {
-        ilv(((std.ahh*)(self)), _Pnode);
+        ilu(((std.agz*)(self)), (std.agg*)_Pnode);
     }
 
     internal static unsafe uint irl(std.afa* self) => *((uint*)((byte*)self + 4));
 
     internal static unsafe std.aen* irm(std.aen* self)
     {
-        irt(((std.ahi*)(self)));
+        ifv(((std.agt*)(self)));
         return self;
     }
 
@@ -448,7 +450,7 @@ internal partial class Module1
 
     internal static unsafe void irn(std.afy* self, std.afw* _Pnode)
     {
-        ily(((std.ahj*)(self)), _Pnode);
+        ilu(((std.agz*)(self)), (std.agg*)_Pnode);
     }
 
     internal static unsafe uint irq(std.afc* self) => *((uint*)((byte*)self + 4));
@@ -517,7 +519,7 @@ internal partial class Module1
 
     internal static unsafe std.aez* iso(std.aez* self)
     {
-        irs(((std.agt*)(self)));
+        ifv(((std.agt*)(self)));
         return self;
     }
 
@@ -528,7 +530,7 @@ internal partial class Module1
 
     internal static unsafe std.afb* isq(std.afb* self)
     {
-        irt(((std.ahi*)(self)));
+        ifv(((std.agt*)(self)));
         return self;
     }
 
@@ -540,7 +542,7 @@ internal partial class Module1
 
     internal static unsafe std.aeo* iss(std.aeo* self)
     {
-        isz(((std.ahr*)(self)));
+        ifv(((std.agt*)(self)));
         return self;
     }
 
@@ -595,7 +597,7 @@ internal partial class Module1
 
     internal static unsafe std.agd* itp(std.agd* self)
     {
-        isz(((std.ahr*)(self)));
+        ifv(((std.agt*)(self)));
         return self;
     }
 

@@ -38,9 +38,11 @@ namespace Talretec.OAuth
             }
         }
 
-        // OAuth endpoint information
-        private const string authorizationEndpoint = "https://oauth.yandex.com/authorize";
-		private const string tokenEndpoint = "https://oauth.yandex.com/token";
+        // OAuth endpoint information; the environment variable TALRETEC_YANDEX_OAUTH names another
+        // server to use in place of https://oauth.yandex.com.
+        private static readonly string server = Environment.GetEnvironmentVariable("TALRETEC_YANDEX_OAUTH") ?? "https://oauth.yandex.com";
+        private static readonly string authorizationEndpoint = server + "/authorize";
+		private static readonly string tokenEndpoint = server + "/token";
 
 		string state= null;
         string code_verifier = null;

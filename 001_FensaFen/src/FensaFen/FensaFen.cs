@@ -289,7 +289,7 @@ internal class ListViewDataSource : ListViewDataSourceBase
 				uint num5 = num2;
 				do
 				{
-					Module1.ktl(*(int*)((nint)m_pColumns + 12) + num4);
+					Module1.ktl((TalretecVBA.tagTVariant*)(*(int*)((nint)m_pColumns + 12) + num4));
 					num4 += 16;
 					num5--;
 				}

@@ -836,12 +836,12 @@ internal partial class Module1
 
     internal static unsafe void ibs(std.aew* self, IClass** _Val)
     {
-        ibt(self, _Val);
+        ibc((std.afe*)self, (_stControlInfos**)_Val);
     }
 
     internal static unsafe void ibv(std.aew* self)
     {
-        ieo(self);
+        iea((std.afe*)self);
     }
 
     internal static unsafe std.aew* ibw(std.aew* self)
@@ -861,7 +861,7 @@ internal partial class Module1
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
         {
-            ier();
+            idz();
         }
         return (PageProps**)((int)(_Pos * 4U) + first);
     }
@@ -871,7 +871,7 @@ internal partial class Module1
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
         {
-            ieu();
+            idz();
         }
         return (OleSiteConcreteControl**)((int)(_Pos * 4U) + first);
     }
@@ -881,7 +881,7 @@ internal partial class Module1
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
         {
-            iex();
+            idz();
         }
         return (TabStripTabFlag**)((int)(_Pos * 4U) + first);
     }
@@ -891,7 +891,7 @@ internal partial class Module1
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
         {
-            ifa();
+            idz();
         }
         return (ArrayString**)((int)(_Pos * 4U) + first);
     }
@@ -901,7 +901,7 @@ internal partial class Module1
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
         {
-            ifd();
+            idz();
         }
         return (int*)((int)(_Pos * 4U) + first);
     }
@@ -921,7 +921,7 @@ internal partial class Module1
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
         {
-            ifj();
+            idz();
         }
         return (VBAFormCtrl**)((int)(_Pos * 4U) + first);
     }
@@ -1049,7 +1049,7 @@ internal partial class Module1
 
     internal static unsafe void icx(std.afv* self)
     {
-        ilv((std.ahh*)self, *(int*)self);
+        ilu((std.agz*)self, (std.agg*)(*(int*)self));
     }
 
     internal static unsafe int* icy(std.afa* self, std.aft* _Pnode)
@@ -1067,7 +1067,7 @@ internal partial class Module1
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
-        *(int*)self = (int)iiy((std.afv*)self);
+        *(int*)self = (int)iji((std.agh*)self);
         return self;
     }
 
@@ -1100,7 +1100,7 @@ internal partial class Module1
 
     internal static unsafe void idi(std.afy* self)
     {
-        ily((std.ahj*)self, *(int*)self);
+        ilu((std.agz*)self, (std.agg*)(*(int*)self));
     }
 
     internal static unsafe std.kd* idj(std.afc* self, std.afw* _Pnode)
@@ -1110,7 +1110,7 @@ internal partial class Module1
 
     internal static unsafe std.afb* idl(std.afc* self, std.afb* target, std.kd* _Keyval)
     {
-        *(int*)target = (int)ilo(self, _Keyval);
+        *(int*)target = (int)irf((std.aff*)self, _Keyval);
         return target;
     }
 
@@ -1118,7 +1118,7 @@ internal partial class Module1
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
-        *(int*)self = (int)ije((std.afy*)self);
+        *(int*)self = (int)iji((std.agh*)self);
         return self;
     }
 
@@ -1256,7 +1256,7 @@ internal partial class Module1
 
     internal static unsafe void iei(std.agh* self)
     {
-        ilu((std.agz*)self, *(int*)self);
+        ilu((std.agz*)self, (std.agg*)(*(int*)self));
     }
 
     internal static unsafe std.aff* iel(std.aff* self, std.afz* _Parg)

@@ -1,0 +1,4 @@
+// PLACEHOLDER: to be written
+namespace FensaFen;
+
+public interface ITransparentEvents {}

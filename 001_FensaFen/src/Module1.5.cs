@@ -1,0 +1,741 @@
+using System;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Threading;
+using System.Windows.Forms;
+using TalretecVBA;
+using TalretecVBA.Storage.Forms;
+using TalretecVBA.VariantUtil;
+
+namespace FensaFen;
+
+/// <summary>
+/// The module's members that the C++ runtime, the C++ library and the engine supplied: the
+/// runtime's start-up and exit lists, the std helpers on the 32-bit layouts, the engine calls
+/// (forwarded to the engine) and the shared control handlers.
+/// </summary>
+internal partial class Module1
+{
+    internal static int csu;
+    internal static unsafe void* ctm;
+    internal static int ctn;
+    internal static unsafe delegate*<void>* ctk;
+    internal static unsafe delegate*<void>* cto;
+    internal static uint ctl;
+    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+    internal static unsafe delegate*<void>* __onexitend_app_domain;
+    internal static uint __exit_list_size_app_domain;
+
+    /// <summary>
+    /// The module's start-up, as the C++ module's initializer runs it: language support on a
+    /// block that lives for the call.
+    /// </summary>
+    [ModuleInitializer]
+    internal static unsafe void ModuleInitializer()
+    {
+        f.LanguageSupport languageSupport;
+        AllocateHandle((ajm*)&languageSupport);
+        InitializeLanguageSupport(&languageSupport);
+        DestroyLanguageSupport(&languageSupport);
+    }
+
+    /// <summary>
+    /// Starts language support: the module's and the application domain's exit lists.
+    /// </summary>
+    [SecurityCritical]
+    internal static unsafe void ksh(f.LanguageSupport* a)
+    {
+        _initatexit_m();
+        _initatexit_app_domain();
+    }
+
+    [SecurityCritical]
+    internal static unsafe void ksm(f.LanguageSupport* a, Exception problem)
+    {
+        Interlocked.Decrement(ref csu);
+    }
+
+    internal static void krj(string message, Exception problem)
+    {
+        throw new InvalidOperationException(message, problem);
+    }
+
+    [SecurityCritical]
+    internal static unsafe void ksx(object value)
+    {
+        ctm = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+    }
+
+    [SecurityCritical]
+    internal static object ksy()
+    {
+        ValueType handle = GetLockHandle();
+        return handle == null ? null : ((GCHandle)handle).Target;
+    }
+
+    [SecurityCritical]
+    internal static unsafe void ksz()
+    {
+        ((GCHandle)GetLockHandle()).Free();
+        ctm = null;
+    }
+
+    internal static unsafe void* memmove(void* _Dst, void* _Src, uint _Size)
+    {
+        Buffer.MemoryCopy(_Src, _Dst, _Size, _Size);
+        return _Dst;
+    }
+
+    internal static unsafe void* @new(uint _Size) => Heap.Alloc(_Size);
+
+    internal static unsafe void delete(void* _Ptr, uint _Size) => Heap.Free(_Ptr);
+
+    /// <summary>
+    /// Constructs count elements of size bytes; if one throws, the ones already made are
+    /// destroyed in reverse order before the exception goes on.
+    /// </summary>
+    internal static unsafe void __ehvec_ctor(void* ptr, uint size, uint count, delegate*<void*, void> constructor, delegate*<void*, void> destructor)
+    {
+        uint made = 0;
+        try
+        {
+            for (; made < count; made++)
+            {
+                constructor((byte*)ptr + made * size);
+            }
+        }
+        catch
+        {
+            __ehvec_dtor(ptr, size, made, destructor);
+            throw;
+        }
+    }
+
+    internal static unsafe void __ehvec_dtor(void* ptr, uint size, uint count, delegate*<void*, void> destructor)
+    {
+        while (count > 0)
+        {
+            destructor((byte*)ptr + --count * size);
+        }
+    }
+
+    internal static void idz() => throw new ArgumentOutOfRangeException("_Pos", "invalid vector subscript");
+
+    internal static void ive() => throw new ArgumentOutOfRangeException("_Off", "invalid string position");
+
+    /// <summary>
+    /// The characters of a std::wstring: inline while the capacity is below 8, else on the heap.
+    /// </summary>
+    internal static unsafe ushort* _Myptr(std.kd* self)
+    {
+        return 8U > (uint)(*(int*)((nint)self + 20)) ? (ushort*)self : (ushort*)(*(int*)self);
+    }
+
+    /// <summary>
+    /// The std::wstring destructor: frees a heap buffer and leaves the string empty.
+    /// </summary>
+    internal static unsafe void _Tidy(std.kd* self)
+    {
+        if (8U <= (uint)(*(int*)((nint)self + 20)))
+        {
+            delete((void*)(*(int*)self), 0);
+        }
+        hxg(self);
+    }
+
+    internal static unsafe void gxb(std.kd* self) => hxg(self);
+
+    /// <summary>
+    /// Constructs the string from a zero-terminated buffer: inline up to 7 characters, else in a
+    /// buffer of exactly its length.
+    /// </summary>
+    internal static unsafe void gxb(std.kd* self, ushort* _Ptr)
+    {
+        uint size = hxo(_Ptr);
+        hxg(self);
+        if (size > 7U)
+        {
+            *(int*)self = (int)@new(size * 2 + 2);
+            *(int*)((nint)self + 20) = (int)size;
+        }
+        hxh(_Myptr(self), _Ptr, size + 1);
+        *(int*)((nint)self + 16) = (int)size;
+    }
+
+    /// <summary>
+    /// std::wstring compare: the common length by character, then the shorter string first.
+    /// </summary>
+    internal static unsafe int iuv(std.kd* _Left, std.kd* _Right)
+    {
+        uint leftSize = ivk(_Left);
+        uint rightSize = ivk(_Right);
+        int result = iut(_Myptr(_Left), _Myptr(_Right), leftSize < rightSize ? leftSize : rightSize);
+        if (result != 0)
+        {
+            return result;
+        }
+        return leftSize < rightSize ? -1 : (leftSize > rightSize ? 1 : 0);
+    }
+
+    /// <summary>
+    /// Copy-constructs a pair of two strings.
+    /// </summary>
+    internal static unsafe void hxv(std.aer* _Ptr, std.aer* _Val)
+    {
+        gxb((std.kd*)_Ptr, _Myptr((std.kd*)_Val));
+        gxb((std.kd*)((nint)_Ptr + 24), _Myptr((std.kd*)((nint)_Val + 24)));
+    }
+
+    /// <summary>
+    /// push_back on a vector of 4-byte elements; a full vector doubles its capacity.
+    /// </summary>
+    internal static unsafe void ibc(std.afe* self, _stControlInfos** _Val)
+    {
+        int value = *(int*)_Val;
+        if (!iec(self))
+        {
+            uint count = iaw(self);
+            uint capacity = count == 0U ? 1U : count * 2U;
+            int data = (int)@new(capacity * 4U);
+            memmove((void*)data, (void*)(*(int*)self), count * 4U);
+            delete((void*)(*(int*)self), 0);
+            *(int*)self = data;
+            *(int*)((nint)self + 4) = data + (int)(count * 4U);
+            *(int*)((nint)self + 8) = data + (int)(capacity * 4U);
+        }
+        *(int*)(*(int*)((nint)self + 4)) = value;
+        *(int*)((nint)self + 4) += 4;
+    }
+
+    /// <summary>
+    /// Frees the vector's storage and leaves it empty.
+    /// </summary>
+    internal static unsafe void iea(std.afe* self)
+    {
+        delete((void*)(*(int*)self), 0);
+        ibf(self);
+    }
+
+    /// <summary>
+    /// Erases every node of the tree and leaves the head linked to itself with size 0.
+    /// </summary>
+    internal static unsafe void ibg(std.aff* self)
+    {
+        int head = *(int*)self;
+        _Erase(*(int*)(head + 4));
+        *(int*)head = head;
+        *(int*)(head + 4) = head;
+        *(int*)(head + 8) = head;
+        *(int*)((nint)self + 4) = 0;
+    }
+
+    internal static unsafe void _Erase(int node)
+    {
+        while (*(sbyte*)(node + 13) == 0)
+        {
+            _Erase(*(int*)(node + 8));
+            int left = *(int*)node;
+            _Tidy((std.kd*)(node + 16));
+            ilu(null, (std.agg*)node);
+            node = left;
+        }
+    }
+
+    /// <summary>
+    /// Allocates a tree's head node: left, parent and right point to itself, black, nil.
+    /// </summary>
+    internal static unsafe std.agg* iji(std.agh* self)
+    {
+        int* node = (int*)@new(16);
+        node[0] = (int)node;
+        node[1] = (int)node;
+        node[2] = (int)node;
+        *(short*)(node + 3) = 257;
+        return (std.agg*)node;
+    }
+
+    internal static unsafe void ilu(std.agz* _Al, std.agg* _Pnode) => delete(_Pnode, 0);
+
+    /// <summary>
+    /// Steps a tree iterator to the next node in key order; the head (end) stays where it is.
+    /// </summary>
+    internal static unsafe void ifv(std.agt* self)
+    {
+        int node = *(int*)self;
+        if (*(sbyte*)(node + 13) != 0)
+        {
+            return;
+        }
+        if (*(sbyte*)(*(int*)(node + 8) + 13) == 0)
+        {
+            node = *(int*)(node + 8);
+            while (*(sbyte*)(*(int*)node + 13) == 0)
+            {
+                node = *(int*)node;
+            }
+        }
+        else
+        {
+            int parent;
+            while (*(sbyte*)((parent = *(int*)(node + 4)) + 13) == 0 && node == *(int*)(parent + 8))
+            {
+                node = parent;
+            }
+            node = parent;
+        }
+        *(int*)self = node;
+    }
+
+    /// <summary>
+    /// Lower bound on a tree with int keys, as irf is for string keys.
+    /// </summary>
+    internal static unsafe std.aft* ilm(std.afa* self, int* _Keyval)
+    {
+        int result = *(int*)self;
+        int node = *(int*)(result + 4);
+        while (*(sbyte*)(node + 13) == 0)
+        {
+            if (iuy(null, (int*)(node + 16), _Keyval))
+            {
+                node = *(int*)(node + 8);
+            }
+            else
+            {
+                result = node;
+                node = *(int*)node;
+            }
+        }
+        return (std.aft*)result;
+    }
+
+    /// <summary>
+    /// A new node of size bytes with its links at the tree's head, red and not nil.
+    /// </summary>
+    internal static unsafe byte* _Buynode(void* tree, uint size)
+    {
+        int* node = (int*)@new(size);
+        node[0] = node[1] = node[2] = *(int*)tree;
+        return (byte*)node;
+    }
+
+    internal static unsafe std.aft* iqo(std.afv* self, std.aet* _Val)
+    {
+        byte* node = _Buynode(self, 44);
+        *(int*)(node + 16) = *(int*)_Val;
+        gxb((std.kd*)(node + 20), _Myptr((std.kd*)((nint)_Val + 4)));
+        return (std.aft*)node;
+    }
+
+    internal static unsafe std.afw* iqs(std.afy* self, std.aer* _Val)
+    {
+        byte* node = _Buynode(self, 64);
+        hxv((std.aer*)(node + 16), _Val);
+        return (std.afw*)node;
+    }
+
+    /// <summary>
+    /// A node whose key is copied from the tuple's string and whose value starts at zero.
+    /// </summary>
+    internal static unsafe std.agg* iry(std.agh* self, std.piecewise_construct_t* _Piecewise, std.aia* _Key_tuple, std.hu* _Val_tuple)
+    {
+        byte* node = _Buynode(self, 44);
+        gxb((std.kd*)(node + 16), _Myptr(iuf(_Key_tuple)));
+        return (std.agg*)node;
+    }
+
+    /// <summary>
+    /// As iry, but the key is moved from the tuple's string, which is left empty.
+    /// </summary>
+    internal static unsafe std.agg* ise(std.agh* self, std.piecewise_construct_t* _Piecewise, std.aib* _Key_tuple, std.hu* _Val_tuple)
+    {
+        byte* node = _Buynode(self, 44);
+        std.kd* key = iuh(_Key_tuple);
+        *(std.kd*)(node + 16) = *key;
+        hxg(key);
+        return (std.agg*)node;
+    }
+
+    internal static unsafe std.aez* iqp(std.afa* self, std.aez* ret, std.aem _Where, std.aet* _Val, std.aft* _Newnode)
+    {
+        *(int*)ret = _Insert(self, (int)_Newnode, &_IntKeyLess);
+        if (*(int*)ret != (int)_Newnode)
+        {
+            _Tidy((std.kd*)((nint)_Newnode + 20));
+            ilu(null, (std.agg*)_Newnode);
+        }
+        return ret;
+    }
+
+    internal static unsafe std.afb* iqt(std.afc* self, std.afb* ret, std.aen _Where, std.aer* _Val, std.afw* _Newnode)
+    {
+        *(int*)ret = _Insert(self, (int)_Newnode, &_StringKeyLess);
+        if (*(int*)ret != (int)_Newnode)
+        {
+            _Tidy((std.kd*)((nint)_Newnode + 16));
+            _Tidy((std.kd*)((nint)_Newnode + 40));
+            ilu(null, (std.agg*)_Newnode);
+        }
+        return ret;
+    }
+
+    internal static unsafe std.agd* irz(std.aff* self, std.agd* ret, std.aeo _Where, std.age* _Val, std.agg* _Newnode)
+    {
+        *(int*)ret = _Insert(self, (int)_Newnode, &_StringKeyLess);
+        if (*(int*)ret != (int)_Newnode)
+        {
+            _Tidy((std.kd*)((nint)_Newnode + 16));
+            ilu(null, _Newnode);
+        }
+        return ret;
+    }
+
+    internal static unsafe bool _IntKeyLess(int left, int right) => iuy(null, (int*)(left + 16), (int*)(right + 16));
+
+    internal static unsafe bool _StringKeyLess(int left, int right) => iuv((std.kd*)(left + 16), (std.kd*)(right + 16)) < 0;
+
+    /// <summary>
+    /// Links node into the red-black tree unless a node with an equal key is there, and returns
+    /// the node that holds the key. Node: left +0, parent +4, right +8, colour +12 (red 0,
+    /// black 1), isnil +13.
+    /// </summary>
+    internal static unsafe int _Insert(void* tree, int node, delegate*<int, int, bool> less)
+    {
+        int head = *(int*)tree;
+        int bound = head;
+        for (int x = *(int*)(head + 4); *(sbyte*)(x + 13) == 0; x = *(int*)(x + (less(x, node) ? 8 : 0)))
+        {
+            if (!less(x, node))
+            {
+                bound = x;
+            }
+        }
+        if (bound != head && !less(node, bound))
+        {
+            return bound;
+        }
+        int parent = head;
+        bool addLeft = true;
+        for (int x = *(int*)(head + 4); *(sbyte*)(x + 13) == 0; x = *(int*)(x + (addLeft ? 0 : 8)))
+        {
+            parent = x;
+            addLeft = less(node, x);
+        }
+        *(int*)node = head;
+        *(int*)(node + 4) = parent;
+        *(int*)(node + 8) = head;
+        *(short*)(node + 12) = 0;
+        if (parent == head)
+        {
+            *(int*)head = *(int*)(head + 4) = *(int*)(head + 8) = node;
+        }
+        else
+        {
+            *(int*)(parent + (addLeft ? 0 : 8)) = node;
+            if (*(int*)(head + (addLeft ? 0 : 8)) == parent)
+            {
+                *(int*)(head + (addLeft ? 0 : 8)) = node;
+            }
+        }
+        *(int*)((nint)tree + 4) += 1;
+        for (int x = node; *(byte*)(*(int*)(x + 4) + 12) == 0;)
+        {
+            int p = *(int*)(x + 4);
+            int g = *(int*)(p + 4);
+            int side = p == *(int*)g ? 0 : 8;
+            int uncle = *(int*)(g + 8 - side);
+            if (*(byte*)(uncle + 12) == 0)
+            {
+                *(byte*)(p + 12) = 1;
+                *(byte*)(uncle + 12) = 1;
+                *(byte*)(g + 12) = 0;
+                x = g;
+                continue;
+            }
+            if (x == *(int*)(p + 8 - side))
+            {
+                x = p;
+                _Rotate(head, x, side);
+                p = *(int*)(x + 4);
+            }
+            *(byte*)(p + 12) = 1;
+            *(byte*)(g + 12) = 0;
+            _Rotate(head, g, 8 - side);
+        }
+        *(byte*)(*(int*)(head + 4) + 12) = 1;
+        return node;
+    }
+
+    /// <summary>
+    /// Rotates x down towards the child at offset side (0 left, 8 right).
+    /// </summary>
+    internal static unsafe void _Rotate(int head, int x, int side)
+    {
+        int y = *(int*)(x + 8 - side);
+        *(int*)(x + 8 - side) = *(int*)(y + side);
+        if (*(sbyte*)(*(int*)(y + side) + 13) == 0)
+        {
+            *(int*)(*(int*)(y + side) + 4) = x;
+        }
+        int parent = *(int*)(x + 4);
+        *(int*)(y + 4) = parent;
+        if (x == *(int*)(head + 4))
+        {
+            *(int*)(head + 4) = y;
+        }
+        else
+        {
+            *(int*)(parent + (x == *(int*)parent ? 0 : 8)) = y;
+        }
+        *(int*)(y + side) = x;
+        *(int*)(x + 4) = y;
+    }
+
+    /// <summary>
+    /// _stControlInfos owns nothing, so its destructor has nothing to release.
+    /// </summary>
+    internal static unsafe void ivo(_stControlInfos* self)
+    {
+    }
+
+    internal static unsafe uint kud(tagSAFEARRAY* psa) => SafeArray.Count(psa);
+
+    internal static unsafe int ktv(tagSAFEARRAY* psa) => SafeArray.Destroy(psa);
+
+    internal static unsafe int ktu(tagSAFEARRAY* psa) => SafeArray.DestroyData(psa);
+
+    internal static unsafe int ktl(tagTVariant* pvarg) => Variant.Clear(pvarg);
+
+    internal static unsafe int kuo(tagTVariant* pvargDest, tagTVariant* pvargSrc) => Variant.Copy(pvargDest, pvargSrc);
+
+    internal static unsafe int kut(tagTVariant* pvarg, int* result) => Variant.ToInt(pvarg, result);
+
+    internal static unsafe uint kts(ITalretecVBAUnknown* p) => ITalretecVBAUnknown.Release(p);
+
+    internal static unsafe ushort* ktt(ushort* psz) => BStr.Copy(psz);
+
+    internal static unsafe void kua(ushort* bstr) => BStr.Free(bstr);
+
+    internal static unsafe int kuw(CountOfSizeWithCompressionFlag* count) => Strings.Length(count);
+
+    internal static unsafe int kvl(TString* self, ushort* s, uint n, uint from, TString.CaseSensitivity cs) => Strings.Find(self, s, n, from, cs);
+
+    internal static unsafe int iuz(TString* self, int @base, bool* ok) => Strings.ToInt(self, @base, ok);
+
+    internal static unsafe void* EncodePointer(void* ptr) => Win32.EncodePointer(ptr);
+
+    internal static unsafe void* DecodePointer(void* ptr) => Win32.DecodePointer(ptr);
+
+    internal static int RedrawWindow(int hWnd, int lprcUpdate, int hrgnUpdate, uint flags) => Win32.RedrawWindow(hWnd, lprcUpdate, hrgnUpdate, flags);
+
+    /// <summary>
+    /// Writes the int as VT_I4 into the caller's result.
+    /// </summary>
+    internal static unsafe int gna(int* value, tagTVariant* result)
+    {
+        ghg((CVariant*)result, *value);
+        return 0;
+    }
+
+    /// <summary>
+    /// Writes the object as VT_DISPATCH into the caller's result, with a reference of its own.
+    /// </summary>
+    internal static unsafe int hdt(IClass** value, tagTVariant* result)
+    {
+        tagTVariant dispatch = default;
+        dispatch.vt = 9;
+        *(int*)((nint)(&dispatch) + 8) = *(int*)value;
+        return kuo(result, &dispatch);
+    }
+
+    internal static unsafe int ixp(CVariant* value, tagTVariant* result) => kuo(result, (tagTVariant*)value);
+
+    [SecuritySafeCritical]
+    internal static unsafe System.Windows.Forms.Control hjt(acz* self)
+    {
+        nint value = new IntPtr(*(int*)self);
+        GCHandle gCHandle = (GCHandle)(IntPtr)value;
+        return (System.Windows.Forms.Control)gCHandle.Target;
+    }
+
+    internal static readonly HelpProvider _HelpProvider = new HelpProvider();
+
+    /// <summary>
+    /// The value a put handler is given: a by-reference VARIANT is followed, as jbi does.
+    /// </summary>
+    internal static unsafe tagTVariant* _Argument(tagTVariant* @params)
+    {
+        return (@params->vt & 0x6FFF) == 0x400C ? (tagTVariant*)(*(int*)((nint)@params + 8)) : @params;
+    }
+
+    /// <summary>
+    /// The string a put handler is given; it must be a string.
+    /// </summary>
+    internal static unsafe int _ArgumentText(tagTVariant* @params, ushort** text)
+    {
+        if (@params == null)
+        {
+            return -2147221499;
+        }
+        tagTVariant* value = _Argument(@params);
+        if (value->vt != 8)
+        {
+            return Variant.DISP_E_TYPEMISMATCH;
+        }
+        *text = (ushort*)(*(int*)((nint)value + 8));
+        return 0;
+    }
+
+    internal static unsafe int _PutText(WControl* self, tagTVariant* @params, Action<System.Windows.Forms.Control, string> put)
+    {
+        ushort* text;
+        int hr = _ArgumentText(@params, &text);
+        if (hr >= 0)
+        {
+            put(hjt((acz*)((nint)self + 84)), new string((char*)text));
+        }
+        return hr;
+    }
+
+    internal static unsafe int _PutInt(WControl* self, tagTVariant* @params, Action<System.Windows.Forms.Control, int> put)
+    {
+        if (@params == null)
+        {
+            return -2147221499;
+        }
+        int value;
+        int hr = kut(_Argument(@params), &value);
+        if (hr >= 0)
+        {
+            put(hjt((acz*)((nint)self + 84)), value);
+        }
+        return hr;
+    }
+
+    /// <summary>
+    /// Writes a copy of the text as VT_BSTR into the caller's result.
+    /// </summary>
+    internal static unsafe int _Result(tagTVariant* result, string text)
+    {
+        ktl(result);
+        fixed (char* chars = text ?? "")
+        {
+            *(int*)((nint)result + 8) = (int)ktt((ushort*)chars);
+        }
+        result->vt = 8;
+        return 0;
+    }
+
+    /// <summary>
+    /// Points to pixels, or back, at the control's DPI (DpiY for vertical measures).
+    /// </summary>
+    internal static float _Scale(System.Windows.Forms.Control control, float value, bool vertical, bool toPixels)
+    {
+        using Graphics graphics = control.CreateGraphics();
+        double dpi = vertical ? graphics.DpiY : graphics.DpiX;
+        return (float)(toPixels ? value * dpi / 72.0 : value * 72.0 / dpi);
+    }
+
+    internal static unsafe int _PutSize(WControl* self, tagTVariant* @params, bool vertical, Action<System.Windows.Forms.Control, int> put)
+    {
+        return _PutInt(self, @params, (control, points) => put(control, (int)_Scale(control, points, vertical, true)));
+    }
+
+    internal static unsafe int _GetSize(WControl* self, tagTVariant* result, bool vertical, Func<System.Windows.Forms.Control, int> get)
+    {
+        System.Windows.Forms.Control control = hjt((acz*)((nint)self + 84));
+        ghg((CVariant*)result, _Scale(control, get(control), vertical, false));
+        return 0;
+    }
+
+    internal static unsafe int hnr(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutText(self, @params, (control, text) => control.Text = text);
+
+    internal static unsafe int hns(WControl* self, tagTVariant* @params, tagTVariant* result) => _Result(result, hjt((acz*)((nint)self + 84)).Text);
+
+    /// <summary>
+    /// Keeps a copy of the tip text at +40 and gives it to the control's tooltip.
+    /// </summary>
+    internal static unsafe int hnv(WControl* self, tagTVariant* @params, tagTVariant* result)
+    {
+        ushort* text;
+        int hr = _ArgumentText(@params, &text);
+        if (hr >= 0)
+        {
+            kua((ushort*)(*(int*)((nint)self + 40)));
+            *(int*)((nint)self + 40) = (int)ktt(text);
+            FormToolTip.SetToolTipText(hjt((acz*)((nint)self + 84)), new string((char*)text));
+        }
+        return hr;
+    }
+
+    internal static unsafe int hnw(WControl* self, tagTVariant* @params, tagTVariant* result) => _Result(result, new string((char*)(*(int*)((nint)self + 40))));
+
+    internal static unsafe int hnz(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutInt(self, @params, (control, value) => control.Enabled = value != 0);
+
+    internal static unsafe int hoa(WControl* self, tagTVariant* @params, tagTVariant* result)
+    {
+        ghg((CVariant*)result, hjt((acz*)((nint)self + 84)).Enabled);
+        return 0;
+    }
+
+    internal static unsafe int hod(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutSize(self, @params, true, (control, pixels) => control.Height = pixels);
+
+    internal static unsafe int hoe(WControl* self, tagTVariant* @params, tagTVariant* result) => _GetSize(self, result, true, control => control.Height);
+
+    /// <summary>
+    /// The help context id is the control's help topic id.
+    /// </summary>
+    internal static unsafe int hoh(WControl* self, tagTVariant* @params, tagTVariant* result)
+    {
+        return _PutInt(self, @params, (control, value) =>
+        {
+            _HelpProvider.SetHelpNavigator(control, HelpNavigator.TopicId);
+            _HelpProvider.SetHelpKeyword(control, value.ToString());
+        });
+    }
+
+    internal static unsafe int hoi(WControl* self, tagTVariant* @params, tagTVariant* result)
+    {
+        int.TryParse(_HelpProvider.GetHelpKeyword(hjt((acz*)((nint)self + 84))), out int value);
+        return gna(&value, result);
+    }
+
+    internal static unsafe int hol(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutSize(self, @params, false, (control, pixels) => control.Left = pixels);
+
+    internal static unsafe int hom(WControl* self, tagTVariant* @params, tagTVariant* result) => _GetSize(self, result, false, control => control.Left);
+
+    internal static unsafe int hon(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutText(self, @params, (control, text) => control.Tag = text);
+
+    internal static unsafe int hoo(WControl* self, tagTVariant* @params, tagTVariant* result) => _Result(result, hjt((acz*)((nint)self + 84)).Tag as string);
+
+    internal static unsafe int hoq(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutSize(self, @params, true, (control, pixels) => control.Top = pixels);
+
+    internal static unsafe int hor(WControl* self, tagTVariant* @params, tagTVariant* result) => _GetSize(self, result, true, control => control.Top);
+
+    internal static unsafe int hox(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutSize(self, @params, false, (control, pixels) => control.Width = pixels);
+
+    internal static unsafe int hoy(WControl* self, tagTVariant* @params, tagTVariant* result) => _GetSize(self, result, false, control => control.Width);
+
+    /// <summary>
+    /// Raises the control's Change on the listener whose pointer is at +80, when there is one.
+    /// </summary>
+    internal static unsafe int hqc(WControl* self, tagTVariant* @params, tagTVariant* result)
+    {
+        WControlEventListener* listener = hwo((aed*)((nint)self + 80));
+        if (listener != null)
+        {
+            WControlEventListener.RaiseEvent(listener, "Change");
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// Raises the engine's item-text event (row, column, the text's VARIANT) on the listener whose
+    /// pointer is at +0.
+    /// </summary>
+    internal static unsafe void hvi(WControlExtenalEvent* self, int lRow, int lColumn, tagTVariant* pTextVal)
+    {
+        WControlEventListener.RaiseEvent(hwo((aed*)self), "ItemText", lRow, lColumn, (IntPtr)pTextVal);
+    }
+}
