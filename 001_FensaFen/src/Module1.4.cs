@@ -224,11 +224,11 @@ internal partial class Module1
 	}
 
 	[SecurityCritical]
-	internal unsafe static int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, delegate*<void>** __ponexitend_e, delegate*<void>** __ponexitbegin_e)
+	internal unsafe static int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, void*** __ponexitend_e, void*** __ponexitbegin_e)
 	{
 		bool ok = true;
-		delegate*<void>* ptr = null;
-		delegate*<void>* ptr2 = null;
+		void** ptr = null;
+		void** ptr2 = null;
 		delegate*<void> registered = null;
 		// A null function is rejected with -1; the result stays -1 unless the function is stored.
 		if (func == null)
@@ -242,8 +242,8 @@ internal partial class Module1
 			{
 				// The list bounds are kept encoded and are decoded here, then re-encoded after the
 				// append.
-				ptr = (delegate*<void>*)DecodePointer((void*)*(int*)__ponexitbegin_e);
-				ptr2 = (delegate*<void>*)DecodePointer((void*)*(int*)__ponexitend_e);
+				ptr = (void**)DecodePointer((void*)*(int*)__ponexitbegin_e);
+				ptr2 = (void**)DecodePointer((void*)*(int*)__ponexitend_e);
 				// Byte distance between begin and end; shifted right by 2 it gives the number of
 				// 4-byte entries used.
 				int num = (int)((nint)ptr2 - (nint)ptr);
@@ -260,8 +260,8 @@ internal partial class Module1
 						int cb = (int)(num2 + num3);
 						IntPtr ptr3 = new IntPtr(ptr);
 						IntPtr intPtr = Marshal.ReAllocHGlobal(ptr3, new IntPtr(cb));
-						ptr = (delegate*<void>*)(void*)intPtr;
-						ptr2 = (delegate*<void>*)((nint)intPtr.ToPointer() + (nint)num);
+						ptr = (void**)(void*)intPtr;
+						ptr2 = (void**)((nint)intPtr.ToPointer() + (nint)num);
 						uint num4 = (uint)(*__pexit_list_size);
 						*(int*)__pexit_list_size = (int)(num4 + ((512 < num4) ? 512 : num4));
 					}
@@ -274,13 +274,13 @@ internal partial class Module1
 						IntPtr intPtr2 = Marshal.ReAllocHGlobal(ptr5, ptr4);
 						// The end pointer is rebased onto the reallocated block by keeping its
 						// offset from the old start.
-						ptr2 = (delegate*<void>*)((nint)intPtr2.ToPointer() - (nint)ptr + (nint)ptr2);
-						ptr = (delegate*<void>*)(void*)intPtr2;
+						ptr2 = (void**)((nint)intPtr2.ToPointer() - (nint)ptr + (nint)ptr2);
+						ptr = (void**)(void*)intPtr2;
 						*__pexit_list_size += 4u;
 					}
 				}
 				*ptr2 = func;
-				ptr2 = (delegate*<void>*)((nint)ptr2 + 4);
+				ptr2 = (void**)((nint)ptr2 + 4);
 				registered = func;
 				*(int*)__ponexitbegin_e = (int)EncodePointer(ptr);
 				*(int*)__ponexitend_e = (int)EncodePointer(ptr2);
@@ -311,7 +311,7 @@ internal partial class Module1
 		{
 			// 128 bytes holds 32 four-byte entries, which matches the initial size of 32.
 			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			ctk = (delegate*<void>*)EncodePointer((void*)intPtr);
+			ctk = (void**)EncodePointer((void*)intPtr);
 			cto = ctk;
 			ctl = 32;
 			result = 1;
@@ -327,7 +327,7 @@ internal partial class Module1
 		if (InitializeLock() == flag)
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer((void*)intPtr);
+			__onexitbegin_app_domain = (void**)EncodePointer((void*)intPtr);
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32u;
 		}

@@ -21,11 +21,11 @@ internal partial class Module1
     internal static int csu;
     internal static unsafe void* ctm;
     internal static int ctn;
-    internal static unsafe delegate*<void>* ctk;
-    internal static unsafe delegate*<void>* cto;
+    internal static unsafe void** ctk;
+    internal static unsafe void** cto;
     internal static uint ctl;
-    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
-    internal static unsafe delegate*<void>* __onexitend_app_domain;
+    internal static unsafe void** __onexitbegin_app_domain;
+    internal static unsafe void** __onexitend_app_domain;
     internal static uint __exit_list_size_app_domain;
 
     /// <summary>

@@ -14,6 +14,7 @@ namespace Talretec.OAuth
         YandexOAuthRequest request;
         HttpListener listener;
         ManualResetEvent called = new ManualResetEvent(false);
+        volatile bool timedOut;
 
         // Listens for the callback and returns the address the host opens in a browser.
         public string Start(ITalretecOAuthClient client, string scopes)
@@ -26,8 +27,8 @@ namespace Talretec.OAuth
             listener.Start();
             listener.BeginGetContext(result =>
             {
-                // A listener closed by the time-out completes with no request to hand over.
-                if (listener.IsListening)
+                // Closing the listener after the time-out completes it with no request to hand over.
+                if (!timedOut)
                 {
                     request.HttpListenerCallback(result);
                 }
@@ -39,7 +40,7 @@ namespace Talretec.OAuth
         // Gives the access token once the callback has run, or null after the time-out.
         public string Wait(int milliseconds)
         {
-            called.WaitOne(milliseconds);
+            timedOut = !called.WaitOne(milliseconds);
             listener.Close();
             return request.GetAccessToken();
         }

@@ -1,9 +1,29 @@
-// PLACEHOLDER: to be written
+using System.Windows.Forms;
+
 namespace FensaFen;
 
-public class Frame : System.Windows.Forms.GroupBox {}
-public class MultiPage : System.Windows.Forms.TabControl {}
-public class Label : System.Windows.Forms.Label {}
-public class OptionButton : System.Windows.Forms.RadioButton {}
-public class Image : System.Windows.Forms.PictureBox {}
-public class WApplicationContext : System.Windows.Forms.ApplicationContext {}
+// The engine's controls, each the Windows Forms control it shows as. hzq keeps a Frame, MultiPage
+// or ListBox in front of a control dropped over it.
+public class Frame : GroupBox
+{
+}
+
+public class MultiPage : TabControl
+{
+}
+
+public class Label : System.Windows.Forms.Label
+{
+}
+
+public class OptionButton : RadioButton
+{
+}
+
+public class Image : PictureBox
+{
+}
+
+public class WApplicationContext : ApplicationContext
+{
+}

@@ -252,7 +252,7 @@ internal class ListViewDataSource : ListViewDataSourceBase
 		base.AddItem(index, text);
 		ClearColumnsCover();
 		// Text is appended when the index equals the item count and inserted when it is smaller; a
-		// larger index only updates the array.
+		// larger index changes neither the array nor the view.
 		if (m_pListView.Items.Count == (int)index)
 		{
 			m_pListView.Items.Add(new string((char*)text));
@@ -281,7 +281,7 @@ internal class ListViewDataSource : ListViewDataSourceBase
 				uint num3 = (uint)(*(int*)((nint)m_pColumns + 16));
 				num2 = num / num3;
 			}
-			if (0u < num2)
+			if (0u < num2 && index < num / num2)
 			{
 				// Each column VARIANT is 16 bytes, so the removed row starts at columns times
 				// index times 16.

@@ -1,0 +1,231 @@
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using FensaFen;
+using TalretecVBA;
+using TalretecVBA.Storage.Forms;
+using Xunit;
+using Form = FensaFen.Form;
+using ListBox = FensaFen.ListBox;
+
+namespace Security.Tests
+{
+    public unsafe class ControlTests
+    {
+        static int Handle(object o) => (int)GCHandle.ToIntPtr(GCHandle.Alloc(o));
+
+        static byte* Block(uint size) => (byte*)Heap.Alloc(size);
+
+        // A list of rows and columns of strings, as the engine hands it over.
+        static tagSAFEARRAY* List(params string[][] rows)
+        {
+            tagSAFEARRAY* psa = (tagSAFEARRAY*)SafeArray.Create((uint)rows.Length, (uint)rows[0].Length);
+            for (uint row = 0; row < rows.Length; row++)
+                for (uint col = 0; col < rows[row].Length; col++)
+                    Put(SafeArray.Element(psa, row, col), rows[row][col]);
+            return psa;
+        }
+
+        static void Put(tagTVariant* v, string text)
+        {
+            v->vt = 8;
+            *(int*)((byte*)v + 8) = (int)BStr.FromString(text);
+        }
+
+        static string Text(tagTVariant* v) => v->vt == 8 ? new string((char*)*(int*)((byte*)v + 8)) : null;
+
+        static string Cell(void* psa, uint row, uint col) => Text(SafeArray.Element(psa, row, col));
+
+        static ushort* Str(string s) => BStr.FromString(s);
+
+        // An fmString whose text sits inline in its std::wstring (fewer than 8 characters).
+        static fmString* Fm(string s)
+        {
+            byte* p = Block(32);
+            *(int*)p = s.Length;
+            for (int i = 0; i < s.Length; i++)
+                ((char*)(p + 8))[i] = s[i];
+            *(int*)(p + 24) = s.Length;
+            *(int*)(p + 28) = 7;
+            return (fmString*)p;
+        }
+
+        [Fact]
+        public void PlainListKeepsArrayAndViewInStep()
+        {
+            var view = new ListBox();
+            var source = new ListViewDataSource(view);
+            tagSAFEARRAY* list = List(new[] { "a0", "a1" }, new[] { "b0", "b1" });
+            source.DataSource = list;
+            Assert.Equal(2, view.Columns.Count);
+            Assert.Equal(new[] { "a0", "b0" }, new[] { view.Items[0].Text, view.Items[1].Text });
+            Assert.Equal("b1", view.Items[1].SubItems[1].Text);
+
+            source.AddItem(1, Str("x"));
+            Assert.Equal(3u, SafeArray.Rows(list));
+            Assert.Equal(new[] { "a0", "x", "b0" }, new[] { Cell(list, 0, 0), Cell(list, 1, 0), Cell(list, 2, 0) });
+            Assert.Null(Cell(list, 1, 1));
+            Assert.Equal("x", view.Items[1].Text);
+            source.PutItem(1, 1, Str("y"));
+            Assert.Equal("y", Cell(list, 1, 1));
+            Assert.Equal("y", view.Items[1].SubItems[1].Text);
+
+            // The cover ColumnData hands out is the list transposed: (column, row).
+            tagSAFEARRAY* columns = source.ColumnData;
+            Assert.Equal(2u, SafeArray.Rows(columns));
+            Assert.Equal("b1", Cell(columns, 1, 2));
+            source.RemoveItem(0);
+            Assert.Equal(new[] { "x", "b0" }, new[] { Cell(list, 0, 0), Cell(list, 1, 0) });
+            Assert.Equal(new[] { "x", "b0" }, new[] { view.Items[0].Text, view.Items[1].Text });
+            Assert.Equal("b0", Cell(source.ColumnData, 0, 1));
+
+            // Past the end: neither array nor view changes, even with a cover out.
+            source.AddItem(3, Str("z"));
+            source.PutItem(2, 0, Str("z"));
+            source.PutItem(0, 2, Str("z"));
+            source.RemoveItem(2);
+            Assert.Equal(2u, SafeArray.Rows(list));
+            Assert.Equal(2, view.Items.Count);
+            Assert.Equal("x", Cell(list, 0, 0));
+
+            // A new array replaces the old, whose data is released; a one-dimensional one is one column.
+            tagSAFEARRAY* single = (tagSAFEARRAY*)SafeArray.Create(1);
+            Put(SafeArray.Element(single, 0, 0), "q");
+            source.DataSource = single;
+            Assert.Equal(0, *(int*)((byte*)list + 12));
+            Assert.Equal(1, view.Columns.Count);
+            source.AddItem(1, Str("r"));
+            Assert.Equal(new[] { "q", "r" }, new[] { Cell(single, 0, 0), Cell(single, 1, 0) });
+            Assert.Equal(new[] { "q", "r" }, new[] { view.Items[0].Text, view.Items[1].Text });
+        }
+
+        [Fact]
+        public void VirtualListAsksTheArrayForItsRows()
+        {
+            var box = new ListBox { VirtualMode = true };
+            box.DataSource = List(new[] { "a0", "a1" }, new[] { "b0", "b1" });
+            Assert.Equal(2, box.VirtualListSize);
+            Assert.Equal("b1", box.Items[1].SubItems[1].Text);
+            box.DataSource = null;
+            Assert.Equal(0, box.VirtualListSize);
+            Assert.Equal(0, box.Columns.Count);
+
+            var view = new ListBox { VirtualMode = true };
+            var source = new ListViewVirtualModeDataSource(view);
+            tagSAFEARRAY* list = List(new[] { "a0", "a1" });
+            source.DataSource = list;
+            source.AddItem(1, Str("x"));
+            source.AddItem(5, Str("z"));
+            Assert.Equal(2, view.VirtualListSize);
+            source.PutItem(1, 1, Str("y"));
+            Assert.Equal("y", view.Items[1].SubItems[1].Text);
+            source.RemoveItem(0);
+            Assert.Equal(1, view.VirtualListSize);
+            Assert.Equal("x", view.Items[0].Text);
+
+            // With no array, AddItem starts a one-dimensional one.
+            source.DataSource = null;
+            source.AddItem(0, Str("n"));
+            Assert.Equal(1u, SafeArray.Columns(source.DataSource));
+            Assert.Equal(1, view.VirtualListSize);
+            Assert.Equal("n", view.Items[0].Text);
+        }
+
+        [Fact]
+        public void ColumnHeadsAndBoundColumnDecideHeaderAndValue()
+        {
+            var box = new ListBox();
+            _ = box.Handle; // Mono keeps a selection only once the view has its window
+            box.DataSource = List(new[] { "a0", "a1" }, new[] { "b0", "b1" });
+            WListBox* native = (WListBox*)Block(256);
+            int handle = Handle(box);
+            *(int*)((byte*)native + 4) = handle;
+            *(int*)((byte*)native + 132) = handle;
+            *(int*)((byte*)native + 196) = handle;
+
+            Assert.Equal(0, Module1.ListBoxHeaderRowCount(native));
+            box.ColumnHeads = true;
+            Assert.Equal(1, Module1.ListBoxHeaderRowCount(native));
+            Assert.Equal(ColumnHeaderStyle.Nonclickable, box.HeaderStyle);
+
+            tagTVariant result = default;
+            Module1.ListBoxGetValue(native, null, &result);
+            Assert.Equal(0, result.vt);
+            box.Items[1].Selected = true;
+            Module1.ListBoxGetValue(native, null, &result);
+            Assert.Equal("b0", Text(&result));
+            box.BoundColumn = 2;
+            Module1.ListBoxGetValue(native, null, &result);
+            Assert.Equal("b1", Text(&result));
+
+            // A column outside the list, or no selection, leaves the result as it was.
+            Variant.Clear(&result);
+            box.BoundColumn = 3;
+            Module1.ListBoxGetValue(native, null, &result);
+            Assert.Equal(0, result.vt);
+            box.BoundColumn = 1;
+            Module1.ListBoxClearSelection(native, null, null);
+            Module1.ListBoxGetValue(native, null, &result);
+            Assert.Equal(0, result.vt);
+
+            Module1.ListBoxClear(native, null, null);
+            Assert.True(box.DataSource == null);
+            Assert.Empty(box.Items);
+        }
+
+        [Fact]
+        public void FormScrollFollowsTheEngineAndHides()
+        {
+            using var form = new Form { ClientSize = new Size(200, 200) };
+            form.Show();
+            byte* block = Block(512);
+            WForm* native = (WForm*)(block + 256);
+            int handle = Handle(form);
+            *(int*)((byte*)native + 4) = handle;
+            *(int*)((byte*)native - 188) = handle;
+            float dpiX, dpiY;
+            using (Graphics g = form.CreateGraphics())
+            {
+                dpiX = g.DpiX;
+                dpiY = g.DpiY;
+            }
+            tagTVariant arg = default;
+            arg.vt = 3;
+            *(int*)((byte*)&arg + 8) = 600;
+            Assert.Equal(0, Module1.jbi(native, &arg, null));
+            Assert.Equal(0, Module1.jbu(native, &arg, null));
+            Assert.Equal(new Size((int)(600 * dpiX / 72), (int)(600 * dpiY / 72)), form.AutoScrollMinSize);
+            *(int*)((byte*)&arg + 8) = 60;
+            Assert.Equal(0, Module1.jbq(native, &arg, null));
+            Assert.Equal(0, Module1.jbm(native, &arg, null));
+            Assert.Equal(new Point(-(int)(60 * dpiX / 72), -(int)(60 * dpiY / 72)), form.AutoScrollPosition);
+
+            // A value that is no number leaves the form as it is.
+            Put(&arg, "x");
+            Assert.True(Module1.jbq(native, &arg, null) < 0);
+            Assert.Equal(-(int)(60 * dpiY / 72), form.AutoScrollPosition.Y);
+
+            Module1.ize(native, null, null);
+            Assert.False(form.Visible);
+        }
+
+        [Fact]
+        public void PageTakesToolTipAndAccelerator()
+        {
+            var page = new Page();
+            WPage* native = (WPage*)Block(512);
+            *(int*)((byte*)native + 276) = Handle(page);
+
+            Module1.PageSetToolTip(native, Fm("Tip"));
+            Assert.Equal("Tip", page.ToolTipText);
+            page.ToolTipText = "";
+            Module1.PageApplyToolTip(native);
+            Assert.Equal("Tip", page.ToolTipText);
+
+            Module1.PageSetAccelerator(native, Fm("K"));
+            Assert.Equal("K", page.Accelerator);
+            Module1.PageSetAccelerator(native, Fm(""));
+            Assert.Equal("K", page.Accelerator);
+        }
+    }
+}
