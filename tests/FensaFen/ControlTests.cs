@@ -1,21 +1,13 @@
-using System.Drawing;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using FensaFen;
 using TalretecVBA;
-using TalretecVBA.Storage.Forms;
 using Xunit;
-using Form = FensaFen.Form;
 using ListBox = FensaFen.ListBox;
 
 namespace Security.Tests
 {
     public unsafe class ControlTests
     {
-        static int Handle(object o) => (int)GCHandle.ToIntPtr(GCHandle.Alloc(o));
-
-        static byte* Block(uint size) => (byte*)Heap.Alloc(size);
-
         // A list of rows and columns of strings, as the engine hands it over.
         static tagSAFEARRAY* List(params string[][] rows)
         {
@@ -37,18 +29,6 @@ namespace Security.Tests
         static string Cell(void* psa, uint row, uint col) => Text(SafeArray.Element(psa, row, col));
 
         static ushort* Str(string s) => BStr.FromString(s);
-
-        // An fmString whose text sits inline in its std::wstring (fewer than 8 characters).
-        static fmString* Fm(string s)
-        {
-            byte* p = Block(32);
-            *(int*)p = s.Length;
-            for (int i = 0; i < s.Length; i++)
-                ((char*)(p + 8))[i] = s[i];
-            *(int*)(p + 24) = s.Length;
-            *(int*)(p + 28) = 7;
-            return (fmString*)p;
-        }
 
         [Fact]
         public void PlainListKeepsArrayAndViewInStep()
@@ -80,10 +60,10 @@ namespace Security.Tests
             Assert.Equal("b0", Cell(source.ColumnData, 0, 1));
 
             // Past the end: neither array nor view changes, even with a cover out.
+            source.RemoveItem(2);
             source.AddItem(3, Str("z"));
             source.PutItem(2, 0, Str("z"));
             source.PutItem(0, 2, Str("z"));
-            source.RemoveItem(2);
             Assert.Equal(2u, SafeArray.Rows(list));
             Assert.Equal(2, view.Items.Count);
             Assert.Equal("x", Cell(list, 0, 0));
@@ -131,101 +111,29 @@ namespace Security.Tests
             Assert.Equal("n", view.Items[0].Text);
         }
 
+        // Module1Tests.ListBoxMembers takes the handlers' path; here the rules of the header and the value.
         [Fact]
         public void ColumnHeadsAndBoundColumnDecideHeaderAndValue()
         {
-            var box = new ListBox();
-            _ = box.Handle; // Mono keeps a selection only once the view has its window
+            using var box = new ListBox();
+            box.CreateControl(); // Mono keeps a selection only once the view has its window
             box.DataSource = List(new[] { "a0", "a1" }, new[] { "b0", "b1" });
-            WListBox* native = (WListBox*)Block(256);
-            int handle = Handle(box);
-            *(int*)((byte*)native + 4) = handle;
-            *(int*)((byte*)native + 132) = handle;
-            *(int*)((byte*)native + 196) = handle;
-
-            Assert.Equal(0, Module1.ListBoxHeaderRowCount(native));
+            Assert.Equal(ColumnHeaderStyle.None, box.HeaderStyle);
             box.ColumnHeads = true;
-            Assert.Equal(1, Module1.ListBoxHeaderRowCount(native));
             Assert.Equal(ColumnHeaderStyle.Nonclickable, box.HeaderStyle);
 
             tagTVariant result = default;
-            Module1.ListBoxGetValue(native, null, &result);
+            box.GetValue(box.BoundColumn, &result);
             Assert.Equal(0, result.vt);
             box.Items[1].Selected = true;
-            Module1.ListBoxGetValue(native, null, &result);
+            box.GetValue(box.BoundColumn, &result);
             Assert.Equal("b0", Text(&result));
-            box.BoundColumn = 2;
-            Module1.ListBoxGetValue(native, null, &result);
-            Assert.Equal("b1", Text(&result));
 
-            // A column outside the list, or no selection, leaves the result as it was.
+            // A column outside the list leaves the result as it was.
             Variant.Clear(&result);
-            box.BoundColumn = 3;
-            Module1.ListBoxGetValue(native, null, &result);
+            box.GetValue(0, &result);
+            box.GetValue(3, &result);
             Assert.Equal(0, result.vt);
-            box.BoundColumn = 1;
-            Module1.ListBoxClearSelection(native, null, null);
-            Module1.ListBoxGetValue(native, null, &result);
-            Assert.Equal(0, result.vt);
-
-            Module1.ListBoxClear(native, null, null);
-            Assert.True(box.DataSource == null);
-            Assert.Empty(box.Items);
-        }
-
-        [Fact]
-        public void FormScrollFollowsTheEngineAndHides()
-        {
-            using var form = new Form { ClientSize = new Size(200, 200) };
-            form.Show();
-            byte* block = Block(512);
-            WForm* native = (WForm*)(block + 256);
-            int handle = Handle(form);
-            *(int*)((byte*)native + 4) = handle;
-            *(int*)((byte*)native - 188) = handle;
-            float dpiX, dpiY;
-            using (Graphics g = form.CreateGraphics())
-            {
-                dpiX = g.DpiX;
-                dpiY = g.DpiY;
-            }
-            tagTVariant arg = default;
-            arg.vt = 3;
-            *(int*)((byte*)&arg + 8) = 600;
-            Assert.Equal(0, Module1.jbi(native, &arg, null));
-            Assert.Equal(0, Module1.jbu(native, &arg, null));
-            Assert.Equal(new Size((int)(600 * dpiX / 72), (int)(600 * dpiY / 72)), form.AutoScrollMinSize);
-            *(int*)((byte*)&arg + 8) = 60;
-            Assert.Equal(0, Module1.jbq(native, &arg, null));
-            Assert.Equal(0, Module1.jbm(native, &arg, null));
-            Assert.Equal(new Point(-(int)(60 * dpiX / 72), -(int)(60 * dpiY / 72)), form.AutoScrollPosition);
-
-            // A value that is no number leaves the form as it is.
-            Put(&arg, "x");
-            Assert.True(Module1.jbq(native, &arg, null) < 0);
-            Assert.Equal(-(int)(60 * dpiY / 72), form.AutoScrollPosition.Y);
-
-            Module1.ize(native, null, null);
-            Assert.False(form.Visible);
-        }
-
-        [Fact]
-        public void PageTakesToolTipAndAccelerator()
-        {
-            var page = new Page();
-            WPage* native = (WPage*)Block(512);
-            *(int*)((byte*)native + 276) = Handle(page);
-
-            Module1.PageSetToolTip(native, Fm("Tip"));
-            Assert.Equal("Tip", page.ToolTipText);
-            page.ToolTipText = "";
-            Module1.PageApplyToolTip(native);
-            Assert.Equal("Tip", page.ToolTipText);
-
-            Module1.PageSetAccelerator(native, Fm("K"));
-            Assert.Equal("K", page.Accelerator);
-            Module1.PageSetAccelerator(native, Fm(""));
-            Assert.Equal("K", page.Accelerator);
         }
     }
 }

@@ -75,6 +75,7 @@ internal abstract class ListViewDataSourceBase : IDisposable
 		{
 			SafeArray.InsertRow(m_pDataSource, index);
 			_SetText(SafeArray.Element(m_pDataSource, index, 0u), text);
+			ClearColumnsCover();
 		}
 	}
 
@@ -83,6 +84,7 @@ internal abstract class ListViewDataSourceBase : IDisposable
 		if (m_pDataSource != null && index < SafeArray.Rows(m_pDataSource))
 		{
 			SafeArray.RemoveRow(m_pDataSource, index);
+			ClearColumnsCover();
 		}
 	}
 
@@ -91,6 +93,7 @@ internal abstract class ListViewDataSourceBase : IDisposable
 		if (m_pDataSource != null && row < SafeArray.Rows(m_pDataSource) && col < SafeArray.Columns(m_pDataSource))
 		{
 			_SetText(SafeArray.Element(m_pDataSource, row, col), text);
+			ClearColumnsCover();
 			if (!m_pListView.VirtualMode && m_pListView.Items.Count > (int)row)
 			{
 				m_pListView.Items[(int)row] = _Item(row);
