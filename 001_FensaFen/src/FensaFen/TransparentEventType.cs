@@ -1,4 +1,20 @@
-// PLACEHOLDER: to be written
-namespace FensaFen;
+using System;
 
-[System.Flags] public enum TransparentEventType { EVENT_KEYDOWN=1, EVENT_KEYPRESS=2, EVENT_KEYUP=4, EVENT_MOUSEDOWN=8, EVENT_MOUSEMOVE=16, EVENT_MOUSEUP=32, EVENT_CLICK=64, EVENT_DBLCLICK=128 }
+namespace FensaFen
+{
+	/// <summary>
+	/// The child events WTransparentEvents.AddEvent and RemoveEvent pass on to the parent.
+	/// </summary>
+	[Flags]
+	public enum TransparentEventType
+	{
+		EVENT_KEYDOWN = 1,
+		EVENT_KEYPRESS = 2,
+		EVENT_KEYUP = 4,
+		EVENT_MOUSEDOWN = 8,
+		EVENT_MOUSEMOVE = 0x10,
+		EVENT_MOUSEUP = 0x20,
+		EVENT_CLICK = 0x40,
+		EVENT_DBLCLICK = 0x80
+	}
+}

@@ -20,10 +20,25 @@ namespace FensaFen
             Form form = (Form)pObject;
             form.Shown += OnEvent_Activate;
             form.HandleDestroyed += OnEvent_Terminate;
+            form.FormClosing += OnEvent_QueryClose;
             // Subscriptions are added before the base call, so this type's Shown and
             // HandleDestroyed handlers attach ahead of anything the base class wires to the same
             // form.
             base.initializeEvents(pObject);
+        }
+
+        private void OnEvent_QueryClose(object sender, FormClosingEventArgs e)
+        {
+            // The form stays open when the engine sets Cancel.
+            QueryCloseArgs args = new QueryCloseArgs(e.Cancel, e.CloseReason switch
+            {
+                CloseReason.UserClosing => QueryCloseArgs.CloseMode.vbFormControlMenu,
+                CloseReason.WindowsShutDown => QueryCloseArgs.CloseMode.vbAppWindows,
+                CloseReason.TaskManagerClosing => QueryCloseArgs.CloseMode.vbAppTaskManager,
+                _ => QueryCloseArgs.CloseMode.vbFormCode
+            });
+            RaiseEvent("QueryClose", args);
+            e.Cancel = args.Cancel;
         }
 
         protected override void Dispose(bool disposing)

@@ -1,4 +1,13 @@
-// PLACEHOLDER: to be written
-namespace FensaFen;
-
-public class WOptionFrameEvent : WUIControlEvent { public unsafe WOptionFrameEvent(ITalretecVBADispatch* a, WControl* b):base(a,b){} }
+namespace FensaFen
+{
+	/// <summary>
+	/// A frame's events, and the base of a form's; adds nothing to the common control events.
+	/// </summary>
+	public class WOptionFrameEvent : WUIControlEvent
+	{
+		public unsafe WOptionFrameEvent(ITalretecVBADispatch* pDispatch, WControl* pControl)
+			: base(pDispatch, pControl)
+		{
+		}
+	}
+}

@@ -24,6 +24,7 @@ namespace FensaFen
 			// event wiring.
 			if (pObject is ContainerControl containerControl)
 			{
+				containerControl.Scroll += (sender, e) => m_ScrollEventType = e.Type;
 				containerControl.Scroll += OnEvent_Scroll;
 			}
 			base.initializeEvents(pObject);
