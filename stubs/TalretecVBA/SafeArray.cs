@@ -28,7 +28,10 @@ namespace TalretecVBA
             return count;
         }
 
-        public static uint Rows(void* psa) => *(uint*)((byte*)psa + (*(ushort*)psa == 1 ? 16 : 24));
+        public static uint Rows(void* psa) => *RowBound(psa);
+
+        // The rows' element count: bound 0 of a one-dimensional array, else bound 1.
+        static uint* RowBound(void* psa) => (uint*)((byte*)psa + (*(ushort*)psa == 1 ? 16 : 24));
 
         public static uint Columns(void* psa) => *(ushort*)psa == 1 ? 1 : *(uint*)((byte*)psa + 16);
 
@@ -78,7 +81,7 @@ namespace TalretecVBA
                         data[col * newRows + (row < index ? row : (uint)(row + delta))] = old[col * rows + row];
             Heap.Free(old);
             *(int*)((byte*)psa + 12) = (int)data;
-            *(uint*)((byte*)psa + (*(ushort*)psa == 1 ? 16 : 24)) = newRows;
+            *RowBound(psa) = newRows;
         }
     }
 }
