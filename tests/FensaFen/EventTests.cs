@@ -193,20 +193,19 @@ public unsafe class EventTests : IDisposable
     }
 
     [Fact]
-    public void EventsAreAddedAndRemovedByTypeOnePerGroup()
+    public void EventsAreAddedAndRemovedByEveryTypeGiven()
     {
         WTransparentEvents transparent = new WTransparentEvents(parent, new WUIControlEvent(engine, null));
-        // Keys and mouse are each an else-if chain: MouseDown is taken, Click is not.
         transparent.AddEvent(label, TransparentEventType.EVENT_MOUSEDOWN | TransparentEventType.EVENT_CLICK);
-        transparent.AddEvent(text, TransparentEventType.EVENT_KEYPRESS | TransparentEventType.EVENT_MOUSEUP);
+        transparent.AddEvent(text, TransparentEventType.EVENT_KEYPRESS | TransparentEventType.EVENT_KEYUP | TransparentEventType.EVENT_MOUSEUP);
         transparent.AddEvent(null, TransparentEventType.EVENT_CLICK);
         Show();
         Click(label, 5, 6);
         Click(text, 5, 6);
         Key(text, 'a');
-        Assert.Equal(new[] { "MouseDown(1,0,15,16)", $"MouseUp(1,0,{InText()})", "KeyPress(97)" }, events);
-        transparent.RemoveEvent(label, TransparentEventType.EVENT_MOUSEDOWN);
-        transparent.RemoveEvent(text, TransparentEventType.EVENT_KEYPRESS | TransparentEventType.EVENT_MOUSEUP);
+        Assert.Equal(new[] { "MouseDown(1,0,15,16)", "Click()", $"MouseUp(1,0,{InText()})", "KeyPress(97)", "KeyUp(65,0)" }, events);
+        transparent.RemoveEvent(label, TransparentEventType.EVENT_MOUSEDOWN | TransparentEventType.EVENT_CLICK);
+        transparent.RemoveEvent(text, TransparentEventType.EVENT_KEYPRESS | TransparentEventType.EVENT_KEYUP | TransparentEventType.EVENT_MOUSEUP);
         events.Clear();
         Click(label, 5, 6);
         Click(text, 5, 6);
@@ -286,19 +285,43 @@ public unsafe class EventTests : IDisposable
     {
         parent.AutoScroll = true;
         parent.Controls.Add(new System.Windows.Forms.Label { Top = 1000 });
-        WScrollEvent scroll = new WScrollEvent(engine, null);
-        scroll.initializeEvents(parent);
+        new WScrollEvent(engine, null).initializeEvents(parent);
+        VScrollBar bar = new VScrollBar { Bounds = new Rectangle(340, 20, 17, 200) };
+        form.Controls.Add(bar);
+        new WScrollEvent(engine, null).initializeEvents(bar);
         Show();
         int x = parent.ClientSize.Width - 8;
         Mouse(parent, x, 30, 1, ButtonPress);
         Mouse(parent, x, 60, 1, Motion);
-        scroll.OnEvent_Change(parent, EventArgs.Empty);
-        Moves();
-        Assert.Equal(new[] { "Scroll()" }, events);
         Mouse(parent, x, 60, 1, ButtonRelease);
-        scroll.OnEvent_Change(parent, EventArgs.Empty);
+        // The bar's thumb dragged: Scroll at each step, Change at none; a page below it: Change.
+        Mouse(bar, 8, 25, 1, ButtonPress);
+        Mouse(bar, 8, 60, 1, Motion);
+        Mouse(bar, 8, 90, 1, Motion);
+        Mouse(bar, 8, 90, 1, ButtonRelease);
+        Mouse(bar, 8, 190, 1, ButtonPress, ButtonRelease);
         Moves();
-        Assert.Equal(new[] { "Scroll()", "Scroll()", "Scroll()", "Change()" }, events);
+        Assert.Equal(new[] { "Scroll()", "Scroll()", "Scroll()", "MouseDown(1,0,8,25)", "Scroll()", "Scroll()", "Scroll()", "Scroll()", "MouseUp(1,0,8,90)",
+            "MouseDown(1,0,8,190)", "Scroll()", "Change()", "Scroll()", "MouseUp(1,0,8,190)" }, events);
+    }
+
+    [Fact]
+    public void DropDownListRaisesChangeOncePerChoice()
+    {
+        ComboBox combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Bounds = new Rectangle(10, 240, 100, 24) };
+        combo.Items.AddRange(new object[] { "a", "b", "c" });
+        form.Controls.Add(combo);
+        new WUIControlEvent(engine, null).initializeEvents(combo);
+        Show();
+        // By key, by SelectedIndex, then by mouse: open the list and click its first item.
+        Key(combo, 0xff54);
+        combo.SelectedIndex = 2;
+        Click(combo, 50, 12);
+        Pump(300);
+        Click(combo, 50, 32);
+        Moves();
+        Assert.Equal(0, combo.SelectedIndex);
+        Assert.Equal(new[] { "Change()", "KeyDown(40,0)", "KeyUp(40,0)", "Change()", "MouseDown(1,0,50,12)", "Click()", "MouseUp(1,0,50,12)", "Change()" }, events);
     }
 
     [Fact]

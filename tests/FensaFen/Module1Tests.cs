@@ -234,13 +234,17 @@ public unsafe class Module1Tests
         Slot(self + 204, panel.Controls);
         WControls* controls = (WControls*)self;
 
+        // A control goes directly behind the container it overlaps; one that overlaps none, the
+        // containers too, stays in front.
         var frame = new FensaFen.Frame { Bounds = new System.Drawing.Rectangle(0, 0, 100, 100) };
+        var list = new FensaFen.ListBox { Bounds = new System.Drawing.Rectangle(150, 0, 50, 50) };
         var inside = new TextBox { Bounds = new System.Drawing.Rectangle(10, 10, 50, 20) };
         var apart = new TextBox { Bounds = new System.Drawing.Rectangle(200, 200, 50, 20) };
-        Module1.hzq(controls, (clsIDCacheIndex)99, frame);
-        Module1.hzq(controls, (clsIDCacheIndex)99, inside);
         Module1.hzq(controls, (clsIDCacheIndex)99, apart);
-        Assert.Equal(new Control[] { apart, frame, inside }, panel.Controls.Cast<Control>());
+        Module1.hzq(controls, (clsIDCacheIndex)99, frame);
+        Module1.hzq(controls, (clsIDCacheIndex)99, list);
+        Module1.hzq(controls, (clsIDCacheIndex)99, inside);
+        Assert.Equal(new Control[] { list, frame, inside, apart }, panel.Controls.Cast<Control>());
 
         panel.Controls.Clear();
         var first = new RadioButton();

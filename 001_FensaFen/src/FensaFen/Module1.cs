@@ -514,6 +514,10 @@ internal partial class Module1
             for (int index = 0; index < count; index++)
             {
                 System.Windows.Forms.Control control = hjt((acz*)((nint)self + 84)).Controls[index];
+                if (control == pSource)
+                {
+                    continue;
+                }
                 Rectangle controlClientRectangle = control.ClientRectangle;
                 Rectangle controlScreenRectangle = control.RectangleToScreen(controlClientRectangle);
                 Rectangle controlRectangle = hjt((acz*)((nint)self + 84)).RectangleToClient(controlScreenRectangle);
@@ -522,9 +526,9 @@ internal partial class Module1
                     Type type = control.GetType();
                     if (type == typeof(Frame) || type == typeof(MultiPage) || type == typeof(ListBox))
                     {
-                        // In Windows Forms a lower child index is nearer the front, so index + 1
-                        // puts the new control directly behind the container.
-                        ibk((afg*)((nint)self + 204)).SetChildIndex(pSource, index + 1);
+                        // In Windows Forms a lower child index is nearer the front; the new control
+                        // is taken out from index 0, so index puts it directly behind the container.
+                        ibk((afg*)((nint)self + 204)).SetChildIndex(pSource, index);
                         break;
                     }
                 }

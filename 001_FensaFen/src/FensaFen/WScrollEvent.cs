@@ -20,12 +20,20 @@ namespace FensaFen
 
 		public override void initializeEvents(object pObject)
 		{
-			// Only container controls get the scroll handler; every object still gets the base
-			// event wiring.
+			// Container controls and scroll bars get the scroll handler; every object still gets the
+			// base event wiring.
 			if (pObject is ContainerControl containerControl)
 			{
 				containerControl.Scroll += (sender, e) => m_ScrollEventType = e.Type;
 				containerControl.Scroll += OnEvent_Scroll;
+			}
+			else if (pObject is ScrollBar scrollBar)
+			{
+				// Mono moves a dragged thumb's value before it raises ThumbTrack, so a press counts as
+				// one until the bar says otherwise.
+				scrollBar.MouseDown += (sender, e) => m_ScrollEventType = ScrollEventType.ThumbTrack;
+				scrollBar.Scroll += (sender, e) => m_ScrollEventType = e.Type;
+				scrollBar.Scroll += OnEvent_Scroll;
 			}
 			base.initializeEvents(pObject);
 		}

@@ -91,11 +91,11 @@ namespace FensaFen
                 {
                     pControl.KeyDown -= new KeyEventHandler(m_pKeyEvents.OnEvent_KeyDown);
                 }
-                else if ((Types & TransparentEventType.EVENT_KEYPRESS) != 0)
+                if ((Types & TransparentEventType.EVENT_KEYPRESS) != 0)
                 {
                     pControl.KeyPress -= new KeyPressEventHandler(m_pKeyEvents.OnEvent_KeyPress);
                 }
-                else if ((Types & TransparentEventType.EVENT_KEYUP) != 0)
+                if ((Types & TransparentEventType.EVENT_KEYUP) != 0)
                 {
                     pControl.KeyUp -= new KeyEventHandler(m_pKeyEvents.OnEvent_KeyUp);
                 }
@@ -105,19 +105,19 @@ namespace FensaFen
                 {
                     pControl.MouseDown -= new MouseEventHandler(m_pMouseEvents.OnEvent_MouseDown);
                 }
-                else if ((Types & TransparentEventType.EVENT_MOUSEMOVE) != 0)
+                if ((Types & TransparentEventType.EVENT_MOUSEMOVE) != 0)
                 {
                     pControl.MouseMove -= new MouseEventHandler(m_pMouseEvents.OnEvent_MouseMove);
                 }
-                else if ((Types & TransparentEventType.EVENT_MOUSEUP) != 0)
+                if ((Types & TransparentEventType.EVENT_MOUSEUP) != 0)
                 {
                     pControl.MouseUp -= new MouseEventHandler(m_pMouseEvents.OnEvent_MouseUp);
                 }
-                else if ((Types & TransparentEventType.EVENT_CLICK) != 0)
+                if ((Types & TransparentEventType.EVENT_CLICK) != 0)
                 {
                     pControl.Click -= new EventHandler(m_pMouseEvents.OnEvent_Click);
                 }
-                else if ((Types & TransparentEventType.EVENT_DBLCLICK) != 0)
+                if ((Types & TransparentEventType.EVENT_DBLCLICK) != 0)
                 {
                     pControl.DoubleClick -= new EventHandler(m_pMouseEvents.OnEvent_DblClick);
                 }
@@ -135,11 +135,11 @@ namespace FensaFen
                     // the same parent and sink as controls added through AddControl.
                     pControl.KeyDown += new KeyEventHandler(m_pKeyEvents.OnEvent_KeyDown);
                 }
-                else if ((Types & TransparentEventType.EVENT_KEYPRESS) != 0)
+                if ((Types & TransparentEventType.EVENT_KEYPRESS) != 0)
                 {
                     pControl.KeyPress += new KeyPressEventHandler(m_pKeyEvents.OnEvent_KeyPress);
                 }
-                else if ((Types & TransparentEventType.EVENT_KEYUP) != 0)
+                if ((Types & TransparentEventType.EVENT_KEYUP) != 0)
                 {
                     pControl.KeyUp += new KeyEventHandler(m_pKeyEvents.OnEvent_KeyUp);
                 }
@@ -149,19 +149,19 @@ namespace FensaFen
                 {
                     pControl.MouseDown += new MouseEventHandler(m_pMouseEvents.OnEvent_MouseDown);
                 }
-                else if ((Types & TransparentEventType.EVENT_MOUSEMOVE) != 0)
+                if ((Types & TransparentEventType.EVENT_MOUSEMOVE) != 0)
                 {
                     pControl.MouseMove += new MouseEventHandler(m_pMouseEvents.OnEvent_MouseMove);
                 }
-                else if ((Types & TransparentEventType.EVENT_MOUSEUP) != 0)
+                if ((Types & TransparentEventType.EVENT_MOUSEUP) != 0)
                 {
                     pControl.MouseUp += new MouseEventHandler(m_pMouseEvents.OnEvent_MouseUp);
                 }
-                else if ((Types & TransparentEventType.EVENT_CLICK) != 0)
+                if ((Types & TransparentEventType.EVENT_CLICK) != 0)
                 {
                     pControl.Click += new EventHandler(m_pMouseEvents.OnEvent_Click);
                 }
-                else if ((Types & TransparentEventType.EVENT_DBLCLICK) != 0)
+                if ((Types & TransparentEventType.EVENT_DBLCLICK) != 0)
                 {
                     pControl.DoubleClick += new EventHandler(m_pMouseEvents.OnEvent_DblClick);
                 }

@@ -35,6 +35,9 @@ namespace FensaFen
 			// Change only where the control has one: its edited text, its check or its value.
 			switch (control)
 			{
+			case ComboBox comboBox when comboBox.DropDownStyle == ComboBoxStyle.DropDownList:
+				comboBox.SelectedIndexChanged += OnEvent_Change;
+				break;
 			case TextBoxBase _:
 			case ComboBox _:
 				control.TextChanged += OnEvent_Change;
