@@ -76,14 +76,17 @@ internal partial class Module1
 
 	/// <summary>
 	/// The ListBox handle slot is 4 bytes into WListBox. The binding is dropped before the items
-	/// are cleared, so the list ends empty whether it was filled by binding or by Add. Always
-	/// reports success (0).
+	/// are cleared, so the list ends empty whether it was filled by binding or by Add; a virtual
+	/// list has no items of its own and is empty once unbound. Always reports success (0).
 	/// </summary>
 	internal unsafe static int ListBoxClear(WListBox* listBox, tagTVariant* @params, tagTVariant* result)
 	{
 		WListBox* ptr = (WListBox*)((ulong)(nint)listBox + 4uL);
 		ListBoxHandleDeref((ait*)ptr).DataSource = null;
-		ListBoxHandleDeref((ait*)ptr).Items.Clear();
+		if (!ListBoxHandleDeref((ait*)ptr).VirtualMode)
+		{
+			ListBoxHandleDeref((ait*)ptr).Items.Clear();
+		}
 		return 0;
 	}
 

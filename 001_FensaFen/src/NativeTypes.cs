@@ -358,4 +358,4 @@ internal struct _stControlInfos { }
 /// <summary>SAFEARRAY: cDims +0, fFeatures +2, cbElements +4, cLocks +8, pvData +12, bounds from
 /// +16 (cElements, lLbound).</summary>
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct tagSAFEARRAY { }
+public struct tagSAFEARRAY { }

@@ -33,82 +33,81 @@ namespace Security.Tests
         [Fact]
         public void PlainListKeepsArrayAndViewInStep()
         {
-            var view = new ListBox();
-            var source = new ListViewDataSource(view);
+            var box = new ListBox();
             tagSAFEARRAY* list = List(new[] { "a0", "a1" }, new[] { "b0", "b1" });
-            source.DataSource = list;
-            Assert.Equal(2, view.Columns.Count);
-            Assert.Equal(new[] { "a0", "b0" }, new[] { view.Items[0].Text, view.Items[1].Text });
-            Assert.Equal("b1", view.Items[1].SubItems[1].Text);
+            box.DataSource = list;
+            Assert.Equal(2, box.Columns.Count);
+            Assert.Equal(new[] { "a0", "b0" }, new[] { box.Items[0].Text, box.Items[1].Text });
+            Assert.Equal("b1", box.Items[1].SubItems[1].Text);
 
-            source.AddItem(1, Str("x"));
+            box.AddItem(1, Str("x"));
             Assert.Equal(3u, SafeArray.Rows(list));
             Assert.Equal(new[] { "a0", "x", "b0" }, new[] { Cell(list, 0, 0), Cell(list, 1, 0), Cell(list, 2, 0) });
             Assert.Null(Cell(list, 1, 1));
-            Assert.Equal("x", view.Items[1].Text);
-            source.PutItem(1, 1, Str("y"));
+            Assert.Equal("x", box.Items[1].Text);
+            box.PutItem(1, 1, Str("y"));
             Assert.Equal("y", Cell(list, 1, 1));
-            Assert.Equal("y", view.Items[1].SubItems[1].Text);
+            Assert.Equal("y", box.Items[1].SubItems[1].Text);
 
             // The cover ColumnData hands out is the list transposed: (column, row).
-            tagSAFEARRAY* columns = source.ColumnData;
+            tagSAFEARRAY* columns = box.ColumnData;
             Assert.Equal(2u, SafeArray.Rows(columns));
             Assert.Equal("b1", Cell(columns, 1, 2));
-            source.RemoveItem(0);
+            box.RemoveItem(0);
             Assert.Equal(new[] { "x", "b0" }, new[] { Cell(list, 0, 0), Cell(list, 1, 0) });
-            Assert.Equal(new[] { "x", "b0" }, new[] { view.Items[0].Text, view.Items[1].Text });
-            Assert.Equal("b0", Cell(source.ColumnData, 0, 1));
+            Assert.Equal(new[] { "x", "b0" }, new[] { box.Items[0].Text, box.Items[1].Text });
+            Assert.Equal("b0", Cell(box.ColumnData, 0, 1));
 
             // Past the end: neither array nor view changes, even with a cover out.
-            source.RemoveItem(2);
-            source.AddItem(3, Str("z"));
-            source.PutItem(2, 0, Str("z"));
-            source.PutItem(0, 2, Str("z"));
+            box.RemoveItem(2);
+            box.AddItem(3, Str("z"));
+            box.PutItem(2, 0, Str("z"));
+            box.PutItem(0, 2, Str("z"));
             Assert.Equal(2u, SafeArray.Rows(list));
-            Assert.Equal(2, view.Items.Count);
+            Assert.Equal(2, box.Items.Count);
             Assert.Equal("x", Cell(list, 0, 0));
 
             // A new array replaces the old, whose data is released; a one-dimensional one is one column.
             tagSAFEARRAY* single = (tagSAFEARRAY*)SafeArray.Create(1);
             Put(SafeArray.Element(single, 0, 0), "q");
-            source.DataSource = single;
+            box.ListData = single;
             Assert.Equal(0, *(int*)((byte*)list + 12));
-            Assert.Equal(1, view.Columns.Count);
-            source.AddItem(1, Str("r"));
+            Assert.Single(box.Columns);
+            box.AddItem(1, Str("r"));
             Assert.Equal(new[] { "q", "r" }, new[] { Cell(single, 0, 0), Cell(single, 1, 0) });
-            Assert.Equal(new[] { "q", "r" }, new[] { view.Items[0].Text, view.Items[1].Text });
+            Assert.Equal(new[] { "q", "r" }, new[] { box.Items[0].Text, box.Items[1].Text });
+
+            // A fresh ListBox filled by AddItem alone has the column its rows show in.
+            var fresh = new ListBox();
+            fresh.AddItem(0, Str("n"));
+            Assert.Single(fresh.Columns);
+            Assert.Equal("n", fresh.Items[0].Text);
         }
 
         [Fact]
-        public void VirtualListAsksTheArrayForItsRows()
+        public void VirtualListAsksTheArrayForItsRowsAndClears()
         {
             var box = new ListBox { VirtualMode = true };
-            box.DataSource = List(new[] { "a0", "a1" }, new[] { "b0", "b1" });
+            box.DataSource = List(new[] { "a0", "a1" });
+            Assert.Equal("a1", box.Items[0].SubItems[1].Text);
+            box.AddItem(1, Str("x"));
+            box.AddItem(5, Str("z"));
             Assert.Equal(2, box.VirtualListSize);
-            Assert.Equal("b1", box.Items[1].SubItems[1].Text);
-            box.DataSource = null;
-            Assert.Equal(0, box.VirtualListSize);
-            Assert.Equal(0, box.Columns.Count);
+            box.PutItem(1, 1, Str("y"));
+            Assert.Equal("y", box.Items[1].SubItems[1].Text);
+            box.RemoveItem(0);
+            Assert.Equal(1, box.VirtualListSize);
+            Assert.Equal("x", box.Items[0].Text);
 
-            var view = new ListBox { VirtualMode = true };
-            var source = new ListViewVirtualModeDataSource(view);
-            tagSAFEARRAY* list = List(new[] { "a0", "a1" });
-            source.DataSource = list;
-            source.AddItem(1, Str("x"));
-            source.AddItem(5, Str("z"));
-            Assert.Equal(2, view.VirtualListSize);
-            source.PutItem(1, 1, Str("y"));
-            Assert.Equal("y", view.Items[1].SubItems[1].Text);
-            source.RemoveItem(0);
-            Assert.Equal(1, view.VirtualListSize);
-            Assert.Equal("x", view.Items[0].Text);
-
-            // With no array, AddItem starts a one-dimensional one.
-            source.DataSource = null;
-            source.AddItem(0, Str("n"));
-            Assert.Equal(1u, SafeArray.Columns(source.DataSource));
-            Assert.Equal(1, view.VirtualListSize);
-            Assert.Equal("n", view.Items[0].Text);
+            // The engine's Clear leaves no rows and no column; AddItem then starts a one-column list.
+            byte* self = Module1Tests.Native(0);
+            Module1Tests.Slot(self + 4, box);
+            Assert.Equal(0, Module1.ListBoxClear((WListBox*)self, null, null));
+            Assert.Equal((0, 0), (box.VirtualListSize, box.Columns.Count));
+            box.AddItem(0, Str("n"));
+            Assert.Single(box.Columns);
+            Assert.Equal(1, box.VirtualListSize);
+            Assert.Equal("n", box.Items[0].Text);
         }
 
         // Module1Tests.ListBoxMembers takes the handlers' path; here the rules of the header and the value.

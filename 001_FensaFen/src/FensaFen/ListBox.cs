@@ -10,10 +10,13 @@ public class ListBox : ListView
 {
 	private ListViewDataSourceBase m_pSource;
 
+	// Made on first use: a view in virtual mode asks the array for its rows instead of copying them.
+	private ListViewDataSourceBase Source => m_pSource ??= VirtualMode ? new ListViewVirtualModeDataSource(this) : new ListViewDataSource(this);
+
 	/// <summary>
-	/// The bound array; a view in virtual mode asks the array for its rows instead of copying them.
+	/// The bound array.
 	/// </summary>
-	internal unsafe tagSAFEARRAY* DataSource
+	public unsafe tagSAFEARRAY* DataSource
 	{
 		get
 		{
@@ -21,13 +24,19 @@ public class ListBox : ListView
 		}
 		set
 		{
-			if (m_pSource == null)
-			{
-				m_pSource = VirtualMode ? new ListViewVirtualModeDataSource(this) : new ListViewDataSource(this);
-			}
-			m_pSource.DataSource = value;
+			Source.DataSource = value;
 		}
 	}
+
+	public unsafe tagSAFEARRAY* ListData { get => Source.ListData; set => Source.ListData = value; }
+
+	public unsafe tagSAFEARRAY* ColumnData { get => Source.ColumnData; set => Source.ColumnData = value; }
+
+	public unsafe void AddItem(uint index, ushort* text) => Source.AddItem(index, text);
+
+	public unsafe void RemoveItem(uint index) => Source.RemoveItem(index);
+
+	public unsafe void PutItem(uint row, uint col, ushort* text) => Source.PutItem(row, col, text);
 
 	/// <summary>
 	/// The column GetValue reads, counted from 1.

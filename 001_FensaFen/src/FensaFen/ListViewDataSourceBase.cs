@@ -62,14 +62,15 @@ internal abstract class ListViewDataSourceBase : IDisposable
 	}
 
 	/// <summary>
-	/// Inserts a row holding text in column 0; with no array yet a one-dimensional one is made. An
-	/// index past the last row changes nothing.
+	/// Inserts a row holding text in column 0; with no array yet a one-dimensional one is made, and
+	/// the view gets its one column. An index past the last row changes nothing.
 	/// </summary>
 	public virtual unsafe void AddItem(uint index, ushort* text)
 	{
 		if (m_pDataSource == null)
 		{
 			m_pDataSource = (tagSAFEARRAY*)SafeArray.Create(0u);
+			ColumnChanging(1);
 		}
 		if (index <= SafeArray.Rows(m_pDataSource))
 		{
