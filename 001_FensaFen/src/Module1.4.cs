@@ -268,8 +268,8 @@ internal partial class Module1
 					catch (OutOfMemoryException)
 					{
 						// If the large growth fails, this retries with room for only 4 more
-						// entries; the 8 bytes cover those plus slack.
-						IntPtr ptr4 = new IntPtr((int)(*__pexit_list_size) * 4 + 8);
+						// entries (16 bytes).
+						IntPtr ptr4 = new IntPtr((int)(*__pexit_list_size) * 4 + 16);
 						IntPtr ptr5 = new IntPtr(ptr);
 						IntPtr intPtr2 = Marshal.ReAllocHGlobal(ptr5, ptr4);
 						// The end pointer is rebased onto the reallocated block by keeping its

@@ -571,8 +571,8 @@ internal partial class Module1
             else
             {
                 // Example: with 2 option buttons added and then 1 toggle, +260 is 3 and +264 is 1.
-                // A text box then goes to index 4.
-                ibk(controls).SetChildIndex(pSource, *(int*)((nint)self + 264) + *(int*)((nint)self + 260));
+                // A text box then goes to index 3, directly behind the grouped block.
+                ibk(controls).SetChildIndex(pSource, *(int*)((nint)self + 260));
             }
         }
         else
