@@ -107,6 +107,14 @@ namespace Talretec.OAuth
             context.Response.OutputStream.Write(buffer, 0, buffer.Length);
             context.Response.OutputStream.Close();
         }
+
+        // The answer to a callback that gives no token; the listener then takes no more.
+        protected void SendFailure(HttpListenerContext context, HttpListener listener)
+        {
+            context.Response.StatusCode = 400;
+            context.Response.Close();
+            listener.Close();
+        }
     }
 
     [GuidAttribute("B5E890CB-0D0A-49D9-8F74-508E665DB0C8")]

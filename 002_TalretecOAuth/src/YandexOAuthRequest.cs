@@ -109,25 +109,28 @@ namespace Talretec.OAuth
             // here we finally got the access code.
             if (context.Request.QueryString.Get("error") != null)
             {
+                SendFailure(context, listener);
                 return;
             }
 
             // Look for the access code.
             if (context.Request.QueryString.Get("code") == null || context.Request.QueryString.Get("state") == null)
             {
+                SendFailure(context, listener);
                 return;
             }
 
             // extracts the code
             var code = context.Request.QueryString.Get("code");
-            // Both values are required, because a callback carrying only one of them is dropped
-            // above without a reply.
+            // Both values are required, because a callback carrying only one of them is refused
+            // above.
             var incoming_state = context.Request.QueryString.Get("state");
 
             // Compares the receieved state to the expected value, to ensure that
             // this app made the request which resulted in authorization.
             if (incoming_state != state)
             {
+                SendFailure(context, listener);
                 return;
             }
 
@@ -140,6 +143,10 @@ namespace Talretec.OAuth
                 SendResponse(context);
                 listener.Close();
                 listener = null;
+            }
+            else
+            {
+                SendFailure(context, listener);
             }
         }
 
@@ -172,12 +179,12 @@ namespace Talretec.OAuth
 			// characters. ContentLength must equal this byte count.
 			byte[] _byteVersion = Encoding.ASCII.GetBytes(tokenRequestBody);
 			tokenRequest.ContentLength = _byteVersion.Length;
-			Stream stream = tokenRequest.GetRequestStream();
-			stream.Write(_byteVersion, 0, _byteVersion.Length);
-			stream.Close();
-
 			try
 			{
+				Stream stream = tokenRequest.GetRequestStream();
+				stream.Write(_byteVersion, 0, _byteVersion.Length);
+				stream.Close();
+
 				// gets the response
 				WebResponse tokenResponse = tokenRequest.GetResponse();
 				using (StreamReader reader = new StreamReader(tokenResponse.GetResponseStream()))
@@ -200,8 +207,8 @@ namespace Talretec.OAuth
 			}
 			catch (WebException wex)
 			{
-                // Only HTTP-level failures are kept here. The caller sees them only as an access
-                // token that is still null.
+                // Connection and HTTP-level failures are kept here. The caller sees them only as
+                // an access token that is still null.
                 errorMessge = wex.Message;
             }
         }

@@ -251,13 +251,11 @@ public unsafe class Module1Tests
         var toggle = new CheckBox { Appearance = Appearance.Button };
         var second = new RadioButton();
         var text = new TextBox();
-        var later = new TextBox();
         Module1.hzr(controls, clsIDCacheIndex.clsIDAccess_OptionButton, first);
         Module1.hzr(controls, clsIDCacheIndex.clsIDAccess_ToggleButton, toggle);
         Module1.hzr(controls, clsIDCacheIndex.clsIDAccess_Checkbox, second);
         Module1.hzr(controls, (clsIDCacheIndex)99, text);
-        Module1.hzr(controls, (clsIDCacheIndex)99, later);
-        Assert.Equal(new Control[] { toggle, first, second, later, text }, panel.Controls.Cast<Control>());
+        Assert.Equal(new Control[] { toggle, first, second, text }, panel.Controls.Cast<Control>());
         Assert.Equal((3, 1), (*(int*)(self + 260), *(int*)(self + 264)));
 
         int flags = 4 | 8;

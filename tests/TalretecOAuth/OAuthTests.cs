@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Talretec.OAuth;
@@ -115,23 +116,39 @@ namespace Security.Tests
             }
         }
 
-        // {0} code, {1} state: each callback would pass with both and the right secret.
+        // {0} code, {1} state: each callback would pass with both, the right secret and the token
+        // endpoint reachable.
         [Theory]
         [InlineData("error=access_denied&code={0}&state={1}", "secret")]
         [InlineData("code={0}", "secret")]
         [InlineData("state={1}", "secret")]
         [InlineData("code={0}&state=other", "secret")]
         [InlineData("code={0}&state={1}", "wrong")]
-        public void BadCallbackOrRefusedExchangeGivesNoTokenAndLeavesTheListenerOpen(string query, string secret)
+        [InlineData("code={0}&state={1}", "secret", true)]
+        public void BadCallbackOrFailedExchangeGivesNoTokenRefusesTheBrowserAndClosesTheListener(string query, string secret, bool down = false)
         {
             var request = NewRequest(secret);
             string callback = Authorize(request.GetRequestURI(Redirect));
+            var token = ServicePointManager.FindServicePoint(new Uri("http://127.0.0.1:8734/token"));
+            // A connection left open by an earlier request would be used again, not made anew.
+            token.CloseConnectionGroup("");
+            if (down)
+                token.BindIPEndPointDelegate = delegate { throw new SocketException(); };
             using (var listener = Listen())
             {
-                Browse(request, listener, Redirect + "?" + string.Format(query, Query(callback, "code"), Query(callback, "state")));
+                try
+                {
+                    var page = Browse(request, listener, Redirect + "?" + string.Format(query, Query(callback, "code"), Query(callback, "state")));
 
-                Assert.Null(request.GetAccessToken());
-                Assert.True(Open(listener));
+                    Assert.Null(request.GetAccessToken());
+                    Assert.False(Open(listener));
+                    var refused = (WebException)Assert.Throws<AggregateException>(() => page.Wait(5000)).InnerException;
+                    Assert.Equal(HttpStatusCode.BadRequest, ((HttpWebResponse)refused.Response).StatusCode);
+                }
+                finally
+                {
+                    token.BindIPEndPointDelegate = null;
+                }
             }
         }
 
