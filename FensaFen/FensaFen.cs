@@ -70,22 +70,22 @@ internal class ListViewVirtualModeDataSource : ListViewDataSourceBase
 		// The first ushort of a SAFEARRAY is cDims. With two dimensions the row count is the total
 		// count divided by the bound at offset 16, e.g. 12 elements with 3 columns gives 4 rows.
 		bool singleDimension = *(ushort*)pDataSource == 1;
-		uint num = Module1.kud(pDataSource);
-		uint num3;
+		uint count = Module1.kud(pDataSource);
+		uint rows;
 		if (singleDimension)
 		{
-			num3 = num;
+			rows = count;
 		}
 		else
 		{
-			uint num2 = (uint)(*(int*)((nint)m_pDataSource + 16));
-			num3 = num / num2;
+			uint columns = (uint)(*(int*)((nint)m_pDataSource + 16));
+			rows = count / columns;
 		}
 		// VirtualListSize is assigned only when it changes, which avoids an extra reset of the
 		// view.
-		if (m_pListView.VirtualListSize != (int)num3)
+		if (m_pListView.VirtualListSize != (int)rows)
 		{
-			m_pListView.VirtualListSize = (int)num3;
+			m_pListView.VirtualListSize = (int)rows;
 		}
 		m_pListView.Invalidate();
 	}
@@ -95,20 +95,20 @@ internal class ListViewVirtualModeDataSource : ListViewDataSourceBase
 		base.RemoveItem(index);
 		tagSAFEARRAY* pDataSource = m_pDataSource;
 		bool singleDimension = *(ushort*)pDataSource == 1;
-		uint num = Module1.kud(pDataSource);
-		uint num3;
+		uint count = Module1.kud(pDataSource);
+		uint rows;
 		if (singleDimension)
 		{
-			num3 = num;
+			rows = count;
 		}
 		else
 		{
-			uint num2 = (uint)(*(int*)((nint)m_pDataSource + 16));
-			num3 = num / num2;
+			uint columns = (uint)(*(int*)((nint)m_pDataSource + 16));
+			rows = count / columns;
 		}
-		if (m_pListView.VirtualListSize != (int)num3)
+		if (m_pListView.VirtualListSize != (int)rows)
 		{
-			m_pListView.VirtualListSize = (int)num3;
+			m_pListView.VirtualListSize = (int)rows;
 		}
 		m_pListView.Invalidate();
 	}
@@ -140,39 +140,35 @@ internal class ListViewVirtualModeDataSource : ListViewDataSourceBase
 	{
 		// With no data the column count stays uint.MaxValue, which is passed to ColumnChanging as
 		// -1, and the row count is 0.
-		uint num = uint.MaxValue;
-		uint num2 = 0u;
+		uint columns = uint.MaxValue;
+		uint rows = 0u;
 		tagSAFEARRAY* pDataSource = m_pDataSource;
 		if (pDataSource != (void*)0 && *(int*)((nint)pDataSource + 12) != 0)
 		{
 			bool singleDimension = *(ushort*)pDataSource == 1;
-			uint num3 = Module1.kud(pDataSource);
-			uint num4;
+			uint count = Module1.kud(pDataSource);
 			if (singleDimension)
 			{
-				num4 = 1u;
+				columns = 1u;
 			}
 			else
 			{
-				num4 = (uint)(*(int*)((nint)m_pDataSource + 16));
+				columns = (uint)(*(int*)((nint)m_pDataSource + 16));
 			}
-			num = num4;
-			uint num5;
 			if (singleDimension)
 			{
-				num5 = num3;
+				rows = count;
 			}
 			else
 			{
-				num5 = num3 / num4;
+				rows = count / columns;
 			}
-			num2 = num5;
 		}
 		// Column change and resize happen between BeginUpdate and EndUpdate, so the view redraws
 		// once.
 		m_pListView.BeginUpdate();
-		ColumnChanging((int)num);
-		m_pListView.VirtualListSize = (int)num2;
+		ColumnChanging((int)columns);
+		m_pListView.VirtualListSize = (int)rows;
 		m_pListView.EndUpdate();
 		ColumnChanged?.Invoke();
 	}
@@ -270,30 +266,30 @@ internal class ListViewDataSource : ListViewDataSourceBase
 		if (pColumns != (void*)0)
 		{
 			bool singleDimension = *(ushort*)pColumns == 1;
-			uint num = Module1.kud(pColumns);
-			uint num2;
+			uint count = Module1.kud(pColumns);
+			uint columns;
 			if (singleDimension)
 			{
-				num2 = num;
+				columns = count;
 			}
 			else
 			{
-				uint num3 = (uint)(*(int*)((nint)m_pColumns + 16));
-				num2 = num / num3;
+				uint rows = (uint)(*(int*)((nint)m_pColumns + 16));
+				columns = count / rows;
 			}
-			if (0u < num2 && index < num / num2)
+			if (0u < columns && index < count / columns)
 			{
 				// Each column VARIANT is 16 bytes, so the removed row starts at columns times
 				// index times 16.
-				int num4 = (int)(num2 * index) * 16;
-				uint num5 = num2;
+				int offset = (int)(columns * index) * 16;
+				uint remaining = columns;
 				do
 				{
-					Module1.ktl((TalretecVBA.tagTVariant*)(*(int*)((nint)m_pColumns + 12) + num4));
-					num4 += 16;
-					num5--;
+					Module1.ktl((TalretecVBA.tagTVariant*)(*(int*)((nint)m_pColumns + 12) + offset));
+					offset += 16;
+					remaining--;
 				}
-				while (num5 > 0);
+				while (remaining > 0);
 			}
 			ClearColumnsCover();
 		}
@@ -322,15 +318,14 @@ internal class ListViewDataSource : ListViewDataSourceBase
 	private unsafe void _InitDataSource()
 	{
 		// 255 is the column count used when no data array is present.
-		uint num = 255u;
+		uint columns = 255u;
 		m_pListView.BeginUpdate();
 		tagSAFEARRAY* pDataSource = m_pDataSource;
 		if (pDataSource != (void*)0 && *(int*)((nint)pDataSource + 12) != 0)
 		{
-			int num2 = ((*(ushort*)pDataSource == 1) ? 1 : (*(int*)((nint)pDataSource + 16)));
-			num = (uint)num2;
+			columns = (uint)((*(ushort*)pDataSource == 1) ? 1 : (*(int*)((nint)pDataSource + 16)));
 		}
-		ColumnChanging((int)num);
+		ColumnChanging((int)columns);
 		_LoadListData();
 		m_pListView.EndUpdate();
 		ColumnChanged?.Invoke();
@@ -364,8 +359,7 @@ public class WPassEventControl : NativeWindow, IDisposable
 {
 	public WPassEventControl(Control pControl)
 	{
-		IntPtr handle = pControl.Handle;
-		AssignHandle(handle);
+		AssignHandle(pControl.Handle);
 	}
 
 	private void ReleaseWindowHandle()
@@ -379,8 +373,7 @@ public class WPassEventControl : NativeWindow, IDisposable
 		// underneath.
 		if (m.Msg == 132)
 		{
-			IntPtr result = new IntPtr(-1);
-			m.Result = result;
+			m.Result = new IntPtr(-1);
 		}
 		else if (m.Msg != 62464)
 		{

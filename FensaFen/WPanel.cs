@@ -46,8 +46,7 @@ namespace FensaFen
 			// beneath shows through.
 			if (m.Msg == 15 && m_BackStyle == 0)
 			{
-				IntPtr handle = Handle;
-				Module1.RedrawWindow(handle.ToInt32(), 0, 0, 132u);
+				Module1.RedrawWindow(Handle.ToInt32(), 0, 0, 132u);
 			}
 			base.WndProc(ref m);
 		}

@@ -54,9 +54,9 @@ namespace FensaFen
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				// The finally makes sure the base disposal still runs even if ReleaseResources
 				// throws.
@@ -66,12 +66,12 @@ namespace FensaFen
 				}
 				finally
 				{
-					base.Dispose(A_0: true);
+					base.Dispose(disposing: true);
 				}
 			}
 			else
 			{
-				base.Dispose(A_0: false);
+				base.Dispose(disposing: false);
 			}
 		}
 	}

@@ -17,14 +17,14 @@ namespace FensaFen
         /// Both parts take the same parent. pEvent must be non-null, or the mouse part's
         /// constructor throws.
         /// </summary>
-        public WTransparentEvents(Control pPanent, WUIControlEvent pEvent)
+        public WTransparentEvents(Control pParent, WUIControlEvent pEvent)
         {
-            m_pMouseEvents = new WTransparentMouseEvents(pPanent, pEvent);
-            m_pKeyEvents = new WTransparentKeyEvents(pPanent, pEvent);
+            m_pMouseEvents = new WTransparentMouseEvents(pParent, pEvent);
+            m_pKeyEvents = new WTransparentKeyEvents(pParent, pEvent);
         }
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 IDisposable pDisposeMouseEvents = m_pMouseEvents;
                 if (pDisposeMouseEvents != null)

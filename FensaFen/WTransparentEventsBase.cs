@@ -48,10 +48,10 @@ namespace FensaFen
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// Without a parent the forwarders pass nothing on.
-			if (A_0 && m_pParent != null)
+			if (disposing && m_pParent != null)
 			{
 				m_pParent.HandleCreated -= OnParent_HandleCreated;
 				m_pParentWindow.ReleaseHandle();

@@ -15,7 +15,7 @@ namespace FensaFen
         KeyEventHandler KeyDown;
         KeyEventHandler KeyUp;
         KeyPressEventHandler KeyPress;
-        public WTransparentKeyEvents(Control pPanent, WUIControlEvent pEvent) : base(pPanent)
+        public WTransparentKeyEvents(Control pParent, WUIControlEvent pEvent) : base(pParent)
         {
             try
             {
@@ -30,9 +30,9 @@ namespace FensaFen
             }
         }
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -58,21 +58,21 @@ namespace FensaFen
 
         public void OnEvent_KeyPress(object sender, KeyPressEventArgs e)
         {
-            Control pPanent = m_pParent;
-            if (pPanent == null) { return; }
-            KeyPress(pPanent, e);
+            Control pParent = m_pParent;
+            if (pParent == null) { return; }
+            KeyPress(pParent, e);
         }
         public void OnEvent_KeyUp(object sender, KeyEventArgs e)
         {
-            Control pPanent = m_pParent;
-            if (pPanent == null) { return; }
-            KeyUp(pPanent, e);
+            Control pParent = m_pParent;
+            if (pParent == null) { return; }
+            KeyUp(pParent, e);
         }
         public void OnEvent_KeyDown(object sender, KeyEventArgs e)
         {
-            Control pPanent = m_pParent;
-            if (pPanent == null) { return; }
-            KeyDown(pPanent, e);
+            Control pParent = m_pParent;
+            if (pParent == null) { return; }
+            KeyDown(pParent, e);
         }
 
         public void OnEvent_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)

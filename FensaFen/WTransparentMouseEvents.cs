@@ -22,7 +22,7 @@ namespace FensaFen
         bool m_bAllowToolTip;
         bool m_bShowToolTip;
         bool m_bNewToolTip;
-        public WTransparentMouseEvents(Control pPanent, WUIControlEvent pEvent) : base(pPanent)
+        public WTransparentMouseEvents(Control pParent, WUIControlEvent pEvent) : base(pParent)
         {
             try
             {
@@ -59,9 +59,9 @@ namespace FensaFen
             }
         }
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 try
                 {
@@ -114,15 +114,15 @@ namespace FensaFen
         }
         public void OnEvent_Click(object sender, EventArgs e)
         {
-            Control pPanent = m_pParent;
-            if (pPanent == null) { return; }
-            Click(pPanent, e);
+            Control pParent = m_pParent;
+            if (pParent == null) { return; }
+            Click(pParent, e);
         }
         public void OnEvent_DblClick(object sender, EventArgs e)
         {
-            Control pPanent = m_pParent;
-            if (pPanent == null) { return; }
-            DoubleClick(pPanent, e);
+            Control pParent = m_pParent;
+            if (pParent == null) { return; }
+            DoubleClick(pParent, e);
         }
         public void OnEvent_MouseDown(object sender, MouseEventArgs e)
         {
