@@ -29,13 +29,13 @@ internal partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	internal static unsafe void InitializeLanguageSupport(f.LanguageSupport* a)
 	{
-		bool b = false;
+		bool counted = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
 			SetHandleString((ajm*)a, "The C++ module failed to load.\n");
-			// The empty try with the increment in finally makes the count and the flag b change
-			// together, so an asynchronous abort cannot leave csu incremented without b set.
+			// The empty try with the increment in finally makes the count and the flag change
+			// together, so an asynchronous abort cannot leave csu incremented without it set.
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -43,16 +43,16 @@ internal partial class Module1
 			finally
 			{
 				Interlocked.Increment(ref csu);
-				b = true;
+				counted = true;
 			}
-			ksh((f.LanguageSupport*)a);
+			ksh(a);
 		}
 		catch (Exception problem)
 		{
 			// Cleanup through ksm runs only when csu was incremented, so the count stays balanced.
-			if (b)
+			if (counted)
 			{
-				ksm((f.LanguageSupport*)a, problem);
+				ksm(a, problem);
 			}
 			krj(GetHandleString((ajm*)a), problem);
 		}
@@ -63,8 +63,7 @@ internal partial class Module1
 	{
 		// The handle is kept as a 32-bit int, so this code assumes a 32-bit process.
 		IntPtr value = new IntPtr(*(int*)a);
-		GCHandle gCHandle = (GCHandle)value;
-		return (string)gCHandle.Target;
+		return (string)((GCHandle)value).Target;
 	}
 
 	[SecurityCritical]
@@ -72,9 +71,9 @@ internal partial class Module1
 	internal static unsafe ajm* SetHandleString(ajm* a, string t)
 	{
 		IntPtr value = new IntPtr(*(int*)a);
-		GCHandle gCHandle = (GCHandle)value;
-		gCHandle.Target = t;
-		return (ajm*)a;
+		GCHandle handle = (GCHandle)value;
+		handle.Target = t;
+		return a;
 	}
 
 	[DebuggerStepThrough]
@@ -82,8 +81,7 @@ internal partial class Module1
 	internal static unsafe void FreeHandle(ajm* a)
 	{
 		IntPtr value = new IntPtr(*(int*)a);
-		GCHandle gCHandle = (GCHandle)value;
-		gCHandle.Free();
+		((GCHandle)value).Free();
 		*(int*)a = 0;
 	}
 
@@ -94,7 +92,7 @@ internal partial class Module1
 		// The handle starts with a null target; SetHandleString fills it later.
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)a = (int)intPtr.ToPointer();
-		return (ajm*)a;
+		return a;
 	}
 	[SecurityCritical]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -110,8 +108,7 @@ internal partial class Module1
 		// ctm holds the raw GCHandle value of the lock object; null means there is no lock yet.
 		if (ctm != null)
 		{
-			IntPtr iD = new IntPtr(ctm);
-			return (ValueType)GCHandle.FromIntPtr(iD);
+			return GCHandle.FromIntPtr(new IntPtr(ctm));
 		}
 		return null;
 	}
@@ -226,9 +223,8 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, void*** __ponexitend_e, void*** __ponexitbegin_e)
 	{
-		bool ok = true;
-		void** ptr = null;
-		void** ptr2 = null;
+		void** begin = null;
+		void** end = null;
 		delegate*<void> registered = null;
 		// A null function is rejected with -1; the result stays -1 unless the function is stored.
 		if (func == null)
@@ -236,54 +232,50 @@ internal partial class Module1
 			return -1;
 		}
 		int result = -1;
-		if (TryEnterLock() == ok)
+		if (TryEnterLock())
 		{
 			try
 			{
 				// The list bounds are kept encoded and are decoded here, then re-encoded after the
 				// append.
-				ptr = (void**)DecodePointer((void*)*(int*)__ponexitbegin_e);
-				ptr2 = (void**)DecodePointer((void*)*(int*)__ponexitend_e);
+				begin = (void**)DecodePointer((void*)*(int*)__ponexitbegin_e);
+				end = (void**)DecodePointer((void*)*(int*)__ponexitend_e);
 				// Byte distance between begin and end; shifted right by 2 it gives the number of
 				// 4-byte entries used.
-				int num = (int)((nint)ptr2 - (nint)ptr);
+				int usedBytes = (int)((nint)end - (nint)begin);
 				// The list grows when the used count reaches capacity minus one. With a capacity
 				// of 0 the subtraction wraps to uint.MaxValue, which also forces growth.
-				if ((uint)((int)(*__pexit_list_size) - 1) < ((uint)num >> 2))
+				if ((uint)((int)(*__pexit_list_size) - 1) < ((uint)usedBytes >> 2))
 				{
 					try
 					{
 						// Grows by the current byte size, capped at 2048 bytes. For example, with
 						// 32 entries: 128 + 128 = 256 bytes, and capacity becomes 64.
-						uint num2 = (uint)((int)(*__pexit_list_size) * 4);
-						uint num3 = ((num2 < 2048) ? num2 : 2048u);
-						int cb = (int)(num2 + num3);
-						IntPtr ptr3 = new IntPtr(ptr);
-						IntPtr intPtr = Marshal.ReAllocHGlobal(ptr3, new IntPtr(cb));
-						ptr = (void**)(void*)intPtr;
-						ptr2 = (void**)((nint)intPtr.ToPointer() + (nint)num);
-						uint num4 = (uint)(*__pexit_list_size);
-						*(int*)__pexit_list_size = (int)(num4 + ((512 < num4) ? 512 : num4));
+						uint sizeBytes = *__pexit_list_size * 4;
+						uint growBytes = ((sizeBytes < 2048) ? sizeBytes : 2048u);
+						IntPtr grown = Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr((int)(sizeBytes + growBytes)));
+						begin = (void**)grown;
+						end = (void**)((nint)grown + usedBytes);
+						uint size = *__pexit_list_size;
+						*__pexit_list_size = size + ((512 < size) ? 512 : size);
 					}
 					catch (OutOfMemoryException)
 					{
 						// If the large growth fails, this retries with room for only 4 more
 						// entries (16 bytes).
-						IntPtr ptr4 = new IntPtr((int)(*__pexit_list_size) * 4 + 16);
-						IntPtr ptr5 = new IntPtr(ptr);
-						IntPtr intPtr2 = Marshal.ReAllocHGlobal(ptr5, ptr4);
+						IntPtr grown = Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr((int)(*__pexit_list_size) * 4 + 16));
 						// The end pointer is rebased onto the reallocated block by keeping its
 						// offset from the old start.
-						ptr2 = (void**)((nint)intPtr2.ToPointer() - (nint)ptr + (nint)ptr2);
-						ptr = (void**)(void*)intPtr2;
+						end = (void**)((nint)grown - (nint)begin + (nint)end);
+						begin = (void**)grown;
 						*__pexit_list_size += 4u;
 					}
 				}
-				*ptr2 = func;
-				ptr2 = (void**)((nint)ptr2 + 4);
+				*end = func;
+				end = (void**)((nint)end + 4);
 				registered = func;
-				*(int*)__ponexitbegin_e = (int)EncodePointer(ptr);
-				*(int*)__ponexitend_e = (int)EncodePointer(ptr2);
+				*(int*)__ponexitbegin_e = (int)EncodePointer(begin);
+				*(int*)__ponexitend_e = (int)EncodePointer(end);
 			}
 			catch (OutOfMemoryException)
 			{
@@ -305,13 +297,11 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe int _initatexit_m()
 	{
-		bool flag = true;
 		int result = 0;
-		if (InitializeLock() == flag)
+		if (InitializeLock())
 		{
 			// 128 bytes holds 32 four-byte entries, which matches the initial size of 32.
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			ctk = (void**)EncodePointer((void*)intPtr);
+			ctk = (void**)EncodePointer((void*)Marshal.AllocHGlobal(128));
 			cto = ctk;
 			ctl = 32;
 			result = 1;
@@ -323,11 +313,9 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe int _initatexit_app_domain()
 	{
-		bool flag = true;
-		if (InitializeLock() == flag)
+		if (InitializeLock())
 		{
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
-			__onexitbegin_app_domain = (void**)EncodePointer((void*)intPtr);
+			__onexitbegin_app_domain = (void**)EncodePointer((void*)Marshal.AllocHGlobal(128));
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32u;
 		}
@@ -350,7 +338,6 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
 	{
-		IntPtr functionPointer = GetThisModuleHandle().ResolveMethodHandle((int)methodToken).GetFunctionPointer();
-		return (delegate*<void*>)functionPointer.ToPointer();
+		return (delegate*<void*>)GetThisModuleHandle().ResolveMethodHandle((int)methodToken).GetFunctionPointer();
 	}
 }
