@@ -47,7 +47,7 @@ namespace Talretec.OAuth
 		string state= null;
         string code_verifier = null;
         string redirectURI = null;
-        string errorMessge = null;
+        string errorMessage = null;
 
         public YandexOAuthRequest()
 		{
@@ -73,11 +73,11 @@ namespace Talretec.OAuth
 
             // The stored client id is decrypted with the key from GetLow on every request, so
             // these constants are never sent as they stand.
-            string cliendId = Decrypt256(oauthClient.GetPrimary(), getLow(oauthClient.GetLow()));
+            string clientId = Decrypt256(oauthClient.GetPrimary(), getLow(oauthClient.GetLow()));
             // Creates the OAuth 2.0 authorization request.
             string authorizationRequest = string.Format("{0}?response_type=code&client_id={1}&state={2}&scope={3}&force_confirm=yes",
                 authorizationEndpoint,
-                cliendId,
+                clientId,
                 state,
                 System.Uri.EscapeDataString(GetRequestScopes()));
 
@@ -126,7 +126,7 @@ namespace Talretec.OAuth
             // above.
             var incoming_state = context.Request.QueryString.Get("state");
 
-            // Compares the receieved state to the expected value, to ensure that
+            // Compares the received state to the expected value, to ensure that
             // this app made the request which resulted in authorization.
             if (incoming_state != state)
             {
@@ -142,7 +142,6 @@ namespace Talretec.OAuth
             {
                 SendResponse(context);
                 listener.Close();
-                listener = null;
             }
             else
             {
@@ -150,7 +149,7 @@ namespace Talretec.OAuth
             }
         }
 
-        // Hundles the code exchange with Yandex Authorization Server.
+        // Handles the code exchange with Yandex Authorization Server.
         void performCodeExchange(string code, string code_verifier, string redirectURI)
 		{
             if (oauthClient == null)
@@ -160,13 +159,13 @@ namespace Talretec.OAuth
 
             // The secret is decrypted only for the token exchange, where it goes in the POST body
             // together with the id.
-            string cliendId = Decrypt256(oauthClient.GetPrimary(), getLow(oauthClient.GetLow()));
+            string clientId = Decrypt256(oauthClient.GetPrimary(), getLow(oauthClient.GetLow()));
             string secret = Decrypt256(oauthClient.GetSecondary(), getLow(oauthClient.GetLow()));
 
             // builds the  request
             string tokenRequestBody = string.Format("grant_type=authorization_code&code={0}&client_id={1}&client_secret={2}",
                 code,
-                cliendId,
+                clientId,
                 secret);
 
 			// sends the request
@@ -177,12 +176,12 @@ namespace Talretec.OAuth
 			tokenRequest.Accept = "Accept=text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8";
 			// ASCII encoding is used because the body is expected to hold only URL-style
 			// characters. ContentLength must equal this byte count.
-			byte[] _byteVersion = Encoding.ASCII.GetBytes(tokenRequestBody);
-			tokenRequest.ContentLength = _byteVersion.Length;
+			byte[] bodyBytes = Encoding.ASCII.GetBytes(tokenRequestBody);
+			tokenRequest.ContentLength = bodyBytes.Length;
 			try
 			{
 				Stream stream = tokenRequest.GetRequestStream();
-				stream.Write(_byteVersion, 0, _byteVersion.Length);
+				stream.Write(bodyBytes, 0, bodyBytes.Length);
 				stream.Close();
 
 				// gets the response
@@ -202,14 +201,14 @@ namespace Talretec.OAuth
 					// response missing any of these keys throws KeyNotFoundException, which the
 					// WebException handler does not catch.
 					string seconds = tokenEndpointDecoded["expires_in"];
-					tokenInfo.ExpiresInSeconds = (long.Parse(seconds));
+					tokenInfo.ExpiresInSeconds = long.Parse(seconds);
 				}
 			}
 			catch (WebException wex)
 			{
                 // Connection and HTTP-level failures are kept here. The caller sees them only as
                 // an access token that is still null.
-                errorMessge = wex.Message;
+                errorMessage = wex.Message;
             }
         }
 
@@ -218,7 +217,7 @@ namespace Talretec.OAuth
             string scope = "";
             // An empty or null scope list gives an empty string, which still appears as an empty
             // scope parameter.
-            if (scopes == null || (scopes != null && scopes.Count == 0))
+            if (scopes == null || scopes.Count == 0)
             {
                 return scope;
             }
