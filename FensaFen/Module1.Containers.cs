@@ -5,17 +5,17 @@ namespace FensaFen;
 
 internal partial class Module1
 {
-    internal static unsafe void ins(std.afe* self, _stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std.bi __unnamed003) => ipj(_First, _Last, _Dest, ((std.agc*)(self)));
+    internal static unsafe void ins(std.ControlInfoVector* self, _stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std.true_type __unnamed003) => ipj(_First, _Last, _Dest, ((std.ControlInfoPointerAllocator*)(self)));
 
-    internal static unsafe void inu(std.aew* self, TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest, std.bi __unnamed003) => ipl(_First, _Last, _Dest, ((std.afs*)(self)));
+    internal static unsafe void inu(std.IClassVector* self, TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest, std.true_type __unnamed003) => ipl(_First, _Last, _Dest, ((std.IClassPointerAllocator*)(self)));
 
-    internal static unsafe std.afs* kzn(std.agq* self) => ((std.afs*)(self));
+    internal static unsafe std.IClassPointerAllocator* kzn(std.IClassVectorAllocPair* self) => ((std.IClassPointerAllocator*)(self));
 
-    internal static unsafe std.rx* kzq(std.agr* self) => ((std.rx*)(self));
+    internal static unsafe std.IntLessFunctor* kzq(std.IntStringMapComparePair* self) => ((std.IntLessFunctor*)(self));
 
-    internal static unsafe std.afz* kzt(std.agu* self) => ((std.afz*)(self));
+    internal static unsafe std.WStringLessFunctor* kzt(std.StringStringMapComparePair* self) => ((std.WStringLessFunctor*)(self));
 
-    internal static unsafe std.agc* kzw(std.agw* self) => ((std.agc*)(self));
+    internal static unsafe std.ControlInfoPointerAllocator* kzw(std.ControlInfoVectorAllocPair* self) => ((std.ControlInfoPointerAllocator*)(self));
 
     internal static unsafe d.cv* inv(d.cv* _Arg) => _Arg;
 
@@ -45,7 +45,7 @@ internal partial class Module1
 
     internal static unsafe TalretecVBA.Storage.Forms.clsIDCacheIndex* ioi(TalretecVBA.Storage.Forms.clsIDCacheIndex* _Arg) => _Arg;
 
-    internal static unsafe void ioj(std.aek* _First, std.aek* _Last)
+    internal static unsafe void ioj(std.ControlInfoVectorIterator* _First, std.ControlInfoVectorIterator* _Last)
     {
     }
 
@@ -74,7 +74,7 @@ internal partial class Module1
         return _Next;
     }
 
-    internal static unsafe void iol(std.aek* _It, _stControlInfos*** _UIt)
+    internal static unsafe void iol(std.ControlInfoVectorIterator* _It, _stControlInfos*** _UIt)
     {
         *((int*)(_It)) = *((int*)(_UIt));
     }
@@ -93,95 +93,95 @@ internal partial class Module1
         return (_stControlInfos**)((byte*)_Dest + bytes_to_copy);
     }
 
-    internal static unsafe void ioq(std.aet** _First, std.aet** _Last)
+    internal static unsafe void ioq(std.IntStringPair** _First, std.IntStringPair** _Last)
     {
     }
 
-    internal static unsafe std.aet* ior(std.aet* _Ptr) => _Ptr;
+    internal static unsafe std.IntStringPair* ior(std.IntStringPair* _Ptr) => _Ptr;
 
     /// <summary>
     /// Allocates a node holding _Val, with the value stored 16 bytes into the node after the link
     /// fields. It then links the node in at the hinted position.
     /// </summary>
-    internal static unsafe std.aez* ios(std.afa* self, std.aez* ret, std.aem _Where, std.aet* _Val)
+    internal static unsafe std.IntStringMapIterator* ios(std.IntStringMap* self, std.IntStringMapIterator* ret, std.IntStringMapConstIterator _Where, std.IntStringPair* _Val)
     {
-        var _Loc = iqo(((std.afv*)(self)), _Val);
-        iqp(self, ret, _Where, (std.aet*)((byte*)_Loc + 16), _Loc);
+        var _Loc = iqo(((std.IntStringMapBase*)(self)), _Val);
+        iqp(self, ret, _Where, (std.IntStringPair*)((byte*)_Loc + 16), _Loc);
         return ret;
     }
 
-    internal static unsafe void iot(std.aer** _First, std.aer** _Last)
+    internal static unsafe void iot(std.StringStringPair** _First, std.StringStringPair** _Last)
     {
     }
 
-    internal static unsafe std.aer* iou(std.aer* _Ptr) => _Ptr;
+    internal static unsafe std.StringStringPair* iou(std.StringStringPair* _Ptr) => _Ptr;
 
-    internal static unsafe std.afb* iov(std.afc* self, std.afb* ret, std.aen _Where, std.aer* _Val)
+    internal static unsafe std.StringStringMapIterator* iov(std.StringStringMap* self, std.StringStringMapIterator* ret, std.StringStringMapConstIterator _Where, std.StringStringPair* _Val)
     {
-        var _Loc = iqs(((std.afy*)(self)), _Val);
-        iqt(self, ret, _Where, (std.aer*)((byte*)_Loc + 16), _Loc);
+        var _Loc = iqs(((std.StringStringMapBase*)(self)), _Val);
+        iqt(self, ret, _Where, (std.StringStringPair*)((byte*)_Loc + 16), _Loc);
         return ret;
     }
 
-    internal static unsafe void iow(_stControlInfos** _First, _stControlInfos** _Last, std.agc* _Al, std.bi _Tag)
+    internal static unsafe void iow(_stControlInfos** _First, _stControlInfos** _Last, std.ControlInfoPointerAllocator* _Al, std.true_type _Tag)
     {
     }
 
-    internal static unsafe void iox(std.agz* __unnamed000, std.agg** _Ptr)
+    internal static unsafe void iox(std.StringIntMapNodeAllocator* __unnamed000, std.StringIntMapNode** _Ptr)
     {
     }
 
-    internal static unsafe void ioy(std.ahh* __unnamed000, std.aft** _Ptr)
+    internal static unsafe void ioy(std.IntStringMapNodeAllocator* __unnamed000, std.IntStringMapNode** _Ptr)
     {
     }
 
-    internal static unsafe std.rx* ioz(std.rx* _Arg) => _Arg;
+    internal static unsafe std.IntLessFunctor* ioz(std.IntLessFunctor* _Arg) => _Arg;
 
     /// <summary>
     /// Zeroes both words of the two-word header so it starts empty.
     /// </summary>
-    internal static unsafe std.ags* ipa(std.ags* self, std._Zero_then_variadic_args_t _Tag)
+    internal static unsafe std.IntStringMapAllocPair* ipa(std.IntStringMapAllocPair* self, std._Zero_then_variadic_args_t _Tag)
     {
         *((uint*)(self)) = 0u;
         *((uint*)((byte*)self + 4)) = 0u;
         return self;
     }
 
-    internal static unsafe void ipb(std.ahj* __unnamed000, std.afw** _Ptr)
+    internal static unsafe void ipb(std.StringStringMapNodeAllocator* __unnamed000, std.StringStringMapNode** _Ptr)
     {
     }
 
-    internal static unsafe std.afz* ipc(std.afz* _Arg) => _Arg;
+    internal static unsafe std.WStringLessFunctor* ipc(std.WStringLessFunctor* _Arg) => _Arg;
 
-    internal static unsafe std.agv* ipd(std.agv* self, std._Zero_then_variadic_args_t _Tag)
-    {
-        *((uint*)(self)) = 0u;
-        *((uint*)((byte*)self + 4)) = 0u;
-        return self;
-    }
-
-    internal static unsafe std.agy* ipe(std.agy* self, std._Zero_then_variadic_args_t _Tag)
+    internal static unsafe std.StringStringMapAllocPair* ipd(std.StringStringMapAllocPair* self, std._Zero_then_variadic_args_t _Tag)
     {
         *((uint*)(self)) = 0u;
         *((uint*)((byte*)self + 4)) = 0u;
         return self;
     }
 
-    internal static unsafe void ipf(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, std.afs* _Al, std.bi _Tag)
+    internal static unsafe std.StringIntMapAllocPair* ipe(std.StringIntMapAllocPair* self, std._Zero_then_variadic_args_t _Tag)
+    {
+        *((uint*)(self)) = 0u;
+        *((uint*)((byte*)self + 4)) = 0u;
+        return self;
+    }
+
+    internal static unsafe void ipf(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, std.IClassPointerAllocator* _Al, std.true_type _Tag)
     {
     }
 
-    internal static unsafe std.aft** ipg(std.aft** _Arg) => _Arg;
+    internal static unsafe std.IntStringMapNode** ipg(std.IntStringMapNode** _Arg) => _Arg;
 
-    internal static unsafe std.afw** iph(std.afw** _Arg) => _Arg;
+    internal static unsafe std.StringStringMapNode** iph(std.StringStringMapNode** _Arg) => _Arg;
 
-    internal static unsafe std.agg** ipi(std.agg** _Arg) => _Arg;
+    internal static unsafe std.StringIntMapNode** ipi(std.StringIntMapNode** _Arg) => _Arg;
 
     /// <summary>
     /// Same bulk pointer copy, selected when the allocator allows a plain memory move. No
     /// per-element construction happens.
     /// </summary>
-    internal static unsafe _stControlInfos** ipj(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std.agc* _Al)
+    internal static unsafe _stControlInfos** ipj(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std.ControlInfoPointerAllocator* _Al)
     {
         var bytes_to_copy = (uint)((byte*)_Last - (byte*)_First);
         memmove(_Dest, _First, bytes_to_copy);
@@ -195,7 +195,7 @@ internal partial class Module1
         return (int)(((byte*)*_Last - (byte*)*_First) >> 2);
     }
 
-    internal static unsafe TalretecVBA.IClass** ipl(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest, std.afs* _Al)
+    internal static unsafe TalretecVBA.IClass** ipl(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest, std.IClassPointerAllocator* _Al)
     {
         var bytes_to_copy = (uint)((byte*)_Last - (byte*)_First);
         memmove(_Dest, _First, bytes_to_copy);
@@ -207,55 +207,55 @@ internal partial class Module1
         return (int)(((byte*)*_Last - (byte*)*_First) >> 2);
     }
 
-    internal static unsafe std.afu* ipn(std.afu* self)
+    internal static unsafe std.IntStringMapData* ipn(std.IntStringMapData* self)
     {
         *((uint*)(self)) = 0u;
         *((uint*)((byte*)self + 4)) = 0u;
         return self;
     }
 
-    internal static unsafe std.ahh* ipo(std.ahh* self) => self;
+    internal static unsafe std.IntStringMapNodeAllocator* ipo(std.IntStringMapNodeAllocator* self) => self;
 
-    internal static unsafe std.afx* ipp(std.afx* self)
+    internal static unsafe std.StringStringMapData* ipp(std.StringStringMapData* self)
     {
         *((uint*)(self)) = 0u;
         *((uint*)((byte*)self + 4)) = 0u;
         return self;
     }
 
-    internal static unsafe std.ahj* ipq(std.ahj* self) => self;
+    internal static unsafe std.StringStringMapNodeAllocator* ipq(std.StringStringMapNodeAllocator* self) => self;
 
-    internal static unsafe void ipr(std.ael* self, _stControlInfos** _It)
+    internal static unsafe void ipr(std.ControlInfoVectorConstIterator* self, _stControlInfos** _It)
     {
         *((uint*)(self)) = (uint)_It;
     }
 
     internal static unsafe _stControlInfos** ips(_stControlInfos** _Ptr) => _Ptr;
 
-    internal static unsafe std.agf* ipt(std.agf* self)
+    internal static unsafe std.StringIntMapData* ipt(std.StringIntMapData* self)
     {
         *((uint*)(self)) = 0u;
         *((uint*)((byte*)self + 4)) = 0u;
         return self;
     }
 
-    internal static unsafe std.agz* ipu(std.agz* self) => self;
+    internal static unsafe std.StringIntMapNodeAllocator* ipu(std.StringIntMapNodeAllocator* self) => self;
 
-    internal static unsafe std.afz* ipv(std.agh* self) => ((std.afz*)(self));
+    internal static unsafe std.WStringLessFunctor* ipv(std.StringIntMapBase* self) => ((std.WStringLessFunctor*)(self));
 
-    internal static unsafe std.kd* ipw(std.aff* self, std.agg* _Pnode) => (std.kd*)((byte*)_Pnode + 16);
+    internal static unsafe std.wstring* ipw(std.StringIntMap* self, std.StringIntMapNode* _Pnode) => (std.wstring*)((byte*)_Pnode + 16);
 
-    internal static unsafe std.agd* ipx(std.aff* self, std.agd* ret, std.kd* _Keyval)
+    internal static unsafe std.StringIntMapIterator* ipx(std.StringIntMap* self, std.StringIntMapIterator* ret, std.wstring* _Keyval)
     {
         *((uint*)(ret)) = (uint)irf(self, _Keyval);
         return ret;
     }
 
-    internal static unsafe std.afz* ipy(std.agx* self) => ((std.afz*)(self));
+    internal static unsafe std.WStringLessFunctor* ipy(std.StringIntMapComparePair* self) => ((std.WStringLessFunctor*)(self));
 
-    internal static unsafe std.kd* ipz(std.aff* self, std.age* _Val) => ((std.kd*)(_Val));
+    internal static unsafe std.wstring* ipz(std.StringIntMap* self, std.StringIntPair* _Val) => ((std.wstring*)(_Val));
 
-    internal static unsafe void iqa(std.aek* _First, std.aek* _Last, std.cb _Tag)
+    internal static unsafe void iqa(std.ControlInfoVectorIterator* _First, std.ControlInfoVectorIterator* _Last, std.false_type _Tag)
     {
     }
 
@@ -263,7 +263,7 @@ internal partial class Module1
     /// Same search as iok, entered through the iterator-tag overload. A match is on pointer
     /// identity, not on the contents of the pointed-to object.
     /// </summary>
-    internal static unsafe _stControlInfos** iqb(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Val, std.cb __unnamed003)
+    internal static unsafe _stControlInfos** iqb(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Val, std.false_type __unnamed003)
     {
         if (_First != _Last)
         {
@@ -289,53 +289,53 @@ internal partial class Module1
         return (_stControlInfos**)((byte*)_Dest + bytes_to_copy);
     }
 
-    internal static unsafe std.kd* iqd(std.kd* _Arg) => _Arg;
+    internal static unsafe std.wstring* iqd(std.wstring* _Arg) => _Arg;
 
-    internal static unsafe std.aia* iqe(std.aia* self, std.kd* _Key)
+    internal static unsafe std.WStringRefTuple* iqe(std.WStringRefTuple* self, std.wstring* _Key)
     {
         *((uint*)(self)) = (uint)_Key;
         return self;
     }
 
-    internal static unsafe std.hu* iqf(std.hu* self) => self;
+    internal static unsafe std.EmptyTuple* iqf(std.EmptyTuple* self) => self;
 
     /// <summary>
     /// Builds a map node from the key and value tuples and inserts it at _Where. The key/value pair
     /// starts at node offset 16.
     /// </summary>
-    internal static unsafe std.agd* iqg(std.aff* self, std.agd* ret, std.aeo _Where, std.piecewise_construct_t* _Piecewise, std.aia* _Key_tuple, std.hu* _Val_tuple)
+    internal static unsafe std.StringIntMapIterator* iqg(std.StringIntMap* self, std.StringIntMapIterator* ret, std.StringIntMapConstIterator _Where, std.piecewise_construct_t* _Piecewise, std.WStringRefTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
     {
-        var _Loc = iry(((std.agh*)(self)), _Piecewise, _Key_tuple, _Val_tuple);
-        irz(self, ret, _Where, (std.age*)((byte*)_Loc + 16), _Loc);
+        var _Loc = iry(((std.StringIntMapBase*)(self)), _Piecewise, _Key_tuple, _Val_tuple);
+        irz(self, ret, _Where, (std.StringIntPair*)((byte*)_Loc + 16), _Loc);
         return ret;
     }
 
-    internal static unsafe std.kd* iqj(std.kd* _Arg) => _Arg;
+    internal static unsafe std.wstring* iqj(std.wstring* _Arg) => _Arg;
 
-    internal static unsafe std.aib* iqk(std.aib* self, std.kd* _Key)
+    internal static unsafe std.WStringRvalueTuple* iqk(std.WStringRvalueTuple* self, std.wstring* _Key)
     {
         *((uint*)(self)) = (uint)_Key;
         return self;
     }
 
-    internal static unsafe std.agd* iql(std.aff* self, std.agd* ret, std.aeo _Where, std.piecewise_construct_t* _Piecewise, std.aib* _Key_tuple, std.hu* _Val_tuple)
+    internal static unsafe std.StringIntMapIterator* iql(std.StringIntMap* self, std.StringIntMapIterator* ret, std.StringIntMapConstIterator _Where, std.piecewise_construct_t* _Piecewise, std.WStringRvalueTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
     {
-        var _Loc = ise(((std.agh*)(self)), _Piecewise, _Key_tuple, _Val_tuple);
-        irz(self, ret, _Where, (std.age*)((byte*)_Loc + 16), _Loc);
+        var _Loc = ise(((std.StringIntMapBase*)(self)), _Piecewise, _Key_tuple, _Val_tuple);
+        irz(self, ret, _Where, (std.StringIntPair*)((byte*)_Loc + 16), _Loc);
         return ret;
     }
 
-    internal static unsafe void iqm(std.aet** _First, std.aet** _Last, std.cb _Tag)
+    internal static unsafe void iqm(std.IntStringPair** _First, std.IntStringPair** _Last, std.false_type _Tag)
     {
     }
 
-    internal static unsafe std.aet* iqn(std.aet* _Arg) => _Arg;
+    internal static unsafe std.IntStringPair* iqn(std.IntStringPair* _Arg) => _Arg;
 
-    internal static unsafe void iqq(std.aer** _First, std.aer** _Last, std.cb _Tag)
+    internal static unsafe void iqq(std.StringStringPair** _First, std.StringStringPair** _Last, std.false_type _Tag)
     {
     }
 
-    internal static unsafe std.aer* iqr(std.aer* _Arg) => _Arg;
+    internal static unsafe std.StringStringPair* iqr(std.StringStringPair* _Arg) => _Arg;
 
     internal static unsafe _stControlInfos** iqu(_stControlInfos** _Ptr) => _Ptr;
 
@@ -346,7 +346,7 @@ internal partial class Module1
 
     internal static unsafe _stControlInfos** iqw(_stControlInfos** _Src, int __unnamed001) => _Src;
 
-    internal static unsafe _stControlInfos** iqx(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std.agc* __unnamed003, std._Really_trivial_ptr_iterator_tag __unnamed004, std.bi __unnamed005)
+    internal static unsafe _stControlInfos** iqx(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std.ControlInfoPointerAllocator* __unnamed003, std._Really_trivial_ptr_iterator_tag __unnamed004, std.true_type __unnamed005)
     {
         var bytes_to_copy = (uint)((byte*)_Last - (byte*)_First);
         memmove(_Dest, _First, bytes_to_copy);
@@ -369,7 +369,7 @@ internal partial class Module1
 
     internal static unsafe std._Really_trivial_ptr_iterator_tag* irc(std._Really_trivial_ptr_iterator_tag* self, TalretecVBA.IClass*** _First, TalretecVBA.IClass*** _Last) => self;
 
-    internal static unsafe TalretecVBA.IClass** ird(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest, std.afs* __unnamed003, std._Really_trivial_ptr_iterator_tag __unnamed004, std.bi __unnamed005)
+    internal static unsafe TalretecVBA.IClass** ird(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest, std.IClassPointerAllocator* __unnamed003, std._Really_trivial_ptr_iterator_tag __unnamed004, std.true_type __unnamed005)
     {
         var bytes_to_copy = (uint)((byte*)_Last - (byte*)_First);
         memmove(_Dest, _First, bytes_to_copy);
@@ -386,10 +386,10 @@ internal partial class Module1
     /// byte 13 of a node is nonzero only on the sentinel. It returns the first node whose key at
     /// offset 16 is not less than the key passed in, or the head when no key qualifies.
     /// </summary>
-    internal static unsafe std.agg* irf(std.aff* self, std.kd* _Keyval)
+    internal static unsafe std.StringIntMapNode* irf(std.StringIntMap* self, std.wstring* _Keyval)
     {
-        var _Result = (std.agg*)(*((uint*)self));
-        var _Trynode = (std.agg*)(*((uint*)((byte*)_Result + 4)));
+        var _Result = (std.StringIntMapNode*)(*((uint*)self));
+        var _Trynode = (std.StringIntMapNode*)(*((uint*)((byte*)_Result + 4)));
 
         // With an empty tree the root is the sentinel itself, so the loop is skipped and the head
         // comes back as "not found".
@@ -399,14 +399,14 @@ internal partial class Module1
             {
                 // A node with a smaller key sends the search right (offset 8). Otherwise the node
                 // becomes the best candidate so far and the search goes left (offset 0).
-                if (iuv((std.kd*)((byte*)_Trynode + 16), _Keyval) < 0)
+                if (iuv((std.wstring*)((byte*)_Trynode + 16), _Keyval) < 0)
                 {
-                    _Trynode = (std.agg*)(*((uint*)((byte*)_Trynode + 8)));
+                    _Trynode = (std.StringIntMapNode*)(*((uint*)((byte*)_Trynode + 8)));
                 }
                 else
                 {
                     _Result = _Trynode;
-                    _Trynode = (std.agg*)(*((uint*)(_Trynode)));
+                    _Trynode = (std.StringIntMapNode*)(*((uint*)(_Trynode)));
                 }
             }
             while (*((sbyte*)_Trynode + 13) == 0);
@@ -415,72 +415,72 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe std.kd* irg(std.age* _Val) => ((std.kd*)(_Val));
+    internal static unsafe std.wstring* irg(std.StringIntPair* _Val) => ((std.wstring*)(_Val));
 
-    internal static unsafe std.aem* irh(std.aem* self)
+    internal static unsafe std.IntStringMapConstIterator* irh(std.IntStringMapConstIterator* self)
     {
-        ifv(((std.agt*)(self)));
+        ifv(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
-    internal static unsafe std.aem* ifx(std.aem* self)
+    internal static unsafe std.IntStringMapConstIterator* ifx(std.IntStringMapConstIterator* self)
     {
         *((uint*)(self)) = 0u;
         return self;
     }
 
-    internal static unsafe void iri(std.afv* self, std.aft* _Pnode)
+    internal static unsafe void iri(std.IntStringMapBase* self, std.IntStringMapNode* _Pnode)
     {
-        ilu(((std.agz*)(self)), (std.agg*)_Pnode);
+        ilu(((std.StringIntMapNodeAllocator*)(self)), (std.StringIntMapNode*)_Pnode);
     }
 
-    internal static unsafe uint irl(std.afa* self) => *((uint*)((byte*)self + 4));
+    internal static unsafe uint irl(std.IntStringMap* self) => *((uint*)((byte*)self + 4));
 
-    internal static unsafe std.aen* irm(std.aen* self)
+    internal static unsafe std.StringStringMapConstIterator* irm(std.StringStringMapConstIterator* self)
     {
-        ifv(((std.agt*)(self)));
+        ifv(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
-    internal static unsafe std.aen* igi(std.aen* self)
+    internal static unsafe std.StringStringMapConstIterator* igi(std.StringStringMapConstIterator* self)
     {
         *((uint*)(self)) = 0u;
         return self;
     }
 
-    internal static unsafe void irn(std.afy* self, std.afw* _Pnode)
+    internal static unsafe void irn(std.StringStringMapBase* self, std.StringStringMapNode* _Pnode)
     {
-        ilu(((std.agz*)(self)), (std.agg*)_Pnode);
+        ilu(((std.StringIntMapNodeAllocator*)(self)), (std.StringIntMapNode*)_Pnode);
     }
 
-    internal static unsafe uint irq(std.afc* self) => *((uint*)((byte*)self + 4));
+    internal static unsafe uint irq(std.StringStringMap* self) => *((uint*)((byte*)self + 4));
 
-    internal static unsafe std.agf* kzf(std.agh* self) => ((std.agf*)(self));
+    internal static unsafe std.StringIntMapData* kzf(std.StringIntMapBase* self) => ((std.StringIntMapData*)(self));
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool irr(std.aff* self, std.kd* _Left, std.kd* _Right) => iuv(_Left, _Right) < 0;
+    internal static unsafe bool irr(std.StringIntMap* self, std.wstring* _Left, std.wstring* _Right) => iuv(_Left, _Right) < 0;
 
-    internal static unsafe std.agt* ihu(std.agt* self)
+    internal static unsafe std.TreeIteratorBase* ihu(std.TreeIteratorBase* self)
     {
         *((uint*)(self)) = 0u;
         return self;
     }
 
-    internal static unsafe std.ahi* ihz(std.ahi* self)
+    internal static unsafe std.IntStringMapIteratorBase* ihz(std.IntStringMapIteratorBase* self)
     {
         *((uint*)(self)) = 0u;
         return self;
     }
 
-    internal static unsafe std.agy* kzy(std.agx* self) => ((std.agy*)(self));
+    internal static unsafe std.StringIntMapAllocPair* kzy(std.StringIntMapComparePair* self) => ((std.StringIntMapAllocPair*)(self));
 
-    internal static unsafe std.agf* kzz(std.agy* self) => ((std.agf*)(self));
+    internal static unsafe std.StringIntMapData* kzz(std.StringIntMapAllocPair* self) => ((std.StringIntMapData*)(self));
 
-    internal static unsafe std.afz* lat(std.agh* self) => ((std.afz*)(self));
+    internal static unsafe std.WStringLessFunctor* lat(std.StringIntMapBase* self) => ((std.WStringLessFunctor*)(self));
 
-    internal static unsafe std.afz* lau(std.agx* self) => ((std.afz*)(self));
+    internal static unsafe std.WStringLessFunctor* lau(std.StringIntMapComparePair* self) => ((std.WStringLessFunctor*)(self));
 
-    internal static unsafe std.aia* iru(std.aia* self, std.kd* _This_arg)
+    internal static unsafe std.WStringRefTuple* iru(std.WStringRefTuple* self, std.wstring* _This_arg)
     {
         *((uint*)(self)) = (uint)_This_arg;
         return self;
@@ -488,27 +488,27 @@ internal partial class Module1
 
     internal static unsafe std.piecewise_construct_t* irv(std.piecewise_construct_t* _Arg) => _Arg;
 
-    internal static unsafe std.aia* irw(std.aia* _Arg) => _Arg;
+    internal static unsafe std.WStringRefTuple* irw(std.WStringRefTuple* _Arg) => _Arg;
 
-    internal static unsafe std.hu* irx(std.hu* _Arg) => _Arg;
+    internal static unsafe std.EmptyTuple* irx(std.EmptyTuple* _Arg) => _Arg;
 
-    internal static unsafe std.agd* isa(std.agd* _Arg) => _Arg;
+    internal static unsafe std.StringIntMapIterator* isa(std.StringIntMapIterator* _Arg) => _Arg;
 
-    internal static unsafe std.agd* isb(std.agd* _Arg) => _Arg;
+    internal static unsafe std.StringIntMapIterator* isb(std.StringIntMapIterator* _Arg) => _Arg;
 
-    internal static unsafe std.aib* isc(std.aib* self, std.kd* _This_arg)
+    internal static unsafe std.WStringRvalueTuple* isc(std.WStringRvalueTuple* self, std.wstring* _This_arg)
     {
         *((uint*)(self)) = (uint)_This_arg;
         return self;
     }
 
-    internal static unsafe std.aib* isd(std.aib* _Arg) => _Arg;
+    internal static unsafe std.WStringRvalueTuple* isd(std.WStringRvalueTuple* _Arg) => _Arg;
 
-    internal static unsafe std.aet* isg(std.aet* _Arg) => _Arg;
+    internal static unsafe std.IntStringPair* isg(std.IntStringPair* _Arg) => _Arg;
 
-    internal static unsafe void isj(std.ahj* __unnamed000, std.aer* _Ptr, std.aer* _Val) => hxv(_Ptr, _Val);
+    internal static unsafe void isj(std.StringStringMapNodeAllocator* __unnamed000, std.StringStringPair* _Ptr, std.StringStringPair* _Val) => hxv(_Ptr, _Val);
 
-    internal static unsafe std.aer* isk(std.aer* _Arg) => _Arg;
+    internal static unsafe std.StringStringPair* isk(std.StringStringPair* _Arg) => _Arg;
 
     internal static unsafe TalretecVBA.IClass** isn(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest)
     {
@@ -517,20 +517,20 @@ internal partial class Module1
         return (TalretecVBA.IClass**)((byte*)_Dest + bytes_to_copy);
     }
 
-    internal static unsafe std.aez* iso(std.aez* self)
+    internal static unsafe std.IntStringMapIterator* iso(std.IntStringMapIterator* self)
     {
-        ifv(((std.agt*)(self)));
+        ifv(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
     /// <summary>
     /// Fixed maximum element count reported for this node allocator.
     /// </summary>
-    internal static unsafe uint isp(std.afa* self) => 97612893u;
+    internal static unsafe uint isp(std.IntStringMap* self) => 97612893u;
 
-    internal static unsafe std.afb* isq(std.afb* self)
+    internal static unsafe std.StringStringMapIterator* isq(std.StringStringMapIterator* self)
     {
-        ifv(((std.agt*)(self)));
+        ifv(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
@@ -538,116 +538,116 @@ internal partial class Module1
     /// Fixed maximum element count for this allocator, which uses a different node size than the
     /// one above.
     /// </summary>
-    internal static unsafe uint isr(std.afc* self) => 67108863u;
+    internal static unsafe uint isr(std.StringStringMap* self) => 67108863u;
 
-    internal static unsafe std.aeo* iss(std.aeo* self)
+    internal static unsafe std.StringIntMapConstIterator* iss(std.StringIntMapConstIterator* self)
     {
-        ifv(((std.agt*)(self)));
+        ifv(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
-    internal static unsafe std.aeo* ijg(std.aeo* self)
+    internal static unsafe std.StringIntMapConstIterator* ijg(std.StringIntMapConstIterator* self)
     {
         *((uint*)(self)) = 0u;
         return self;
     }
 
-    internal static unsafe void ist(std.agh* self, std.agg* _Pnode)
+    internal static unsafe void ist(std.StringIntMapBase* self, std.StringIntMapNode* _Pnode)
     {
-        ilu(((std.agz*)(self)), _Pnode);
+        ilu(((std.StringIntMapNodeAllocator*)(self)), _Pnode);
     }
 
-    internal static unsafe uint isw(std.aff* self) => *((uint*)((byte*)self + 4));
+    internal static unsafe uint isw(std.StringIntMap* self) => *((uint*)((byte*)self + 4));
 
-    internal static unsafe uint isx(std.ahh* _Al) => 97612893u;
+    internal static unsafe uint isx(std.IntStringMapNodeAllocator* _Al) => 97612893u;
 
-    internal static unsafe std.ahh* lah(std.afv* self) => ((std.ahh*)(self));
+    internal static unsafe std.IntStringMapNodeAllocator* lah(std.IntStringMapBase* self) => ((std.IntStringMapNodeAllocator*)(self));
 
-    internal static unsafe uint isy(std.ahj* _Al) => 67108863u;
+    internal static unsafe uint isy(std.StringStringMapNodeAllocator* _Al) => 67108863u;
 
-    internal static unsafe std.ahj* lai(std.afy* self) => ((std.ahj*)(self));
+    internal static unsafe std.StringStringMapNodeAllocator* lai(std.StringStringMapBase* self) => ((std.StringStringMapNodeAllocator*)(self));
 
-    internal static unsafe std.ahr* ijw(std.ahr* self)
+    internal static unsafe std.StringStringMapIteratorBase* ijw(std.StringStringMapIteratorBase* self)
     {
         *((uint*)(self)) = 0u;
         return self;
     }
 
-    internal static unsafe std.ahh* laq(std.ags* self) => ((std.ahh*)(self));
+    internal static unsafe std.IntStringMapNodeAllocator* laq(std.IntStringMapAllocPair* self) => ((std.IntStringMapNodeAllocator*)(self));
 
-    internal static unsafe std.ahj* lar(std.agv* self) => ((std.ahj*)(self));
+    internal static unsafe std.StringStringMapNodeAllocator* lar(std.StringStringMapAllocPair* self) => ((std.StringStringMapNodeAllocator*)(self));
 
-    internal static unsafe std.aia* ita(std.aia* self, std._Exact_args_t __unnamed000, std.kd* _This_arg)
+    internal static unsafe std.WStringRefTuple* ita(std.WStringRefTuple* self, std._Exact_args_t __unnamed000, std.wstring* _This_arg)
     {
         *((uint*)(self)) = (uint)_This_arg;
         return self;
     }
 
-    internal static unsafe std.age* itc(std.age* _Arg) => _Arg;
+    internal static unsafe std.StringIntPair* itc(std.StringIntPair* _Arg) => _Arg;
 
-    internal static unsafe std.aib* itf(std.aib* self, std._Exact_args_t __unnamed000, std.kd* _This_arg)
+    internal static unsafe std.WStringRvalueTuple* itf(std.WStringRvalueTuple* self, std._Exact_args_t __unnamed000, std.wstring* _This_arg)
     {
         *((uint*)(self)) = (uint)_This_arg;
         return self;
     }
 
-    internal static unsafe std.aft* ith(std.afa* self, std.aft* _Node, std.aet* __unnamed001) => _Node;
+    internal static unsafe std.IntStringMapNode* ith(std.IntStringMap* self, std.IntStringMapNode* _Node, std.IntStringPair* __unnamed001) => _Node;
 
-    internal static unsafe std.afw* itk(std.afc* self, std.afw* _Node, std.aer* __unnamed001) => _Node;
+    internal static unsafe std.StringStringMapNode* itk(std.StringStringMap* self, std.StringStringMapNode* _Node, std.StringStringPair* __unnamed001) => _Node;
 
-    internal static unsafe std.agd* itp(std.agd* self)
+    internal static unsafe std.StringIntMapIterator* itp(std.StringIntMapIterator* self)
     {
-        ifv(((std.agt*)(self)));
+        ifv(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
-    internal static unsafe uint itq(std.aff* self) => 97612893u;
+    internal static unsafe uint itq(std.StringIntMap* self) => 97612893u;
 
-    internal static unsafe uint itr(std.agz* _Al) => 97612893u;
+    internal static unsafe uint itr(std.StringIntMapNodeAllocator* _Al) => 97612893u;
 
-    internal static unsafe std.agz* laa(std.agh* self) => ((std.agz*)(self));
+    internal static unsafe std.StringIntMapNodeAllocator* laa(std.StringIntMapBase* self) => ((std.StringIntMapNodeAllocator*)(self));
 
-    internal static unsafe std.agz* laj(std.agy* self) => ((std.agz*)(self));
+    internal static unsafe std.StringIntMapNodeAllocator* laj(std.StringIntMapAllocPair* self) => ((std.StringIntMapNodeAllocator*)(self));
 
-    internal static unsafe std.hu* its(std.hu* self, std._Exact_args_t _Tag) => self;
+    internal static unsafe std.EmptyTuple* its(std.EmptyTuple* self, std._Exact_args_t _Tag) => self;
 
-    internal static unsafe std.aif* itt(std.aif* self, std.kd* _Arg)
-    {
-        *((uint*)(self)) = (uint)_Arg;
-        return self;
-    }
-
-    internal static unsafe std.agg* itv(std.aff* self, std.agg* _Node, std.age* __unnamed001) => _Node;
-
-    internal static unsafe std.aig* itw(std.aig* self, std.kd* _Arg)
+    internal static unsafe std.WStringRefTupleValue* itt(std.WStringRefTupleValue* self, std.wstring* _Arg)
     {
         *((uint*)(self)) = (uint)_Arg;
         return self;
     }
 
-    internal static unsafe std.aez* ity(std.aez* _Arg) => _Arg;
+    internal static unsafe std.StringIntMapNode* itv(std.StringIntMap* self, std.StringIntMapNode* _Node, std.StringIntPair* __unnamed001) => _Node;
 
-    internal static unsafe std.aez* itz(std.aez* _Arg) => _Arg;
+    internal static unsafe std.WStringRvalueTupleValue* itw(std.WStringRvalueTupleValue* self, std.wstring* _Arg)
+    {
+        *((uint*)(self)) = (uint)_Arg;
+        return self;
+    }
 
-    internal static unsafe std.afb* iua(std.afb* _Arg) => _Arg;
+    internal static unsafe std.IntStringMapIterator* ity(std.IntStringMapIterator* _Arg) => _Arg;
 
-    internal static unsafe std.afb* iub(std.afb* _Arg) => _Arg;
+    internal static unsafe std.IntStringMapIterator* itz(std.IntStringMapIterator* _Arg) => _Arg;
 
-    internal static unsafe std.aia* iue(std.aia* _Arg) => _Arg;
+    internal static unsafe std.StringStringMapIterator* iua(std.StringStringMapIterator* _Arg) => _Arg;
 
-    internal static unsafe std.kd* iuf(std.aia* _Tuple) => (std.kd*)(*((uint*)(_Tuple)));
+    internal static unsafe std.StringStringMapIterator* iub(std.StringStringMapIterator* _Arg) => _Arg;
 
-    internal static unsafe std.aib* iug(std.aib* _Arg) => _Arg;
+    internal static unsafe std.WStringRefTuple* iue(std.WStringRefTuple* _Arg) => _Arg;
 
-    internal static unsafe std.kd* iuh(std.aib* _Tuple) => (std.kd*)(*((uint*)(_Tuple)));
+    internal static unsafe std.wstring* iuf(std.WStringRefTuple* _Tuple) => (std.wstring*)(*((uint*)(_Tuple)));
 
-    internal static unsafe std.kd* iui(std.kd* _Arg) => _Arg;
+    internal static unsafe std.WStringRvalueTuple* iug(std.WStringRvalueTuple* _Arg) => _Arg;
 
-    internal static unsafe std.pb* iuo(std.pb* _Arg) => _Arg;
+    internal static unsafe std.wstring* iuh(std.WStringRvalueTuple* _Tuple) => (std.wstring*)(*((uint*)(_Tuple)));
 
-    internal static unsafe std.qd* iup(std.qd* _Val) => _Val;
+    internal static unsafe std.wstring* iui(std.wstring* _Arg) => _Arg;
 
-    internal static unsafe std.hu* goq(std.hu* self) => self;
+    internal static unsafe std.WStringIterator* iuo(std.WStringIterator* _Arg) => _Arg;
+
+    internal static unsafe std.WStringData* iup(std.WStringData* _Val) => _Val;
+
+    internal static unsafe std.EmptyTuple* goq(std.EmptyTuple* self) => self;
 
     internal static uint iur(uint _Count)
     {
@@ -738,15 +738,15 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool iuw(std.kd* _Left, std.kd* _Right) => iuv(_Left, _Right) < 0;
+    internal static unsafe bool iuw(std.wstring* _Left, std.wstring* _Right) => iuv(_Left, _Right) < 0;
 
-    internal static unsafe std.kd* iux(std.kd* _Arg) => _Arg;
+    internal static unsafe std.wstring* iux(std.wstring* _Arg) => _Arg;
 
     /// <summary>
     /// Plain signed integer less-than used as the ordering predicate.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool iuy(std.rx* self, int* _Left, int* _Right) => (int)(_Left[0]) < (int)(_Right[0]);
+    internal static unsafe bool iuy(std.IntLessFunctor* self, int* _Left, int* _Right) => (int)(_Left[0]) < (int)(_Right[0]);
 
     internal static unsafe int iva(TalretecVBA.TString* self, int @base, bool* ok)
     {
@@ -761,9 +761,9 @@ internal partial class Module1
         return num;
     }
 
-    internal static unsafe std.pb* ivc(std.pb* _Arg) => _Arg;
+    internal static unsafe std.WStringIterator* ivc(std.WStringIterator* _Arg) => _Arg;
 
-    internal static unsafe void ivf(std.qd* self, uint _Off)
+    internal static unsafe void ivf(std.WStringData* self, uint _Off)
     {
         // An offset past the stored length (offset 16) is rejected through ive. An offset equal to
         // the length is accepted.
@@ -773,7 +773,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.pb* ivh(std.kd* self, std.pb* _It) => _It;
+    internal static unsafe std.WStringIterator* ivh(std.wstring* self, std.WStringIterator* _It) => _It;
 
     internal static unsafe uint ivj(TalretecVBA.TString* self, TalretecVBA.TString* s, uint from, TalretecVBA.TString.CaseSensitivity cs)
     {
@@ -790,17 +790,17 @@ internal partial class Module1
         return unchecked((uint)(kvl(self, _Data, n, from, cs)));
     }
 
-    internal static unsafe uint ivk(std.kd* self) => *((uint*)((byte*)self + 16));
+    internal static unsafe uint ivk(std.wstring* self) => *((uint*)((byte*)self + 16));
 
     internal static unsafe TalretecVBA.TString* gwm(TalretecVBA.TString* self)
     {
-        gxb(((std.kd*)(self)));
+        gxb(((std.wstring*)(self)));
         return self;
     }
 
     internal static unsafe TalretecVBA.TString* gwm(TalretecVBA.TString* self, ushort* _Ptr)
     {
-        gxb(((std.kd*)(self)), _Ptr);
+        gxb(((std.wstring*)(self)), _Ptr);
         return self;
     }
 
@@ -830,7 +830,7 @@ internal partial class Module1
     internal static unsafe int ivs(WDataObject* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         // The data-object handle is stored 4 bytes into the wrapper.
-        var _this_obj = (aij*)((byte*)self + 4);
+        var _this_obj = (DataObjectHandle*)((byte*)self + 4);
 
         // The held object is disposed when it supports disposal, then the handle is pointed at
         // null. The GC handle slot itself stays allocated.
@@ -847,7 +847,7 @@ internal partial class Module1
     {
         // Puts the currently held data object on the system clipboard. Clipboard access requires
         // an STA thread.
-        System.Windows.Forms.Clipboard.SetDataObject(iwa((aij*)((byte*)self + 4)));
+        System.Windows.Forms.Clipboard.SetDataObject(iwa((DataObjectHandle*)((byte*)self + 4)));
         return 0;
     }
 
@@ -855,14 +855,14 @@ internal partial class Module1
     {
         // Replaces the held object with whatever the clipboard currently exposes, which may be
         // null.
-        iwb((aij*)((byte*)self + 4), System.Windows.Forms.Clipboard.GetDataObject());
+        iwb((DataObjectHandle*)((byte*)self + 4), System.Windows.Forms.Clipboard.GetDataObject());
         return 0;
     }
 
     internal static unsafe int ivy(WDataObject* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result) => 0;
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Windows.Forms.IDataObject ivz(aij* self)
+    internal static unsafe System.Windows.Forms.IDataObject ivz(DataObjectHandle* self)
     {
         // The pointer-sized slot stores a GCHandle as a 32-bit integer, so this layout assumes a
         // 32-bit process.
@@ -870,14 +870,14 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Windows.Forms.IDataObject iwa(aij* self)
+    internal static unsafe System.Windows.Forms.IDataObject iwa(DataObjectHandle* self)
     {
         return (System.Windows.Forms.IDataObject)(System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*((int*)(self)))).Target);
     }
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe aij* iwb(aij* self, System.Windows.Forms.IDataObject t)
+    internal static unsafe DataObjectHandle* iwb(DataObjectHandle* self, System.Windows.Forms.IDataObject t)
     {
         // The handle is reused and only its target changes. No new handle is allocated, so one
         // allocation per wrapper holds.
@@ -888,7 +888,7 @@ internal partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void iwc(aij* self)
+    internal static unsafe void iwc(DataObjectHandle* self)
     {
         // Freeing the handle and then zeroing the slot makes a later FromIntPtr on this slot fail
         // instead of touching a freed handle.
@@ -896,7 +896,7 @@ internal partial class Module1
         *((int*)(self)) = 0;
     }
 
-    internal static unsafe aij* iwd(aij* self, System.Windows.Forms.IDataObject t)
+    internal static unsafe DataObjectHandle* iwd(DataObjectHandle* self, System.Windows.Forms.IDataObject t)
     {
         // Allocates a normal (non-pinned) GCHandle that keeps the object alive until iwc frees it.
         // Every iwd must be matched by one iwc, or the object leaks.
@@ -908,7 +908,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe aij* iwd(aij* self)
+    internal static unsafe DataObjectHandle* iwd(DataObjectHandle* self)
     {
         // Allocates the handle with a null target up front, so iwb can later set a target without
         // allocating.

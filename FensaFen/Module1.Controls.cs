@@ -18,7 +18,7 @@ internal partial class Module1
 	/// InvalidCastException.
 	/// </summary>
 	[SecuritySafeCritical]
-	internal unsafe static FensaFen.Label LabelHandleDeref(ais* handle)
+	internal unsafe static FensaFen.Label LabelHandleDeref(LabelHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -26,7 +26,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static FensaFen.Label LabelHandleValue(ais* handle)
+	internal unsafe static FensaFen.Label LabelHandleValue(LabelHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -39,7 +39,7 @@ internal partial class Module1
 	/// </summary>
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static ais* LabelHandleAssign(ais* handle, FensaFen.Label value)
+	internal unsafe static LabelHandle* LabelHandleAssign(LabelHandle* handle, FensaFen.Label value)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -53,7 +53,7 @@ internal partial class Module1
 	/// </summary>
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void LabelHandleFree(ais* handle)
+	internal unsafe static void LabelHandleFree(LabelHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -67,7 +67,7 @@ internal partial class Module1
 	/// </summary>
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static ais* LabelHandleInit(ais* handle)
+	internal unsafe static LabelHandle* LabelHandleInit(LabelHandle* handle)
 	{
 		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)handle = (int)handlePtr;
@@ -82,10 +82,10 @@ internal partial class Module1
 	internal unsafe static int ListBoxClear(WListBox* listBox, tagTVariant* @params, tagTVariant* result)
 	{
 		WListBox* ptr = (WListBox*)((ulong)(nint)listBox + 4uL);
-		ListBoxHandleDeref((ait*)ptr).DataSource = null;
-		if (!ListBoxHandleDeref((ait*)ptr).VirtualMode)
+		ListBoxHandleDeref((ListBoxHandle*)ptr).DataSource = null;
+		if (!ListBoxHandleDeref((ListBoxHandle*)ptr).VirtualMode)
 		{
-			ListBoxHandleDeref((ait*)ptr).Items.Clear();
+			ListBoxHandleDeref((ListBoxHandle*)ptr).Items.Clear();
 		}
 		return 0;
 	}
@@ -145,7 +145,7 @@ internal partial class Module1
 	internal unsafe static int ListBoxGetValue(WListBox* listBox, tagTVariant* @params, tagTVariant* result)
 	{
 		WListBox* ptr = (WListBox*)((ulong)(nint)listBox + 4uL);
-		ListBoxHandleDeref((ait*)ptr).GetValue(ListBoxHandleDeref((ait*)ptr).BoundColumn, result);
+		ListBoxHandleDeref((ListBoxHandle*)ptr).GetValue(ListBoxHandleDeref((ListBoxHandle*)ptr).BoundColumn, result);
 		return 0;
 	}
 
@@ -161,8 +161,8 @@ internal partial class Module1
 	internal unsafe static int ListBoxClearSelection(WListBox* listBox, tagTVariant* @params, tagTVariant* result)
 	{
 		WListBox* ptr = (WListBox*)((ulong)(nint)listBox + 132uL);
-		ListBoxHandleDeref((ait*)ptr).SelectedIndices.Clear();
-		ListBoxHandleDeref((ait*)ptr).FocusedItem = null;
+		ListBoxHandleDeref((ListBoxHandle*)ptr).SelectedIndices.Clear();
+		ListBoxHandleDeref((ListBoxHandle*)ptr).FocusedItem = null;
 		return hqc((WControl*)listBox, @params, result);
 	}
 
@@ -172,7 +172,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int ListBoxHeaderRowCount(WListBox* listBox)
 	{
-		return ListBoxHandleDeref((ait*)((ulong)(nint)listBox + 196uL)).ColumnHeads ? 1 : 0;
+		return ListBoxHandleDeref((ListBoxHandle*)((ulong)(nint)listBox + 196uL)).ColumnHeads ? 1 : 0;
 	}
 
 	/// <summary>
@@ -184,10 +184,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same pattern as the Label handles, but for ListBox targets kept in an ait slot.
+	/// Same pattern as the Label handles, but for ListBox targets kept in an ListBoxHandle slot.
 	/// </summary>
 	[SecuritySafeCritical]
-	internal unsafe static FensaFen.ListBox ListBoxHandleDeref(ait* handle)
+	internal unsafe static FensaFen.ListBox ListBoxHandleDeref(ListBoxHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -195,7 +195,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static FensaFen.ListBox ListBoxHandleValue(ait* handle)
+	internal unsafe static FensaFen.ListBox ListBoxHandleValue(ListBoxHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -204,7 +204,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static ait* ListBoxHandleAssign(ait* handle, FensaFen.ListBox value)
+	internal unsafe static ListBoxHandle* ListBoxHandleAssign(ListBoxHandle* handle, FensaFen.ListBox value)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -214,7 +214,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void ListBoxHandleFree(ait* handle)
+	internal unsafe static void ListBoxHandleFree(ListBoxHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -224,7 +224,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static ait* ListBoxHandleInit(ait* handle)
+	internal unsafe static ListBoxHandle* ListBoxHandleInit(ListBoxHandle* handle)
 	{
 		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)handle = (int)handlePtr;
@@ -255,7 +255,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static FensaFen.MultiPage MultiPageHandleDeref(aiu* handle)
+	internal unsafe static FensaFen.MultiPage MultiPageHandleDeref(MultiPageHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -263,7 +263,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static FensaFen.MultiPage MultiPageHandleValue(aiu* handle)
+	internal unsafe static FensaFen.MultiPage MultiPageHandleValue(MultiPageHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -272,7 +272,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static aiu* MultiPageHandleAssign(aiu* handle, FensaFen.MultiPage value)
+	internal unsafe static MultiPageHandle* MultiPageHandleAssign(MultiPageHandle* handle, FensaFen.MultiPage value)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -282,7 +282,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void MultiPageHandleFree(aiu* handle)
+	internal unsafe static void MultiPageHandleFree(MultiPageHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -292,7 +292,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static aiu* MultiPageHandleInit(aiu* handle)
+	internal unsafe static MultiPageHandle* MultiPageHandleInit(MultiPageHandle* handle)
 	{
 		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)handle = (int)handlePtr;
@@ -303,7 +303,7 @@ internal partial class Module1
 	/// Font handles follow the same Init, Assign, Deref and Free rules as the control handles.
 	/// </summary>
 	[SecuritySafeCritical]
-	internal unsafe static Font FontHandleDeref(aiv* handle)
+	internal unsafe static Font FontHandleDeref(FontHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -311,7 +311,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Font FontHandleValue(aiv* handle)
+	internal unsafe static Font FontHandleValue(FontHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -320,7 +320,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static aiv* FontHandleAssign(aiv* handle, Font value)
+	internal unsafe static FontHandle* FontHandleAssign(FontHandle* handle, Font value)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -330,7 +330,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void FontHandleFree(aiv* handle)
+	internal unsafe static void FontHandleFree(FontHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -342,7 +342,7 @@ internal partial class Module1
 	/// This overload stores the given Font as the target at allocation time, so no Assign is needed
 	/// afterwards.
 	/// </summary>
-	internal unsafe static aiv* FontHandleInit(aiv* handle, Font value)
+	internal unsafe static FontHandle* FontHandleInit(FontHandle* handle, Font value)
 	{
 		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(value);
 		*(int*)handle = (int)handlePtr;
@@ -351,7 +351,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static aiv* FontHandleInit(aiv* handle)
+	internal unsafe static FontHandle* FontHandleInit(FontHandle* handle)
 	{
 		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)handle = (int)handlePtr;
@@ -362,7 +362,7 @@ internal partial class Module1
 	/// Stores the given control directly as the handle target. It is released through the matching
 	/// Free for its slot.
 	/// </summary>
-	internal unsafe static acz* ControlHandleInit(acz* handle, System.Windows.Forms.Control value)
+	internal unsafe static ControlHandle* ControlHandleInit(ControlHandle* handle, System.Windows.Forms.Control value)
 	{
 		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(value);
 		*(int*)handle = (int)handlePtr;
@@ -400,7 +400,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static FensaFen.OptionButton OptionButtonHandleDeref(aix* handle)
+	internal unsafe static FensaFen.OptionButton OptionButtonHandleDeref(OptionButtonHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -408,7 +408,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static FensaFen.OptionButton OptionButtonHandleValue(aix* handle)
+	internal unsafe static FensaFen.OptionButton OptionButtonHandleValue(OptionButtonHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -417,7 +417,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static aix* OptionButtonHandleAssign(aix* handle, FensaFen.OptionButton value)
+	internal unsafe static OptionButtonHandle* OptionButtonHandleAssign(OptionButtonHandle* handle, FensaFen.OptionButton value)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -427,7 +427,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void OptionButtonHandleFree(aix* handle)
+	internal unsafe static void OptionButtonHandleFree(OptionButtonHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -437,7 +437,7 @@ internal partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal unsafe static aix* OptionButtonHandleInit(aix* handle)
+	internal unsafe static OptionButtonHandle* OptionButtonHandleInit(OptionButtonHandle* handle)
 	{
 		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
 		*(int*)handle = (int)handlePtr;
@@ -446,15 +446,15 @@ internal partial class Module1
 
 	/// <summary>
 	/// An empty fmString (length 0 from kuw) sets Text to null rather than "". The character buffer
-	/// is the std.kd 8 bytes into the fmString.
+	/// is the std.wstring 8 bytes into the fmString.
 	/// </summary>
 	internal unsafe static void PageSetCaption(WPage* page, fmString* lpCaption)
 	{
-		std.kd* text;
+		std.wstring* text;
 		string value;
 		if (kuw((CountOfSizeWithCompressionFlag*)lpCaption) > 0)
 		{
-			text = (std.kd*)((ulong)(nint)lpCaption + 8uL);
+			text = (std.wstring*)((ulong)(nint)lpCaption + 8uL);
 			ushort* chars = (ushort*)text;
 			// When the capacity field at +20 is 8 or more, the first word of the buffer holds a
 			// pointer to the characters. Otherwise the characters are inline. For example, a
@@ -471,7 +471,7 @@ internal partial class Module1
 			value = null;
 		}
 		// The page's control handle lives at offset 84.
-		hjt((acz*)((ulong)(nint)page + 84uL)).Text = value;
+		hjt((ControlHandle*)((ulong)(nint)page + 84uL)).Text = value;
 	}
 
 	/// <summary>
@@ -480,7 +480,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void PageSetToolTip(WPage* page, fmString* lpTooltip)
 	{
-		std.kd* text = (std.kd*)((ulong)(nint)lpTooltip + 8uL);
+		std.wstring* text = (std.wstring*)((ulong)(nint)lpTooltip + 8uL);
 		ushort* chars = (ushort*)text;
 		if (*(uint*)((ulong)(nint)text + 20uL) >= 8u)
 		{
@@ -500,7 +500,7 @@ internal partial class Module1
 		// Reads the slot back instead of using newTip, so the page always shows whatever the slot
 		// holds.
 		ushort* pTxt = (ushort*)*(int*)tipSlot;
-		PageHandleDeref((afd*)((ulong)(nint)page + 276uL)).setToolTipText(new string((char*)pTxt));
+		PageHandleDeref((PageHandle*)((ulong)(nint)page + 276uL)).setToolTipText(new string((char*)pTxt));
 	}
 
 	/// <summary>
@@ -509,11 +509,11 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void PageSetTabName(WPage* page, fmString* lpTabName)
 	{
-		std.kd* text;
+		std.wstring* text;
 		string value;
 		if (kuw((CountOfSizeWithCompressionFlag*)lpTabName) > 0)
 		{
-			text = (std.kd*)((ulong)(nint)lpTabName + 8uL);
+			text = (std.wstring*)((ulong)(nint)lpTabName + 8uL);
 			ushort* chars = (ushort*)text;
 			if (*(uint*)((ulong)(nint)text + 20uL) >= 8u)
 			{
@@ -525,7 +525,7 @@ internal partial class Module1
 		{
 			value = null;
 		}
-		hjt((acz*)((ulong)(nint)page + 84uL)).Name = value;
+		hjt((ControlHandle*)((ulong)(nint)page + 84uL)).Name = value;
 	}
 
 	/// <summary>
@@ -533,11 +533,11 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void PageSetTag(WPage* page, fmString* lpTag)
 	{
-		std.kd* text;
+		std.wstring* text;
 		string value;
 		if (kuw((CountOfSizeWithCompressionFlag*)lpTag) > 0)
 		{
-			text = (std.kd*)((ulong)(nint)lpTag + 8uL);
+			text = (std.wstring*)((ulong)(nint)lpTag + 8uL);
 			ushort* chars = (ushort*)text;
 			if (*(uint*)((ulong)(nint)text + 20uL) >= 8u)
 			{
@@ -549,7 +549,7 @@ internal partial class Module1
 		{
 			value = null;
 		}
-		hjt((acz*)((ulong)(nint)page + 84uL)).Tag = value;
+		hjt((ControlHandle*)((ulong)(nint)page + 84uL)).Tag = value;
 	}
 
 	internal unsafe static void PageSetAccelerator(WPage* page, fmString* lpAccelerator)
@@ -557,7 +557,7 @@ internal partial class Module1
 		string value;
 		if (kuw((CountOfSizeWithCompressionFlag*)lpAccelerator) > 0)
 		{
-			std.kd* text = (std.kd*)((ulong)(nint)lpAccelerator + 8uL);
+			std.wstring* text = (std.wstring*)((ulong)(nint)lpAccelerator + 8uL);
 			ushort* chars = (ushort*)text;
 			if (*(uint*)((ulong)(nint)text + 20uL) >= 8u)
 			{
@@ -572,7 +572,7 @@ internal partial class Module1
 		// An empty or missing accelerator leaves the current one unchanged; it is never cleared.
 		if (value != null && value.Length > 0)
 		{
-			PageHandleDeref((afd*)((ulong)(nint)page + 276uL)).Accelerator = value;
+			PageHandleDeref((PageHandle*)((ulong)(nint)page + 276uL)).Accelerator = value;
 		}
 	}
 
@@ -583,8 +583,8 @@ internal partial class Module1
 	internal unsafe static void PageSetFlags(WPage* page, TabStripTabFlag* pFlag)
 	{
 		WPage* ptr = (WPage*)((ulong)(nint)page + 84uL);
-		hjt((acz*)ptr).Enabled = ((*(uint*)pFlag >> 1) & 1) != 0;
-		hjt((acz*)ptr).Visible = (*(uint*)pFlag & 1) != 0;
+		hjt((ControlHandle*)ptr).Enabled = ((*(uint*)pFlag >> 1) & 1) != 0;
+		hjt((ControlHandle*)ptr).Visible = (*(uint*)pFlag & 1) != 0;
 	}
 
 	/// <summary>
@@ -594,7 +594,7 @@ internal partial class Module1
 	internal unsafe static void PageApplyToolTip(WPage* page)
 	{
 		ushort* pTxt = (ushort*)*(int*)((ulong)(nint)page + 112uL);
-		PageHandleDeref((afd*)((ulong)(nint)page + 276uL)).setToolTipText(new string((char*)pTxt));
+		PageHandleDeref((PageHandle*)((ulong)(nint)page + 276uL)).setToolTipText(new string((char*)pTxt));
 	}
 
 	/// <summary>
@@ -661,7 +661,7 @@ internal partial class Module1
 		if (hr >= 0)
 		{
 			ushort* pTxt = (ushort*)*(int*)((ulong)(nint)page + 40uL);
-			PageHandleDeref((afd*)((ulong)(nint)page + 204uL)).setToolTipText(new string((char*)pTxt));
+			PageHandleDeref((PageHandle*)((ulong)(nint)page + 204uL)).setToolTipText(new string((char*)pTxt));
 		}
 		return hr;
 	}
@@ -1059,7 +1059,7 @@ internal partial class Module1
 	/// Page handles follow the same slot rules as the others.
 	/// </summary>
 	[SecuritySafeCritical]
-	internal unsafe static FensaFen.Page PageHandleDeref(afd* handle)
+	internal unsafe static FensaFen.Page PageHandleDeref(PageHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -1068,7 +1068,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static afd* PageHandleAssign(afd* handle, FensaFen.Page value)
+	internal unsafe static PageHandle* PageHandleAssign(PageHandle* handle, FensaFen.Page value)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;
@@ -1082,7 +1082,7 @@ internal partial class Module1
 	/// </summary>
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static void PageHandleFree(afd* handle)
+	internal unsafe static void PageHandleFree(PageHandle* handle)
 	{
 		IntPtr handlePtr = new IntPtr(*(int*)handle);
 		GCHandle gcHandle = (GCHandle)handlePtr;

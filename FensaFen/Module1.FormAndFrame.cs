@@ -86,7 +86,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int ize(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        jcn((fn*)((byte*)(self) + 4)).HideForm();
+        jcn((FormHandle*)((byte*)(self) + 4)).HideForm();
         return 0;
     }
     /// <summary>
@@ -142,7 +142,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int jah(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        jcn((fn*)((byte*)(self) + 4)).Refresh();
+        jcn((FormHandle*)((byte*)(self) + 4)).Refresh();
         return 0;
     }
     internal unsafe static int jai(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
@@ -260,12 +260,12 @@ internal partial class Module1
                 {
                     // The Graphics object is needed only for its DPI and is disposed right after
                     // use.
-                    graphics = hjt((acz*)((byte*)(self) - 188)).CreateGraphics();
+                    graphics = hjt((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
                     double dpi = graphics.DpiY;
                     // A point is 1/72 inch, so pixels = points * DPI / 72. For example, 150 points
                     // at 96 DPI gives 200 px, and 10 points gives 13.33, truncated to 13. Vertical
                     // values use DpiY.
-                    jcn((fn*)((byte*)(self) + 4)).ScrollHeight = ((int)(((float)(*((int*)((byte*)(self) - 16)))) * dpi / 72.000000d));
+                    jcn((FormHandle*)((byte*)(self) + 4)).ScrollHeight = ((int)(((float)(*((int*)((byte*)(self) - 16)))) * dpi / 72.000000d));
                     if (graphics != null)
                         ((System.IDisposable)graphics).Dispose();
                 }
@@ -310,9 +310,9 @@ internal partial class Module1
                 hr = kut(source, ((int*)((byte*)(self) - 24)));
                 if (hr >= 0)
                 {
-                    graphics = hjt((acz*)((byte*)(self) - 188)).CreateGraphics();
+                    graphics = hjt((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
                     double dpi = graphics.DpiX;
-                    jcn((fn*)((byte*)(self) + 4)).ScrollLeft = ((int)(((float)(*((int*)((byte*)(self) - 24)))) * dpi / 72.000000d));
+                    jcn((FormHandle*)((byte*)(self) + 4)).ScrollLeft = ((int)(((float)(*((int*)((byte*)(self) - 24)))) * dpi / 72.000000d));
                     if (graphics != null)
                         ((System.IDisposable)graphics).Dispose();
                 }
@@ -356,9 +356,9 @@ internal partial class Module1
                 hr = kut(source, ((int*)((byte*)(self) - 28)));
                 if (hr >= 0)
                 {
-                    graphics = hjt((acz*)((byte*)(self) - 188)).CreateGraphics();
+                    graphics = hjt((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
                     double dpi = graphics.DpiY;
-                    jcn((fn*)((byte*)(self) + 4)).ScrollTop = ((int)(((float)(*((int*)((byte*)(self) - 28)))) * dpi / 72.000000d));
+                    jcn((FormHandle*)((byte*)(self) + 4)).ScrollTop = ((int)(((float)(*((int*)((byte*)(self) - 28)))) * dpi / 72.000000d));
                     if (graphics != null)
                         ((System.IDisposable)graphics).Dispose();
                 }
@@ -402,9 +402,9 @@ internal partial class Module1
                 hr = kut(source, ((int*)((byte*)(self) - 20)));
                 if (hr >= 0)
                 {
-                    graphics = hjt((acz*)((byte*)(self) - 188)).CreateGraphics();
+                    graphics = hjt((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
                     double dpi = graphics.DpiX;
-                    jcn((fn*)((byte*)(self) + 4)).ScrollWidth = ((int)(((float)(*((int*)((byte*)(self) - 20)))) * dpi / 72.000000d));
+                    jcn((FormHandle*)((byte*)(self) + 4)).ScrollWidth = ((int)(((float)(*((int*)((byte*)(self) - 20)))) * dpi / 72.000000d));
                     if (graphics != null)
                         ((System.IDisposable)graphics).Dispose();
                 }
@@ -434,7 +434,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int jch(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        fn* formHandle = ((fn*)((byte*)(self) + 4));
+        FormHandle* formHandle = ((FormHandle*)((byte*)(self) + 4));
         System.Windows.Forms.Cursor current = System.Windows.Forms.Cursor.Current;
         if (current == System.Windows.Forms.Cursors.Help)
         {
@@ -451,14 +451,14 @@ internal partial class Module1
     /// as a WApplicationContext.
     /// </summary>
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.WApplicationContext jci(ail* slot)
+    internal unsafe static FensaFen.WApplicationContext jci(ApplicationContextHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
         return ((FensaFen.WApplicationContext)(handle.Target));
     }
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.WApplicationContext jcj(ail* slot)
+    internal unsafe static FensaFen.WApplicationContext jcj(ApplicationContextHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -469,7 +469,7 @@ internal partial class Module1
     /// </summary>
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static ail* jck(ail* slot, FensaFen.WApplicationContext target)
+    internal unsafe static ApplicationContextHandle* jck(ApplicationContextHandle* slot, FensaFen.WApplicationContext target)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -482,7 +482,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void jcl(ail* slot)
+    internal unsafe static void jcl(ApplicationContextHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -495,7 +495,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static ail* jcm(ail* slot)
+    internal unsafe static ApplicationContextHandle* jcm(ApplicationContextHandle* slot)
     {
         System.IntPtr pointer = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *((int*)(slot)) = ((int)(void*)(pointer));
@@ -506,7 +506,7 @@ internal partial class Module1
     /// through this method.
     /// </summary>
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.Form jcn(fn* slot)
+    internal unsafe static FensaFen.Form jcn(FormHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -517,7 +517,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static fn* jco(fn* slot, FensaFen.Form target)
+    internal unsafe static FormHandle* jco(FormHandle* slot, FensaFen.Form target)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -529,7 +529,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void jcp(fn* slot)
+    internal unsafe static void jcp(FormHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -541,7 +541,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static fn* jcq(fn* slot)
+    internal unsafe static FormHandle* jcq(FormHandle* slot)
     {
         System.IntPtr pointer = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *((int*)(slot)) = ((int)(void*)(pointer));
@@ -869,14 +869,14 @@ internal partial class Module1
     /// the Form slot helpers.
     /// </summary>
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.Frame jhu(aio* slot)
+    internal unsafe static FensaFen.Frame jhu(FrameHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
         return ((FensaFen.Frame)(handle.Target));
     }
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.Frame jhv(aio* slot)
+    internal unsafe static FensaFen.Frame jhv(FrameHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -884,7 +884,7 @@ internal partial class Module1
     }
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static aio* jhw(aio* slot, FensaFen.Frame target)
+    internal unsafe static FrameHandle* jhw(FrameHandle* slot, FensaFen.Frame target)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -896,7 +896,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void jhx(aio* slot)
+    internal unsafe static void jhx(FrameHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -905,7 +905,7 @@ internal partial class Module1
     }
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static aio* jhy(aio* slot)
+    internal unsafe static FrameHandle* jhy(FrameHandle* slot)
     {
         System.IntPtr pointer = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *((int*)(slot)) = ((int)(void*)(pointer));
@@ -924,14 +924,14 @@ internal partial class Module1
     /// helpers.
     /// </summary>
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.Image jjn(air* slot)
+    internal unsafe static FensaFen.Image jjn(ImageHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
         return ((FensaFen.Image)(handle.Target));
     }
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.Image jjo(air* slot)
+    internal unsafe static FensaFen.Image jjo(ImageHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -939,7 +939,7 @@ internal partial class Module1
     }
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static air* jjp(air* slot, FensaFen.Image target)
+    internal unsafe static ImageHandle* jjp(ImageHandle* slot, FensaFen.Image target)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -951,7 +951,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void jjq(air* slot)
+    internal unsafe static void jjq(ImageHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -960,7 +960,7 @@ internal partial class Module1
     }
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static air* jjr(air* slot)
+    internal unsafe static ImageHandle* jjr(ImageHandle* slot)
     {
         System.IntPtr pointer = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *((int*)(slot)) = ((int)(void*)(pointer));

@@ -17,7 +17,7 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe void DestroyLanguageSupport(f.LanguageSupport* a)
 	{
-		FreeHandle((ajm*)a);
+		FreeHandle((StringHandle*)a);
 	}
 
 	/// <summary>
@@ -33,7 +33,7 @@ internal partial class Module1
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			SetHandleString((ajm*)a, "The C++ module failed to load.\n");
+			SetHandleString((StringHandle*)a, "The C++ module failed to load.\n");
 			// The empty try with the increment in finally makes the count and the flag change
 			// together, so an asynchronous abort cannot leave csu incremented without it set.
 			RuntimeHelpers.PrepareConstrainedRegions();
@@ -54,12 +54,12 @@ internal partial class Module1
 			{
 				ksm(a, problem);
 			}
-			krj(GetHandleString((ajm*)a), problem);
+			krj(GetHandleString((StringHandle*)a), problem);
 		}
 	}
 
 	[SecuritySafeCritical]
-	internal static unsafe string GetHandleString(ajm* a)
+	internal static unsafe string GetHandleString(StringHandle* a)
 	{
 		// The handle is kept as a 32-bit int, so this code assumes a 32-bit process.
 		IntPtr value = new IntPtr(*(int*)a);
@@ -68,7 +68,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal static unsafe ajm* SetHandleString(ajm* a, string t)
+	internal static unsafe StringHandle* SetHandleString(StringHandle* a, string t)
 	{
 		IntPtr value = new IntPtr(*(int*)a);
 		GCHandle handle = (GCHandle)value;
@@ -78,7 +78,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal static unsafe void FreeHandle(ajm* a)
+	internal static unsafe void FreeHandle(StringHandle* a)
 	{
 		IntPtr value = new IntPtr(*(int*)a);
 		((GCHandle)value).Free();
@@ -87,7 +87,7 @@ internal partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal static unsafe ajm* AllocateHandle(ajm* a)
+	internal static unsafe StringHandle* AllocateHandle(StringHandle* a)
 	{
 		// The handle starts with a null target; SetHandleString fills it later.
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);

@@ -36,7 +36,7 @@ internal partial class Module1
     internal static unsafe void ModuleInitializer()
     {
         f.LanguageSupport languageSupport;
-        AllocateHandle((ajm*)&languageSupport);
+        AllocateHandle((StringHandle*)&languageSupport);
         InitializeLanguageSupport(&languageSupport);
         DestroyLanguageSupport(&languageSupport);
     }
@@ -128,7 +128,7 @@ internal partial class Module1
     /// <summary>
     /// The characters of a std::wstring: inline while the capacity is below 8, else on the heap.
     /// </summary>
-    internal static unsafe ushort* _Myptr(std.kd* self)
+    internal static unsafe ushort* _Myptr(std.wstring* self)
     {
         return 8U > (uint)(*(int*)((nint)self + 20)) ? (ushort*)self : (ushort*)(*(int*)self);
     }
@@ -136,7 +136,7 @@ internal partial class Module1
     /// <summary>
     /// The std::wstring destructor: frees a heap buffer and leaves the string empty.
     /// </summary>
-    internal static unsafe void _Tidy(std.kd* self)
+    internal static unsafe void _Tidy(std.wstring* self)
     {
         if (8U <= (uint)(*(int*)((nint)self + 20)))
         {
@@ -145,13 +145,13 @@ internal partial class Module1
         hxg(self);
     }
 
-    internal static unsafe void gxb(std.kd* self) => hxg(self);
+    internal static unsafe void gxb(std.wstring* self) => hxg(self);
 
     /// <summary>
     /// Constructs the string from a zero-terminated buffer: inline up to 7 characters, else in a
     /// buffer of exactly its length.
     /// </summary>
-    internal static unsafe void gxb(std.kd* self, ushort* _Ptr)
+    internal static unsafe void gxb(std.wstring* self, ushort* _Ptr)
     {
         uint size = hxo(_Ptr);
         hxg(self);
@@ -167,7 +167,7 @@ internal partial class Module1
     /// <summary>
     /// std::wstring compare: the common length by character, then the shorter string first.
     /// </summary>
-    internal static unsafe int iuv(std.kd* _Left, std.kd* _Right)
+    internal static unsafe int iuv(std.wstring* _Left, std.wstring* _Right)
     {
         uint leftSize = ivk(_Left);
         uint rightSize = ivk(_Right);
@@ -182,16 +182,16 @@ internal partial class Module1
     /// <summary>
     /// Copy-constructs a pair of two strings.
     /// </summary>
-    internal static unsafe void hxv(std.aer* _Ptr, std.aer* _Val)
+    internal static unsafe void hxv(std.StringStringPair* _Ptr, std.StringStringPair* _Val)
     {
-        gxb((std.kd*)_Ptr, _Myptr((std.kd*)_Val));
-        gxb((std.kd*)((nint)_Ptr + 24), _Myptr((std.kd*)((nint)_Val + 24)));
+        gxb((std.wstring*)_Ptr, _Myptr((std.wstring*)_Val));
+        gxb((std.wstring*)((nint)_Ptr + 24), _Myptr((std.wstring*)((nint)_Val + 24)));
     }
 
     /// <summary>
     /// push_back on a vector of 4-byte elements; a full vector doubles its capacity.
     /// </summary>
-    internal static unsafe void ibc(std.afe* self, _stControlInfos** _Val)
+    internal static unsafe void ibc(std.ControlInfoVector* self, _stControlInfos** _Val)
     {
         int value = *(int*)_Val;
         if (!iec(self))
@@ -212,7 +212,7 @@ internal partial class Module1
     /// <summary>
     /// Frees the vector's storage and leaves it empty.
     /// </summary>
-    internal static unsafe void iea(std.afe* self)
+    internal static unsafe void iea(std.ControlInfoVector* self)
     {
         delete((void*)(*(int*)self), 0);
         ibf(self);
@@ -221,7 +221,7 @@ internal partial class Module1
     /// <summary>
     /// Erases every node of the tree and leaves the head linked to itself with size 0.
     /// </summary>
-    internal static unsafe void ibg(std.aff* self)
+    internal static unsafe void ibg(std.StringIntMap* self)
     {
         int head = *(int*)self;
         _Erase(*(int*)(head + 4));
@@ -237,8 +237,8 @@ internal partial class Module1
         {
             _Erase(*(int*)(node + 8));
             int left = *(int*)node;
-            _Tidy((std.kd*)(node + 16));
-            ilu(null, (std.agg*)node);
+            _Tidy((std.wstring*)(node + 16));
+            ilu(null, (std.StringIntMapNode*)node);
             node = left;
         }
     }
@@ -246,22 +246,22 @@ internal partial class Module1
     /// <summary>
     /// Allocates a tree's head node: left, parent and right point to itself, black, nil.
     /// </summary>
-    internal static unsafe std.agg* iji(std.agh* self)
+    internal static unsafe std.StringIntMapNode* iji(std.StringIntMapBase* self)
     {
         int* node = (int*)@new(16);
         node[0] = (int)node;
         node[1] = (int)node;
         node[2] = (int)node;
         *(short*)(node + 3) = 257;
-        return (std.agg*)node;
+        return (std.StringIntMapNode*)node;
     }
 
-    internal static unsafe void ilu(std.agz* _Al, std.agg* _Pnode) => delete(_Pnode, 0);
+    internal static unsafe void ilu(std.StringIntMapNodeAllocator* _Al, std.StringIntMapNode* _Pnode) => delete(_Pnode, 0);
 
     /// <summary>
     /// Steps a tree iterator to the next node in key order; the head (end) stays where it is.
     /// </summary>
-    internal static unsafe void ifv(std.agt* self)
+    internal static unsafe void ifv(std.TreeIteratorBase* self)
     {
         int node = *(int*)self;
         if (*(sbyte*)(node + 13) != 0)
@@ -291,7 +291,7 @@ internal partial class Module1
     /// <summary>
     /// Lower bound on a tree with int keys, as irf is for string keys.
     /// </summary>
-    internal static unsafe std.aft* ilm(std.afa* self, int* _Keyval)
+    internal static unsafe std.IntStringMapNode* ilm(std.IntStringMap* self, int* _Keyval)
     {
         int result = *(int*)self;
         int node = *(int*)(result + 4);
@@ -307,7 +307,7 @@ internal partial class Module1
                 node = *(int*)node;
             }
         }
-        return (std.aft*)result;
+        return (std.IntStringMapNode*)result;
     }
 
     /// <summary>
@@ -320,72 +320,72 @@ internal partial class Module1
         return (byte*)node;
     }
 
-    internal static unsafe std.aft* iqo(std.afv* self, std.aet* _Val)
+    internal static unsafe std.IntStringMapNode* iqo(std.IntStringMapBase* self, std.IntStringPair* _Val)
     {
         byte* node = _Buynode(self, 44);
         *(int*)(node + 16) = *(int*)_Val;
-        gxb((std.kd*)(node + 20), _Myptr((std.kd*)((nint)_Val + 4)));
-        return (std.aft*)node;
+        gxb((std.wstring*)(node + 20), _Myptr((std.wstring*)((nint)_Val + 4)));
+        return (std.IntStringMapNode*)node;
     }
 
-    internal static unsafe std.afw* iqs(std.afy* self, std.aer* _Val)
+    internal static unsafe std.StringStringMapNode* iqs(std.StringStringMapBase* self, std.StringStringPair* _Val)
     {
         byte* node = _Buynode(self, 64);
-        hxv((std.aer*)(node + 16), _Val);
-        return (std.afw*)node;
+        hxv((std.StringStringPair*)(node + 16), _Val);
+        return (std.StringStringMapNode*)node;
     }
 
     /// <summary>
     /// A node whose key is copied from the tuple's string and whose value starts at zero.
     /// </summary>
-    internal static unsafe std.agg* iry(std.agh* self, std.piecewise_construct_t* _Piecewise, std.aia* _Key_tuple, std.hu* _Val_tuple)
+    internal static unsafe std.StringIntMapNode* iry(std.StringIntMapBase* self, std.piecewise_construct_t* _Piecewise, std.WStringRefTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
     {
         byte* node = _Buynode(self, 44);
-        gxb((std.kd*)(node + 16), _Myptr(iuf(_Key_tuple)));
-        return (std.agg*)node;
+        gxb((std.wstring*)(node + 16), _Myptr(iuf(_Key_tuple)));
+        return (std.StringIntMapNode*)node;
     }
 
     /// <summary>
     /// As iry, but the key is moved from the tuple's string, which is left empty.
     /// </summary>
-    internal static unsafe std.agg* ise(std.agh* self, std.piecewise_construct_t* _Piecewise, std.aib* _Key_tuple, std.hu* _Val_tuple)
+    internal static unsafe std.StringIntMapNode* ise(std.StringIntMapBase* self, std.piecewise_construct_t* _Piecewise, std.WStringRvalueTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
     {
         byte* node = _Buynode(self, 44);
-        std.kd* key = iuh(_Key_tuple);
-        *(std.kd*)(node + 16) = *key;
+        std.wstring* key = iuh(_Key_tuple);
+        *(std.wstring*)(node + 16) = *key;
         hxg(key);
-        return (std.agg*)node;
+        return (std.StringIntMapNode*)node;
     }
 
-    internal static unsafe std.aez* iqp(std.afa* self, std.aez* ret, std.aem _Where, std.aet* _Val, std.aft* _Newnode)
+    internal static unsafe std.IntStringMapIterator* iqp(std.IntStringMap* self, std.IntStringMapIterator* ret, std.IntStringMapConstIterator _Where, std.IntStringPair* _Val, std.IntStringMapNode* _Newnode)
     {
         *(int*)ret = _Insert(self, (int)_Newnode, &_IntKeyLess);
         if (*(int*)ret != (int)_Newnode)
         {
-            _Tidy((std.kd*)((nint)_Newnode + 20));
-            ilu(null, (std.agg*)_Newnode);
+            _Tidy((std.wstring*)((nint)_Newnode + 20));
+            ilu(null, (std.StringIntMapNode*)_Newnode);
         }
         return ret;
     }
 
-    internal static unsafe std.afb* iqt(std.afc* self, std.afb* ret, std.aen _Where, std.aer* _Val, std.afw* _Newnode)
+    internal static unsafe std.StringStringMapIterator* iqt(std.StringStringMap* self, std.StringStringMapIterator* ret, std.StringStringMapConstIterator _Where, std.StringStringPair* _Val, std.StringStringMapNode* _Newnode)
     {
         *(int*)ret = _Insert(self, (int)_Newnode, &_StringKeyLess);
         if (*(int*)ret != (int)_Newnode)
         {
-            _Tidy((std.kd*)((nint)_Newnode + 16));
-            _Tidy((std.kd*)((nint)_Newnode + 40));
-            ilu(null, (std.agg*)_Newnode);
+            _Tidy((std.wstring*)((nint)_Newnode + 16));
+            _Tidy((std.wstring*)((nint)_Newnode + 40));
+            ilu(null, (std.StringIntMapNode*)_Newnode);
         }
         return ret;
     }
 
-    internal static unsafe std.agd* irz(std.aff* self, std.agd* ret, std.aeo _Where, std.age* _Val, std.agg* _Newnode)
+    internal static unsafe std.StringIntMapIterator* irz(std.StringIntMap* self, std.StringIntMapIterator* ret, std.StringIntMapConstIterator _Where, std.StringIntPair* _Val, std.StringIntMapNode* _Newnode)
     {
         *(int*)ret = _Insert(self, (int)_Newnode, &_StringKeyLess);
         if (*(int*)ret != (int)_Newnode)
         {
-            _Tidy((std.kd*)((nint)_Newnode + 16));
+            _Tidy((std.wstring*)((nint)_Newnode + 16));
             ilu(null, _Newnode);
         }
         return ret;
@@ -393,7 +393,7 @@ internal partial class Module1
 
     internal static unsafe bool _IntKeyLess(int left, int right) => iuy(null, (int*)(left + 16), (int*)(right + 16));
 
-    internal static unsafe bool _StringKeyLess(int left, int right) => iuv((std.kd*)(left + 16), (std.kd*)(right + 16)) < 0;
+    internal static unsafe bool _StringKeyLess(int left, int right) => iuv((std.wstring*)(left + 16), (std.wstring*)(right + 16)) < 0;
 
     /// <summary>
     /// Links node into the red-black tree unless a node with an equal key is there, and returns
@@ -552,7 +552,7 @@ internal partial class Module1
     internal static unsafe int ixp(CVariant* value, tagTVariant* result) => kuo(result, (tagTVariant*)value);
 
     [SecuritySafeCritical]
-    internal static unsafe System.Windows.Forms.Control hjt(acz* self)
+    internal static unsafe System.Windows.Forms.Control hjt(ControlHandle* self)
     {
         nint value = new IntPtr(*(int*)self);
         GCHandle gCHandle = (GCHandle)(IntPtr)value;
@@ -593,7 +593,7 @@ internal partial class Module1
         int hr = _ArgumentText(@params, &text);
         if (hr >= 0)
         {
-            put(hjt((acz*)((nint)self + 84)), new string((char*)text));
+            put(hjt((ControlHandle*)((nint)self + 84)), new string((char*)text));
         }
         return hr;
     }
@@ -608,7 +608,7 @@ internal partial class Module1
         int hr = kut(_Argument(@params), &value);
         if (hr >= 0)
         {
-            put(hjt((acz*)((nint)self + 84)), value);
+            put(hjt((ControlHandle*)((nint)self + 84)), value);
         }
         return hr;
     }
@@ -644,14 +644,14 @@ internal partial class Module1
 
     internal static unsafe int _GetSize(WControl* self, tagTVariant* result, bool vertical, Func<System.Windows.Forms.Control, int> get)
     {
-        System.Windows.Forms.Control control = hjt((acz*)((nint)self + 84));
+        System.Windows.Forms.Control control = hjt((ControlHandle*)((nint)self + 84));
         ghg((CVariant*)result, _Scale(control, get(control), vertical, false));
         return 0;
     }
 
     internal static unsafe int hnr(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutText(self, @params, (control, text) => control.Text = text);
 
-    internal static unsafe int hns(WControl* self, tagTVariant* @params, tagTVariant* result) => _Result(result, hjt((acz*)((nint)self + 84)).Text);
+    internal static unsafe int hns(WControl* self, tagTVariant* @params, tagTVariant* result) => _Result(result, hjt((ControlHandle*)((nint)self + 84)).Text);
 
     /// <summary>
     /// Keeps a copy of the tip text at +40 and gives it to the control's tooltip.
@@ -664,7 +664,7 @@ internal partial class Module1
         {
             kua((ushort*)(*(int*)((nint)self + 40)));
             *(int*)((nint)self + 40) = (int)ktt(text);
-            FormToolTip.SetToolTipText(hjt((acz*)((nint)self + 84)), new string((char*)text));
+            FormToolTip.SetToolTipText(hjt((ControlHandle*)((nint)self + 84)), new string((char*)text));
         }
         return hr;
     }
@@ -675,7 +675,7 @@ internal partial class Module1
 
     internal static unsafe int hoa(WControl* self, tagTVariant* @params, tagTVariant* result)
     {
-        ghg((CVariant*)result, hjt((acz*)((nint)self + 84)).Enabled);
+        ghg((CVariant*)result, hjt((ControlHandle*)((nint)self + 84)).Enabled);
         return 0;
     }
 
@@ -697,7 +697,7 @@ internal partial class Module1
 
     internal static unsafe int hoi(WControl* self, tagTVariant* @params, tagTVariant* result)
     {
-        int.TryParse(_HelpProvider.GetHelpKeyword(hjt((acz*)((nint)self + 84))), out int value);
+        int.TryParse(_HelpProvider.GetHelpKeyword(hjt((ControlHandle*)((nint)self + 84))), out int value);
         return gna(&value, result);
     }
 
@@ -707,7 +707,7 @@ internal partial class Module1
 
     internal static unsafe int hon(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutText(self, @params, (control, text) => control.Tag = text);
 
-    internal static unsafe int hoo(WControl* self, tagTVariant* @params, tagTVariant* result) => _Result(result, hjt((acz*)((nint)self + 84)).Tag as string);
+    internal static unsafe int hoo(WControl* self, tagTVariant* @params, tagTVariant* result) => _Result(result, hjt((ControlHandle*)((nint)self + 84)).Tag as string);
 
     internal static unsafe int hoq(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutSize(self, @params, true, (control, pixels) => control.Top = pixels);
 
@@ -722,7 +722,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int hqc(WControl* self, tagTVariant* @params, tagTVariant* result)
     {
-        WControlEventListener* listener = hwo((aed*)((nint)self + 80));
+        WControlEventListener* listener = hwo((WControlEventListenerPointer*)((nint)self + 80));
         if (listener != null)
         {
             WControlEventListener.RaiseEvent(listener, "Change");
@@ -736,6 +736,6 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void hvi(WControlExtenalEvent* self, int lRow, int lColumn, tagTVariant* pTextVal)
     {
-        WControlEventListener.RaiseEvent(hwo((aed*)self), "ItemText", lRow, lColumn, (IntPtr)pTextVal);
+        WControlEventListener.RaiseEvent(hwo((WControlEventListenerPointer*)self), "ItemText", lRow, lColumn, (IntPtr)pTextVal);
     }
 }

@@ -15,13 +15,13 @@ internal partial class Module1
     /// <summary>
     /// Puts the iterator back to the empty state by clearing the pointer it holds.
     /// </summary>
-    internal static unsafe kh* hwi(kh* self)
+    internal static unsafe PointerIterator* hwi(PointerIterator* self)
     {
         *(int*)self = 0;
         return self;
     }
 
-    internal static unsafe TalretecVBA.ITypeLib* hwj(aec* self)
+    internal static unsafe TalretecVBA.ITypeLib* hwj(ITypeLibPointer* self)
     {
         return (TalretecVBA.ITypeLib*)(*(int*)self);
     }
@@ -31,7 +31,7 @@ internal partial class Module1
     /// returns.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool hwk(aec* self)
+    internal static unsafe bool hwk(ITypeLibPointer* self)
     {
         int hasValue;
         if (*(int*)self == 0)
@@ -45,12 +45,12 @@ internal partial class Module1
         return (byte)hasValue != 0;
     }
 
-    internal static unsafe WControlEventListener* hwo(aed* self)
+    internal static unsafe WControlEventListener* hwo(WControlEventListenerPointer* self)
     {
         return (WControlEventListener*)(*(int*)self);
     }
 
-    internal static unsafe WControlEventListener* hwp(aed* self)
+    internal static unsafe WControlEventListener* hwp(WControlEventListenerPointer* self)
     {
         return (WControlEventListener*)(*(int*)self);
     }
@@ -58,18 +58,18 @@ internal partial class Module1
     /// <summary>
     /// Clears the stored listener pointer, so hwo and hwp return null until it is set again.
     /// </summary>
-    internal static unsafe aed* hwr(aed* self)
+    internal static unsafe WControlEventListenerPointer* hwr(WControlEventListenerPointer* self)
     {
         *(int*)self = 0;
         return self;
     }
 
-    internal static unsafe IClass* hwt(aee* self)
+    internal static unsafe IClass* hwt(IClassPointer* self)
     {
         return (IClass*)(*(int*)self);
     }
 
-    internal static unsafe IClass* hwu(aee* self)
+    internal static unsafe IClass* hwu(IClassPointer* self)
     {
         return (IClass*)(*(int*)self);
     }
@@ -78,7 +78,7 @@ internal partial class Module1
     /// True only when the stored class pointer is non-zero.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool hwv(aee* self)
+    internal static unsafe bool hwv(IClassPointer* self)
     {
         int hasValue;
         if (*(int*)self == 0)
@@ -92,7 +92,7 @@ internal partial class Module1
         return (byte)hasValue != 0;
     }
 
-    internal static unsafe aee* hwx(aee* self)
+    internal static unsafe IClassPointer* hwx(IClassPointer* self)
     {
         *(int*)self = 0;
         return self;
@@ -103,7 +103,7 @@ internal partial class Module1
     /// or when _Off is not below the stored size. Example: with "abc" and a search for 'c' from 1,
     /// the result is 2.
     /// </summary>
-    internal static unsafe uint hwy(std.kd* self, ushort _Ch, uint _Off)
+    internal static unsafe uint hwy(std.wstring* self, ushort _Ch, uint _Off)
     {
         ushort* buffer = (ushort*)self;
         int isLarge;
@@ -243,7 +243,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.pb* hxd(std.pb* self)
+    internal static unsafe std.WStringIterator* hxd(std.WStringIterator* self)
     {
         return self;
     }
@@ -252,7 +252,7 @@ internal partial class Module1
     /// Resets to an empty inline string with length 0, capacity 7 and a terminating zero in the
     /// first character. hwy treats a capacity of 7 as inline storage.
     /// </summary>
-    internal static unsafe void hxg(std.kd* self)
+    internal static unsafe void hxg(std.wstring* self)
     {
         *(int*)((nint)self + 16) = 0;
         *(int*)((nint)self + 20) = 7;
@@ -348,7 +348,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void hyh(WControls* self)
     {
-        ibg((std.aff*)((nint)self + 208));
+        ibg((std.StringIntMap*)((nint)self + 208));
         *(int*)((nint)self + 260) = 0;
         *(int*)((nint)self + 264) = 0;
         *(int*)((nint)self + 244) = 0;
@@ -494,7 +494,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void hzq(WControls* self, clsIDCacheIndex clsID, System.Windows.Forms.Control pSource)
     {
-        ibk((afg*)((nint)self + 204)).Add(pSource);
+        ibk((ControlCollectionHandle*)((nint)self + 204)).Add(pSource);
         pSource.BringToFront();
         switch (clsID)
         {
@@ -506,21 +506,21 @@ internal partial class Module1
         {
             Rectangle clientRectangle = pSource.ClientRectangle;
             Rectangle screenRectangle = pSource.RectangleToScreen(clientRectangle);
-            Rectangle sourceRectangle = hjt((acz*)((nint)self + 84)).RectangleToClient(screenRectangle);
+            Rectangle sourceRectangle = hjt((ControlHandle*)((nint)self + 84)).RectangleToClient(screenRectangle);
             // The loop bound comes from the collection at +204, while the controls are read from
             // the control at +84. Both must refer to the same set, or the indexing goes out of
             // step.
-            int count = ibk((afg*)((nint)self + 204)).Count;
+            int count = ibk((ControlCollectionHandle*)((nint)self + 204)).Count;
             for (int index = 0; index < count; index++)
             {
-                System.Windows.Forms.Control control = hjt((acz*)((nint)self + 84)).Controls[index];
+                System.Windows.Forms.Control control = hjt((ControlHandle*)((nint)self + 84)).Controls[index];
                 if (control == pSource)
                 {
                     continue;
                 }
                 Rectangle controlClientRectangle = control.ClientRectangle;
                 Rectangle controlScreenRectangle = control.RectangleToScreen(controlClientRectangle);
-                Rectangle controlRectangle = hjt((acz*)((nint)self + 84)).RectangleToClient(controlScreenRectangle);
+                Rectangle controlRectangle = hjt((ControlHandle*)((nint)self + 84)).RectangleToClient(controlScreenRectangle);
                 if (sourceRectangle.IntersectsWith(controlRectangle))
                 {
                     Type type = control.GetType();
@@ -528,7 +528,7 @@ internal partial class Module1
                     {
                         // In Windows Forms a lower child index is nearer the front; the new control
                         // is taken out from index 0, so index puts it directly behind the container.
-                        ibk((afg*)((nint)self + 204)).SetChildIndex(pSource, index);
+                        ibk((ControlCollectionHandle*)((nint)self + 204)).SetChildIndex(pSource, index);
                         break;
                     }
                 }
@@ -545,7 +545,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void hzr(WControls* self, clsIDCacheIndex clsID, System.Windows.Forms.Control pSource)
     {
-        afg* controls = (afg*)((nint)self + 204);
+        ControlCollectionHandle* controls = (ControlCollectionHandle*)((nint)self + 204);
         ibk(controls).Add(pSource);
         if (clsID != clsIDCacheIndex.clsIDAccess_Checkbox && clsID != clsIDCacheIndex.clsIDAccess_OptionButton)
         {
@@ -598,23 +598,23 @@ internal partial class Module1
     /// Orders two iterators by comparing their addresses as unsigned values.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool hzv(std.aex* self, std.aex* _Right)
+    internal static unsafe bool hzv(std.IClassVectorConstIterator* self, std.IClassVectorConstIterator* _Right)
     {
         return (byte)(((uint)(*(int*)self) < (uint)(*(int*)_Right)) ? 1 : 0) != 0;
     }
 
-    internal static unsafe IClass** hzx(std.aey* self)
+    internal static unsafe IClass** hzx(std.IClassVectorIterator* self)
     {
         return (IClass**)(*(int*)self);
     }
 
-    internal static unsafe std.aey* hzy(std.aey* self)
+    internal static unsafe std.IClassVectorIterator* hzy(std.IClassVectorIterator* self)
     {
         *(int*)self = 0;
         return self;
     }
 
-    internal static unsafe std.aej* hzz(std.aej* self, std.aet* _First_arg, std.aet* _Last_arg)
+    internal static unsafe std.IntStringMapInitList* hzz(std.IntStringMapInitList* self, std.IntStringPair* _First_arg, std.IntStringPair* _Last_arg)
     {
         *(int*)self = (int)_First_arg;
         *(int*)((nint)self + 4) = (int)_Last_arg;
@@ -622,30 +622,30 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iaa(std.aem* self, std.aem* _Right)
+    internal static unsafe bool iaa(std.IntStringMapConstIterator* self, std.IntStringMapConstIterator* _Right)
     {
         return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0) == 0 ? 1 : 0) != 0;
     }
 
-    internal static unsafe std.aez* iab(std.aez* self)
+    internal static unsafe std.IntStringMapIterator* iab(std.IntStringMapIterator* self)
     {
-        ifv((std.agt*)self);
+        ifv((std.TreeIteratorBase*)self);
         return self;
     }
 
-    internal static unsafe std.aet* iac(std.aez* self)
+    internal static unsafe std.IntStringPair* iac(std.IntStringMapIterator* self)
     {
         // The element stored in a node starts 16 bytes past the node address.
-        return (std.aet*)(*(int*)self + 16);
+        return (std.IntStringPair*)(*(int*)self + 16);
     }
 
-    internal static unsafe std.aez* iae(std.afa* self, std.aez* target)
+    internal static unsafe std.IntStringMapIterator* iae(std.IntStringMap* self, std.IntStringMapIterator* target)
     {
         *(int*)target = *(int*)self;
         return target;
     }
 
-    internal static unsafe std.aei* iai(std.aei* self, std.aer* _First_arg, std.aer* _Last_arg)
+    internal static unsafe std.StringStringMapInitList* iai(std.StringStringMapInitList* self, std.StringStringPair* _First_arg, std.StringStringPair* _Last_arg)
     {
         *(int*)self = (int)_First_arg;
         *(int*)((nint)self + 4) = (int)_Last_arg;
@@ -653,17 +653,17 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iaj(std.aen* self, std.aen* _Right)
+    internal static unsafe bool iaj(std.StringStringMapConstIterator* self, std.StringStringMapConstIterator* _Right)
     {
         return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0) == 0 ? 1 : 0) != 0;
     }
 
-    internal static unsafe std.aer* iak(std.afb* self)
+    internal static unsafe std.StringStringPair* iak(std.StringStringMapIterator* self)
     {
-        return (std.aer*)(*(int*)self + 16);
+        return (std.StringStringPair*)(*(int*)self + 16);
     }
 
-    internal static unsafe std.afb* iam(std.afc* self, std.afb* target)
+    internal static unsafe std.StringStringMapIterator* iam(std.StringStringMap* self, std.StringStringMapIterator* target)
     {
         *(int*)target = *(int*)self;
         return target;
@@ -674,7 +674,7 @@ internal partial class Module1
     /// allocated first.
     /// </summary>
     [SecuritySafeCritical]
-    internal static unsafe Page iap(afd* self)
+    internal static unsafe Page iap(PageHandle* self)
     {
         nint value = new IntPtr(*(int*)self);
         GCHandle gCHandle = (GCHandle)(IntPtr)value;
@@ -682,17 +682,17 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iaq(std.ael* self, std.ael* _Right)
+    internal static unsafe bool iaq(std.ControlInfoVectorConstIterator* self, std.ControlInfoVectorConstIterator* _Right)
     {
         return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0) == 0 ? 1 : 0) != 0;
     }
 
-    internal static unsafe _stControlInfos** iat(std.aek* self)
+    internal static unsafe _stControlInfos** iat(std.ControlInfoVectorIterator* self)
     {
         return (_stControlInfos**)(*(int*)self);
     }
 
-    internal static unsafe std.aek* iau(std.aek* self)
+    internal static unsafe std.ControlInfoVectorIterator* iau(std.ControlInfoVectorIterator* self)
     {
         *(int*)self = 0;
         return self;
@@ -702,7 +702,7 @@ internal partial class Module1
     /// Checks the index against the count (end - begin) / 4 and calls idz when it is out of range.
     /// Example: begin 0x1000 and end 0x100C hold 3 elements, so position 3 fails.
     /// </summary>
-    internal static unsafe _stControlInfos** iav(std.afe* self, uint _Pos)
+    internal static unsafe _stControlInfos** iav(std.ControlInfoVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -712,18 +712,18 @@ internal partial class Module1
         return (_stControlInfos**)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe uint iaw(std.afe* self)
+    internal static unsafe uint iaw(std.ControlInfoVector* self)
     {
         return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
     }
 
-    internal static unsafe std.aek* iax(std.afe* self, std.aek* target)
+    internal static unsafe std.ControlInfoVectorIterator* iax(std.ControlInfoVector* self, std.ControlInfoVectorIterator* target)
     {
         *(int*)target = *(int*)((nint)self + 4);
         return target;
     }
 
-    internal static unsafe std.aek* iay(std.afe* self, std.aek* target)
+    internal static unsafe std.ControlInfoVectorIterator* iay(std.ControlInfoVector* self, std.ControlInfoVectorIterator* target)
     {
         *(int*)target = *(int*)self;
         return target;
@@ -732,22 +732,22 @@ internal partial class Module1
     /// <summary>
     /// Empties the array by moving end back to begin. Capacity is kept.
     /// </summary>
-    internal static unsafe void iaz(std.afe* self)
+    internal static unsafe void iaz(std.ControlInfoVector* self)
     {
         *(int*)((nint)self + 4) = *(int*)self;
     }
 
-    internal static unsafe void ibb(std.afe* self, _stControlInfos** _Val)
+    internal static unsafe void ibb(std.ControlInfoVector* self, _stControlInfos** _Val)
     {
         ibc(self, _Val);
     }
 
-    internal static unsafe void ibe(std.afe* self)
+    internal static unsafe void ibe(std.ControlInfoVector* self)
     {
         iea(self);
     }
 
-    internal static unsafe std.afe* ibf(std.afe* self)
+    internal static unsafe std.ControlInfoVector* ibf(std.ControlInfoVector* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -758,11 +758,11 @@ internal partial class Module1
     /// <summary>
     /// Zeroes both words first, then stores the head node from iji in the first word.
     /// </summary>
-    internal static unsafe std.aev* ibj(std.aev* self)
+    internal static unsafe std.UnusedTree* ibj(std.UnusedTree* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
-        *(int*)self = (int)iji((std.agh*)self);
+        *(int*)self = (int)iji((std.StringIntMapBase*)self);
         return self;
     }
 
@@ -771,7 +771,7 @@ internal partial class Module1
     /// handle, and ibn must not have freed it yet.
     /// </summary>
     [SecuritySafeCritical]
-    internal static unsafe System.Windows.Forms.Control.ControlCollection ibk(afg* self)
+    internal static unsafe System.Windows.Forms.Control.ControlCollection ibk(ControlCollectionHandle* self)
     {
         nint value = new IntPtr(*(int*)self);
         GCHandle gCHandle = (GCHandle)(IntPtr)value;
@@ -779,7 +779,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe System.Windows.Forms.Control.ControlCollection ibl(afg* self)
+    internal static unsafe System.Windows.Forms.Control.ControlCollection ibl(ControlCollectionHandle* self)
     {
         nint value = new IntPtr(*(int*)self);
         GCHandle gCHandle = (GCHandle)(IntPtr)value;
@@ -788,7 +788,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe afg* ibm(afg* self, System.Windows.Forms.Control.ControlCollection t)
+    internal static unsafe ControlCollectionHandle* ibm(ControlCollectionHandle* self, System.Windows.Forms.Control.ControlCollection t)
     {
         nint value = new IntPtr(*(int*)self);
         GCHandle gCHandle = (GCHandle)(IntPtr)value;
@@ -801,7 +801,7 @@ internal partial class Module1
     /// </summary>
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void ibn(afg* self)
+    internal static unsafe void ibn(ControlCollectionHandle* self)
     {
         nint value = new IntPtr(*(int*)self);
         GCHandle gCHandle = (GCHandle)(IntPtr)value;
@@ -814,41 +814,41 @@ internal partial class Module1
     /// </summary>
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe afg* ibo(afg* self)
+    internal static unsafe ControlCollectionHandle* ibo(ControlCollectionHandle* self)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
         *(int*)self = (int)intPtr.ToPointer();
         return self;
     }
 
-    internal static unsafe uint ibp(std.aew* self)
+    internal static unsafe uint ibp(std.IClassVector* self)
     {
         return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
     }
 
-    internal static unsafe std.aey* ibq(std.aew* self, std.aey* target)
+    internal static unsafe std.IClassVectorIterator* ibq(std.IClassVector* self, std.IClassVectorIterator* target)
     {
         *(int*)target = *(int*)((nint)self + 4);
         return target;
     }
 
-    internal static unsafe std.aey* ibr(std.aew* self, std.aey* target)
+    internal static unsafe std.IClassVectorIterator* ibr(std.IClassVector* self, std.IClassVectorIterator* target)
     {
         *(int*)target = *(int*)self;
         return target;
     }
 
-    internal static unsafe void ibs(std.aew* self, IClass** _Val)
+    internal static unsafe void ibs(std.IClassVector* self, IClass** _Val)
     {
-        ibc((std.afe*)self, (_stControlInfos**)_Val);
+        ibc((std.ControlInfoVector*)self, (_stControlInfos**)_Val);
     }
 
-    internal static unsafe void ibv(std.aew* self)
+    internal static unsafe void ibv(std.IClassVector* self)
     {
-        iea((std.afe*)self);
+        iea((std.ControlInfoVector*)self);
     }
 
-    internal static unsafe std.aew* ibw(std.aew* self)
+    internal static unsafe std.IClassVector* ibw(std.IClassVector* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -860,7 +860,7 @@ internal partial class Module1
     /// Same bounds check as iav. An out-of-range position calls ier before the element address is
     /// formed.
     /// </summary>
-    internal static unsafe PageProps** ibx(std.afh* self, uint _Pos)
+    internal static unsafe PageProps** ibx(std.PagePropsVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -870,7 +870,7 @@ internal partial class Module1
         return (PageProps**)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe OleSiteConcreteControl** iby(std.afi* self, uint _Pos)
+    internal static unsafe OleSiteConcreteControl** iby(std.OleSiteConcreteControlVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -880,7 +880,7 @@ internal partial class Module1
         return (OleSiteConcreteControl**)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe TabStripTabFlag** ibz(std.afj* self, uint _Pos)
+    internal static unsafe TabStripTabFlag** ibz(std.TabStripTabFlagVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -890,7 +890,7 @@ internal partial class Module1
         return (TabStripTabFlag**)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe ArrayString** ica(std.afk* self, uint _Pos)
+    internal static unsafe ArrayString** ica(std.ArrayStringVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -900,7 +900,7 @@ internal partial class Module1
         return (ArrayString**)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe int* icb(std.afl* self, uint _Pos)
+    internal static unsafe int* icb(std.IntVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -910,17 +910,17 @@ internal partial class Module1
         return (int*)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe uint icc(std.afm* self)
+    internal static unsafe uint icc(std.Word32Vector* self)
     {
         return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
     }
 
-    internal static unsafe VBAFormCtrl** icd(std.afn* self)
+    internal static unsafe VBAFormCtrl** icd(std.VBAFormCtrlVector* self)
     {
         return (VBAFormCtrl**)(*(int*)self);
     }
 
-    internal static unsafe VBAFormCtrl** ice(std.afn* self, uint _Pos)
+    internal static unsafe VBAFormCtrl** ice(std.VBAFormCtrlVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -930,31 +930,31 @@ internal partial class Module1
         return (VBAFormCtrl**)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe uint icf(std.afn* self)
+    internal static unsafe uint icf(std.VBAFormCtrlVector* self)
     {
         return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
     }
 
-    internal static unsafe std.aer* icg(std.aer* _Val)
+    internal static unsafe std.StringStringPair* icg(std.StringStringPair* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe std.aet* ich(std.aet* _Val)
+    internal static unsafe std.IntStringPair* ich(std.IntStringPair* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe void ici(std.aex* self, std.aex* _Right)
+    internal static unsafe void ici(std.IClassVectorConstIterator* self, std.IClassVectorConstIterator* _Right)
     {
     }
 
-    internal static unsafe IClass** icj(std.aex* self)
+    internal static unsafe IClass** icj(std.IClassVectorConstIterator* self)
     {
         return (IClass**)(*(int*)self);
     }
 
-    internal static unsafe std.aex* ick(std.aex* self)
+    internal static unsafe std.IClassVectorConstIterator* ick(std.IClassVectorConstIterator* self)
     {
         *(int*)self = 0;
         return self;
@@ -963,49 +963,49 @@ internal partial class Module1
     /// <summary>
     /// Advances by one pointer-sized element, which is 4 bytes.
     /// </summary>
-    internal static unsafe std.aey* hzw(std.aey* self)
+    internal static unsafe std.IClassVectorIterator* hzw(std.IClassVectorIterator* self)
     {
         *(int*)self += 4;
         return self;
     }
 
-    internal static unsafe std.aey* hzy(std.aey* self, IClass** _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.IClassVectorIterator* hzy(std.IClassVectorIterator* self, IClass** _Parg, std._Container_base0* _Pvector)
     {
         *(int*)self = (int)_Parg;
         return self;
     }
 
-    internal static unsafe IClass*** icl(std.afq* self)
+    internal static unsafe IClass*** icl(std.IClassVectorBase* self)
     {
         return (IClass***)((nint)self + 4);
     }
 
-    internal static unsafe IClass*** kyt(std.afq* self)
+    internal static unsafe IClass*** kyt(std.IClassVectorBase* self)
     {
         return (IClass***)((nint)self + 4);
     }
 
-    internal static unsafe IClass*** icm(std.afq* self)
+    internal static unsafe IClass*** icm(std.IClassVectorBase* self)
     {
         return (IClass***)self;
     }
 
-    internal static unsafe IClass*** kyu(std.afq* self)
+    internal static unsafe IClass*** kyu(std.IClassVectorBase* self)
     {
         return (IClass***)self;
     }
 
-    internal static unsafe std.afr* icn(std.afq* self)
+    internal static unsafe std.IClassVectorData* icn(std.IClassVectorBase* self)
     {
-        return (std.afr*)self;
+        return (std.IClassVectorData*)self;
     }
 
-    internal static unsafe std.afs* ico(std.afq* self)
+    internal static unsafe std.IClassPointerAllocator* ico(std.IClassVectorBase* self)
     {
-        return (std.afs*)self;
+        return (std.IClassPointerAllocator*)self;
     }
 
-    internal static unsafe std.afq* icp(std.afq* self)
+    internal static unsafe std.IClassVectorBase* icp(std.IClassVectorBase* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -1014,130 +1014,130 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool icq(std.aem* self, std.aem* _Right)
+    internal static unsafe bool icq(std.IntStringMapConstIterator* self, std.IntStringMapConstIterator* _Right)
     {
         return (byte)((*(int*)self == *(int*)_Right) ? 1 : 0) != 0;
     }
 
-    internal static unsafe std.aem* icr(std.aem* self)
+    internal static unsafe std.IntStringMapConstIterator* icr(std.IntStringMapConstIterator* self)
     {
-        ifv((std.agt*)self);
+        ifv((std.TreeIteratorBase*)self);
         return self;
     }
 
-    internal static unsafe std.aet* ics(std.aez* self)
+    internal static unsafe std.IntStringPair* ics(std.IntStringMapIterator* self)
     {
-        return (std.aet*)(*(int*)self + 16);
+        return (std.IntStringPair*)(*(int*)self + 16);
     }
 
-    internal static unsafe std.aez* ict(std.aez* self, std.aft* _Pnode, std.afu* _Plist)
+    internal static unsafe std.IntStringMapIterator* ict(std.IntStringMapIterator* self, std.IntStringMapNode* _Pnode, std.IntStringMapData* _Plist)
     {
         *(int*)self = (int)_Pnode;
         return self;
     }
 
-    internal static unsafe std.aft** icu(std.afu* self)
+    internal static unsafe std.IntStringMapNode** icu(std.IntStringMapData* self)
     {
-        return (std.aft**)(*(int*)self);
+        return (std.IntStringMapNode**)(*(int*)self);
     }
 
-    internal static unsafe std.afu* icv(std.afv* self)
+    internal static unsafe std.IntStringMapData* icv(std.IntStringMapBase* self)
     {
-        return (std.afu*)self;
+        return (std.IntStringMapData*)self;
     }
 
-    internal static unsafe std.rx* icw(std.afv* self)
+    internal static unsafe std.IntLessFunctor* icw(std.IntStringMapBase* self)
     {
-        return (std.rx*)self;
+        return (std.IntLessFunctor*)self;
     }
 
-    internal static unsafe void icx(std.afv* self)
+    internal static unsafe void icx(std.IntStringMapBase* self)
     {
-        ilu((std.agz*)self, (std.agg*)(*(int*)self));
+        ilu((std.StringIntMapNodeAllocator*)self, (std.StringIntMapNode*)(*(int*)self));
     }
 
-    internal static unsafe int* icy(std.afa* self, std.aft* _Pnode)
+    internal static unsafe int* icy(std.IntStringMap* self, std.IntStringMapNode* _Pnode)
     {
         return (int*)((nint)_Pnode + 16);
     }
 
-    internal static unsafe std.aez* ida(std.afa* self, std.aez* target, int* _Keyval)
+    internal static unsafe std.IntStringMapIterator* ida(std.IntStringMap* self, std.IntStringMapIterator* target, int* _Keyval)
     {
         *(int*)target = (int)ilm(self, _Keyval);
         return target;
     }
 
-    internal static unsafe std.afa* idc(std.afa* self, std.rx* _Parg)
+    internal static unsafe std.IntStringMap* idc(std.IntStringMap* self, std.IntLessFunctor* _Parg)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
-        *(int*)self = (int)iji((std.agh*)self);
+        *(int*)self = (int)iji((std.StringIntMapBase*)self);
         return self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool idd(std.aen* self, std.aen* _Right)
+    internal static unsafe bool idd(std.StringStringMapConstIterator* self, std.StringStringMapConstIterator* _Right)
     {
         return (byte)((*(int*)self == *(int*)_Right) ? 1 : 0) != 0;
     }
 
-    internal static unsafe std.aer* ide(std.afb* self)
+    internal static unsafe std.StringStringPair* ide(std.StringStringMapIterator* self)
     {
-        return (std.aer*)(*(int*)self + 16);
+        return (std.StringStringPair*)(*(int*)self + 16);
     }
 
-    internal static unsafe std.afb* idf(std.afb* self, std.afw* _Pnode, std.afx* _Plist)
+    internal static unsafe std.StringStringMapIterator* idf(std.StringStringMapIterator* self, std.StringStringMapNode* _Pnode, std.StringStringMapData* _Plist)
     {
         *(int*)self = (int)_Pnode;
         return self;
     }
 
-    internal static unsafe std.afx* idg(std.afy* self)
+    internal static unsafe std.StringStringMapData* idg(std.StringStringMapBase* self)
     {
-        return (std.afx*)self;
+        return (std.StringStringMapData*)self;
     }
 
-    internal static unsafe std.afz* idh(std.afy* self)
+    internal static unsafe std.WStringLessFunctor* idh(std.StringStringMapBase* self)
     {
-        return (std.afz*)self;
+        return (std.WStringLessFunctor*)self;
     }
 
-    internal static unsafe void idi(std.afy* self)
+    internal static unsafe void idi(std.StringStringMapBase* self)
     {
-        ilu((std.agz*)self, (std.agg*)(*(int*)self));
+        ilu((std.StringIntMapNodeAllocator*)self, (std.StringIntMapNode*)(*(int*)self));
     }
 
-    internal static unsafe std.kd* idj(std.afc* self, std.afw* _Pnode)
+    internal static unsafe std.wstring* idj(std.StringStringMap* self, std.StringStringMapNode* _Pnode)
     {
-        return (std.kd*)((nint)_Pnode + 16);
+        return (std.wstring*)((nint)_Pnode + 16);
     }
 
-    internal static unsafe std.afb* idl(std.afc* self, std.afb* target, std.kd* _Keyval)
+    internal static unsafe std.StringStringMapIterator* idl(std.StringStringMap* self, std.StringStringMapIterator* target, std.wstring* _Keyval)
     {
-        *(int*)target = (int)irf((std.aff*)self, _Keyval);
+        *(int*)target = (int)irf((std.StringIntMap*)self, _Keyval);
         return target;
     }
 
-    internal static unsafe std.afc* idn(std.afc* self, std.afz* _Parg)
+    internal static unsafe std.StringStringMap* idn(std.StringStringMap* self, std.WStringLessFunctor* _Parg)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
-        *(int*)self = (int)iji((std.agh*)self);
+        *(int*)self = (int)iji((std.StringIntMapBase*)self);
         return self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ido(std.ael* self, std.ael* _Right)
+    internal static unsafe bool ido(std.ControlInfoVectorConstIterator* self, std.ControlInfoVectorConstIterator* _Right)
     {
         return (byte)((*(int*)self == *(int*)_Right) ? 1 : 0) != 0;
     }
 
-    internal static unsafe _stControlInfos** idp(std.ael* self)
+    internal static unsafe _stControlInfos** idp(std.ControlInfoVectorConstIterator* self)
     {
         return (_stControlInfos**)(*(int*)self);
     }
 
-    internal static unsafe std.ael* idq(std.ael* self)
+    internal static unsafe std.ControlInfoVectorConstIterator* idq(std.ControlInfoVectorConstIterator* self)
     {
         *(int*)self = 0;
         return self;
@@ -1146,59 +1146,59 @@ internal partial class Module1
     /// <summary>
     /// Moves by _Off elements. A negative value moves backwards.
     /// </summary>
-    internal static unsafe std.aek* idr(std.aek* self, int _Off)
+    internal static unsafe std.ControlInfoVectorIterator* idr(std.ControlInfoVectorIterator* self, int _Off)
     {
         *(int*)self += _Off * 4;
         return self;
     }
 
-    internal static unsafe std.aek* ias(std.aek* self)
+    internal static unsafe std.ControlInfoVectorIterator* ias(std.ControlInfoVectorIterator* self)
     {
         *(int*)self += 4;
         return self;
     }
 
-    internal static unsafe std.aek* iau(std.aek* self, _stControlInfos** _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.ControlInfoVectorIterator* iau(std.ControlInfoVectorIterator* self, _stControlInfos** _Parg, std._Container_base0* _Pvector)
     {
         *(int*)self = (int)_Parg;
         return self;
     }
 
-    internal static unsafe _stControlInfos*** ids(std.aga* self)
+    internal static unsafe _stControlInfos*** ids(std.ControlInfoVectorBase* self)
     {
         return (_stControlInfos***)((nint)self + 4);
     }
 
-    internal static unsafe _stControlInfos*** kzb(std.aga* self)
+    internal static unsafe _stControlInfos*** kzb(std.ControlInfoVectorBase* self)
     {
         return (_stControlInfos***)((nint)self + 4);
     }
 
-    internal static unsafe _stControlInfos*** idt(std.aga* self)
+    internal static unsafe _stControlInfos*** idt(std.ControlInfoVectorBase* self)
     {
         return (_stControlInfos***)self;
     }
 
-    internal static unsafe _stControlInfos*** kzc(std.aga* self)
+    internal static unsafe _stControlInfos*** kzc(std.ControlInfoVectorBase* self)
     {
         return (_stControlInfos***)self;
     }
 
-    internal static unsafe std.agb* idu(std.aga* self)
+    internal static unsafe std.ControlInfoVectorData* idu(std.ControlInfoVectorBase* self)
     {
-        return (std.agb*)self;
+        return (std.ControlInfoVectorData*)self;
     }
 
-    internal static unsafe std.agc* idv(std.aga* self)
+    internal static unsafe std.ControlInfoPointerAllocator* idv(std.ControlInfoVectorBase* self)
     {
-        return (std.agc*)self;
+        return (std.ControlInfoPointerAllocator*)self;
     }
 
-    internal static unsafe void idw(std.aga* self)
+    internal static unsafe void idw(std.ControlInfoVectorBase* self)
     {
     }
 
-    internal static unsafe std.aga* idx(std.aga* self)
+    internal static unsafe std.ControlInfoVectorBase* idx(std.ControlInfoVectorBase* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -1206,11 +1206,11 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void idy(std.afe* self, _stControlInfos** first, _stControlInfos** last)
+    internal static unsafe void idy(std.ControlInfoVector* self, _stControlInfos** first, _stControlInfos** last)
     {
     }
 
-    internal static unsafe void ieb(std.afe* self, _stControlInfos** _First, _stControlInfos** _Last)
+    internal static unsafe void ieb(std.ControlInfoVector* self, _stControlInfos** _First, _stControlInfos** _Last)
     {
     }
 
@@ -1219,7 +1219,7 @@ internal partial class Module1
     /// without growing.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iec(std.afe* self)
+    internal static unsafe bool iec(std.ControlInfoVector* self)
     {
         int hasRoom;
         if (*(int*)((nint)self + 8) == *(int*)((nint)self + 4))
@@ -1233,41 +1233,41 @@ internal partial class Module1
         return (byte)hasRoom != 0;
     }
 
-    internal static unsafe std.age* ied(std.agd* self)
+    internal static unsafe std.StringIntPair* ied(std.StringIntMapIterator* self)
     {
-        return (std.age*)(*(int*)self + 16);
+        return (std.StringIntPair*)(*(int*)self + 16);
     }
 
-    internal static unsafe std.agg** iee(std.agf* self)
+    internal static unsafe std.StringIntMapNode** iee(std.StringIntMapData* self)
     {
-        return (std.agg**)(*(int*)self + 8);
+        return (std.StringIntMapNode**)(*(int*)self + 8);
     }
 
-    internal static unsafe std.agg** ief(std.agf* self)
+    internal static unsafe std.StringIntMapNode** ief(std.StringIntMapData* self)
     {
-        return (std.agg**)(*(int*)self);
+        return (std.StringIntMapNode**)(*(int*)self);
     }
 
-    internal static unsafe std.agg** ieg(std.agf* self)
+    internal static unsafe std.StringIntMapNode** ieg(std.StringIntMapData* self)
     {
-        return (std.agg**)(*(int*)self + 4);
+        return (std.StringIntMapNode**)(*(int*)self + 4);
     }
 
-    internal static unsafe std.agf* ieh(std.agh* self)
+    internal static unsafe std.StringIntMapData* ieh(std.StringIntMapBase* self)
     {
-        return (std.agf*)self;
+        return (std.StringIntMapData*)self;
     }
 
-    internal static unsafe void iei(std.agh* self)
+    internal static unsafe void iei(std.StringIntMapBase* self)
     {
-        ilu((std.agz*)self, (std.agg*)(*(int*)self));
+        ilu((std.StringIntMapNodeAllocator*)self, (std.StringIntMapNode*)(*(int*)self));
     }
 
-    internal static unsafe std.aff* iel(std.aff* self, std.afz* _Parg)
+    internal static unsafe std.StringIntMap* iel(std.StringIntMap* self, std.WStringLessFunctor* _Parg)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
-        *(int*)self = (int)iji((std.agh*)self);
+        *(int*)self = (int)iji((std.StringIntMapBase*)self);
         return self;
     }
 
@@ -1275,17 +1275,17 @@ internal partial class Module1
     /// Orders keys by iuv. Only a negative result counts as less than.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iem(std.afz* self, std.kd* _Left, std.kd* _Right)
+    internal static unsafe bool iem(std.WStringLessFunctor* self, std.wstring* _Left, std.wstring* _Right)
     {
         return (byte)((iuv(_Left, _Right) < 0) ? 1 : 0) != 0;
     }
 
-    internal static unsafe void ien(std.aew* self, IClass** first, IClass** last)
+    internal static unsafe void ien(std.IClassVector* self, IClass** first, IClass** last)
     {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iep(std.aew* self)
+    internal static unsafe bool iep(std.IClassVector* self)
     {
         int hasRoom;
         if (*(int*)((nint)self + 8) == *(int*)((nint)self + 4))
@@ -1299,7 +1299,7 @@ internal partial class Module1
         return (byte)hasRoom != 0;
     }
 
-    internal static unsafe PageProps*** ieq(std.agi* self)
+    internal static unsafe PageProps*** ieq(std.PagePropsVectorBase* self)
     {
         return (PageProps***)self;
     }

@@ -9,195 +9,195 @@ internal static class std
     /// <summary>std::wstring: characters inline while capacity &lt; 8, else a pointer in the first
     /// word; size at +16, capacity at +20.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 24)]
-    internal struct kd { }
+    internal struct wstring { }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct aei { }
+    internal struct StringStringMapInitList { }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct aej { }
+    internal struct IntStringMapInitList { }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct aek { }
+    internal struct ControlInfoVectorIterator { }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct ael { }
+    internal struct ControlInfoVectorConstIterator { }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct aem { }
+    internal struct IntStringMapConstIterator { }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct aen { }
+    internal struct StringStringMapConstIterator { }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct aeo { }
+    internal struct StringIntMapConstIterator { }
 
-    internal struct aer { }
+    internal struct StringStringPair { }
 
-    internal struct aet { }
+    internal struct IntStringPair { }
 
-    internal struct aev { }
+    internal struct UnusedTree { }
 
     /// <summary>Vector: first, last, end.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct aew { }
+    internal struct IClassVector { }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct aex { }
+    internal struct IClassVectorConstIterator { }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct aey { }
+    internal struct IClassVectorIterator { }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct aez { }
+    internal struct IntStringMapIterator { }
 
     /// <summary>Tree: head node at +0, size at +4.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct afa { }
+    internal struct IntStringMap { }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct afb { }
+    internal struct StringStringMapIterator { }
 
     /// <summary>Tree: head node at +0, size at +4.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct afc { }
+    internal struct StringStringMap { }
 
     /// <summary>Vector: first, last, end.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct afe { }
+    internal struct ControlInfoVector { }
 
     /// <summary>Tree: head node at +0, size at +4.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct aff { }
+    internal struct StringIntMap { }
 
     /// <summary>Vector: first, last, end.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct afh { }
+    internal struct PagePropsVector { }
 
     /// <summary>Vector: first, last, end.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct afi { }
+    internal struct OleSiteConcreteControlVector { }
 
     /// <summary>Vector: first, last, end.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct afj { }
+    internal struct TabStripTabFlagVector { }
 
     /// <summary>Vector: first, last, end.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct afk { }
+    internal struct ArrayStringVector { }
 
     /// <summary>Vector: first, last, end.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct afl { }
+    internal struct IntVector { }
 
     /// <summary>Vector: first, last, end.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct afm { }
+    internal struct Word32Vector { }
 
     /// <summary>Vector: first, last, end.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct afn { }
+    internal struct VBAFormCtrlVector { }
 
     /// <summary>Vector: first, last, end.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct afq { }
+    internal struct IClassVectorBase { }
 
-    internal struct afr { }
+    internal struct IClassVectorData { }
 
-    internal struct afs { }
+    internal struct IClassPointerAllocator { }
 
-    internal struct aft { }
+    internal struct IntStringMapNode { }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct afu { }
+    internal struct IntStringMapData { }
 
-    internal struct afv { }
+    internal struct IntStringMapBase { }
 
-    internal struct afw { }
+    internal struct StringStringMapNode { }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct afx { }
+    internal struct StringStringMapData { }
 
-    internal struct afy { }
+    internal struct StringStringMapBase { }
 
-    internal struct afz { }
+    internal struct WStringLessFunctor { }
 
     /// <summary>Vector: first, last, end.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 12)]
-    internal struct aga { }
+    internal struct ControlInfoVectorBase { }
 
-    internal struct agb { }
+    internal struct ControlInfoVectorData { }
 
-    internal struct agc { }
+    internal struct ControlInfoPointerAllocator { }
 
     [StructLayout(LayoutKind.Sequential, Size = 4)]
-    internal struct agd { }
+    internal struct StringIntMapIterator { }
 
-    internal struct age { }
-
-    [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct agf { }
-
-    internal struct agg { }
-
-    internal struct agh { }
-
-    internal struct agi { }
-
-    internal struct agq { }
-
-    internal struct agr { }
+    internal struct StringIntPair { }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct ags { }
+    internal struct StringIntMapData { }
 
-    internal struct agt { }
+    internal struct StringIntMapNode { }
 
-    internal struct agu { }
+    internal struct StringIntMapBase { }
+
+    internal struct PagePropsVectorBase { }
+
+    internal struct IClassVectorAllocPair { }
+
+    internal struct IntStringMapComparePair { }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct agv { }
+    internal struct IntStringMapAllocPair { }
 
-    internal struct agw { }
+    internal struct TreeIteratorBase { }
 
-    internal struct agx { }
+    internal struct StringStringMapComparePair { }
 
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct agy { }
+    internal struct StringStringMapAllocPair { }
 
-    internal struct agz { }
+    internal struct ControlInfoVectorAllocPair { }
 
-    internal struct ahh { }
+    internal struct StringIntMapComparePair { }
 
-    internal struct ahi { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)]
+    internal struct StringIntMapAllocPair { }
 
-    internal struct ahj { }
+    internal struct StringIntMapNodeAllocator { }
 
-    internal struct ahr { }
+    internal struct IntStringMapNodeAllocator { }
 
-    internal struct aia { }
+    internal struct IntStringMapIteratorBase { }
 
-    internal struct aib { }
+    internal struct StringStringMapNodeAllocator { }
 
-    internal struct aif { }
+    internal struct StringStringMapIteratorBase { }
 
-    internal struct aig { }
+    internal struct WStringRefTuple { }
 
-    internal struct bi { }
+    internal struct WStringRvalueTuple { }
 
-    internal struct cb { }
+    internal struct WStringRefTupleValue { }
 
-    internal struct hu { }
+    internal struct WStringRvalueTupleValue { }
 
-    internal struct pb { }
+    internal struct true_type { }
+
+    internal struct false_type { }
+
+    internal struct EmptyTuple { }
+
+    internal struct WStringIterator { }
 
     internal struct piecewise_construct_t { }
 
-    internal struct qd { }
+    internal struct WStringData { }
 
     internal struct random_access_iterator_tag { }
 
-    internal struct rx { }
+    internal struct IntLessFunctor { }
 
     internal struct _Container_base0 { }
 
@@ -248,60 +248,61 @@ internal static class f
     internal class ThisModule { }
 }
 
-/// <summary>4-byte slots, each holding a GCHandle (or, for aec, aed and aee, a pointer).</summary>
+/// <summary>4-byte slots, each holding a GCHandle (or, for ITypeLibPointer,
+/// WControlEventListenerPointer and IClassPointer, a pointer).</summary>
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct acz { }
+internal struct ControlHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct aec { }
+internal struct ITypeLibPointer { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct aed { }
+internal struct WControlEventListenerPointer { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct aee { }
+internal struct IClassPointer { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct afd { }
+internal struct PageHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct afg { }
+internal struct ControlCollectionHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct aij { }
+internal struct DataObjectHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct ail { }
+internal struct ApplicationContextHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct aio { }
+internal struct FrameHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct air { }
+internal struct ImageHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct ais { }
+internal struct LabelHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct ait { }
+internal struct ListBoxHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct aiu { }
+internal struct MultiPageHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct aiv { }
+internal struct FontHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct aix { }
+internal struct OptionButtonHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct ajm { }
+internal struct StringHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct fn { }
+internal struct FormHandle { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct kh { }
+internal struct PointerIterator { }
 
 public struct WControl { }
 

@@ -50,7 +50,7 @@ public unsafe class Module1Tests
         byte* fm = (byte*)Heap.Alloc(32);
         *(int*)fm = text.Length | unchecked((int)0x80000000);
         fixed (char* chars = text)
-            Module1.gxb((std.kd*)(fm + 8), (ushort*)chars);
+            Module1.gxb((std.wstring*)(fm + 8), (ushort*)chars);
         return (fmString*)fm;
     }
 
@@ -265,7 +265,7 @@ public unsafe class Module1Tests
         Assert.Equal((int)fmScrollBars.fmScrollBarsVertical, Module1.hyo(controls, (FormScrollBarFlags*)&flags));
         Assert.Equal(0, Module1.hyn(controls, null));
 
-        std.aff* tree = (std.aff*)(self + 208);
+        std.StringIntMap* tree = (std.StringIntMap*)(self + 208);
         Module1.iel(tree, null);
         InsertKey(tree, "Option1");
         Assert.Equal(1u, Module1.isw(tree));
@@ -274,26 +274,26 @@ public unsafe class Module1Tests
         Assert.Equal(*(int*)tree, *(int*)(*(int*)tree + 4));
     }
 
-    static std.agd* InsertKey(std.aff* tree, string key)
+    static std.StringIntMapIterator* InsertKey(std.StringIntMap* tree, string key)
     {
-        std.kd* text = (std.kd*)Heap.Alloc(24);
+        std.wstring* text = (std.wstring*)Heap.Alloc(24);
         fixed (char* chars = key)
             Module1.gxb(text, (ushort*)chars);
-        std.agd* ret = (std.agd*)Heap.Alloc(4);
+        std.StringIntMapIterator* ret = (std.StringIntMapIterator*)Heap.Alloc(4);
         int keyTuple = (int)text;
-        return Module1.iqg(tree, ret, default, null, (std.aia*)&keyTuple, null);
+        return Module1.iqg(tree, ret, default, null, (std.WStringRefTuple*)&keyTuple, null);
     }
 
     [Fact]
     public void DataObjectGoesThroughTheClipboard()
     {
         byte* self = Native(0);
-        Module1.iwd((aij*)(self + 4), new DataObject(DataFormats.UnicodeText, "Order 7"));
+        Module1.iwd((DataObjectHandle*)(self + 4), new DataObject(DataFormats.UnicodeText, "Order 7"));
         Assert.Equal(0, Module1.ivw((WDataObject*)self, null, null));
         Module1.ivs((WDataObject*)self, null, null);
-        Assert.Null(Module1.iwa((aij*)(self + 4)));
+        Assert.Null(Module1.iwa((DataObjectHandle*)(self + 4)));
         Assert.Equal(0, Module1.ivx((WDataObject*)self, null, null));
-        Assert.Equal("Order 7", Module1.iwa((aij*)(self + 4)).GetData(DataFormats.UnicodeText));
+        Assert.Equal("Order 7", Module1.iwa((DataObjectHandle*)(self + 4)).GetData(DataFormats.UnicodeText));
     }
 
     [Fact]
@@ -355,15 +355,15 @@ public unsafe class Module1Tests
             Module1.gwm(text, (ushort*)chars);
         fixed (char* chars = "SHIP")
             Module1.gwm(part, (ushort*)chars);
-        std.kd* kd = (std.kd*)text;
+        std.wstring* kd = (std.wstring*)text;
         Assert.Equal(14u, Module1.ivk(kd));
         Assert.Equal(5u, Module1.hwy(kd, 's', 0));
         Assert.Equal(7u, Module1.hwy(kd, 's', 6));
         Assert.Equal(uint.MaxValue, Module1.hwy(kd, 's', 14));
         Assert.Equal(uint.MaxValue, Module1.ivj(text, part, 0, TString.CaseSensitivity.CaseSensitive));
         Assert.Equal(7u, Module1.ivj(text, part, 0, TString.CaseSensitivity.CaseInsensitive));
-        Assert.True(Module1.iuv(kd, (std.kd*)part) < 0);
-        Assert.True(Module1.iuv((std.kd*)part, kd) > 0);
+        Assert.True(Module1.iuv(kd, (std.wstring*)part) < 0);
+        Assert.True(Module1.iuv((std.wstring*)part, kd) > 0);
         Assert.Equal(0, Module1.iuv(kd, kd));
 
         bool ok;
@@ -374,21 +374,21 @@ public unsafe class Module1Tests
         Module1.iva(text, 10, &ok);
         Assert.False(ok);
 
-        std.aff* tree = (std.aff*)Heap.Alloc(8);
+        std.StringIntMap* tree = (std.StringIntMap*)Heap.Alloc(8);
         Module1.iel(tree, null);
         foreach (string key in new[] { "m", "c", "x", "a", "e", "c" })
             InsertKey(tree, key);
         Assert.Equal(5u, Module1.isw(tree));
-        std.kd* find = (std.kd*)Heap.Alloc(24);
+        std.wstring* find = (std.wstring*)Heap.Alloc(24);
         string Lookup(string key)
         {
             fixed (char* chars = key)
                 Module1.gxb(find, (ushort*)chars);
-            std.agg* node = Module1.irf(tree, find);
+            std.StringIntMapNode* node = Module1.irf(tree, find);
             return (int)node == *(int*)tree ? null : Strings.Text((TString*)((byte*)node + 16));
         }
         Assert.Equal(("c", "e", "m", null), (Lookup("c"), Lookup("d"), Lookup("f"), Lookup("y")));
-        std.aeo it = default;
+        std.StringIntMapConstIterator it = default;
         *(int*)&it = *(int*)*(int*)tree;
         string order = "";
         for (; *(int*)&it != *(int*)tree; Module1.iss(&it))
