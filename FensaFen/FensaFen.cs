@@ -70,7 +70,7 @@ internal class ListViewVirtualModeDataSource : ListViewDataSourceBase
 		// The first ushort of a SAFEARRAY is cDims. With two dimensions the row count is the total
 		// count divided by the bound at offset 16, e.g. 12 elements with 3 columns gives 4 rows.
 		bool singleDimension = *(ushort*)pDataSource == 1;
-		uint count = Module1.kud(pDataSource);
+		uint count = Module1.SafeArrayElementCount(pDataSource);
 		uint rows;
 		if (singleDimension)
 		{
@@ -95,7 +95,7 @@ internal class ListViewVirtualModeDataSource : ListViewDataSourceBase
 		base.RemoveItem(index);
 		tagSAFEARRAY* pDataSource = m_pDataSource;
 		bool singleDimension = *(ushort*)pDataSource == 1;
-		uint count = Module1.kud(pDataSource);
+		uint count = Module1.SafeArrayElementCount(pDataSource);
 		uint rows;
 		if (singleDimension)
 		{
@@ -129,7 +129,7 @@ internal class ListViewVirtualModeDataSource : ListViewDataSourceBase
 		// Offset 12 is pvData; an array with no data is neither released nor cleared.
 		if (pDataSource != (void*)0 && *(int*)((nint)pDataSource + 12) != 0)
 		{
-			Module1.ktv(m_pDataSource);
+			Module1.SafeArrayDestroy(m_pDataSource);
 			m_pDataSource = null;
 		}
 		ClearDataSourceCover();
@@ -146,7 +146,7 @@ internal class ListViewVirtualModeDataSource : ListViewDataSourceBase
 		if (pDataSource != (void*)0 && *(int*)((nint)pDataSource + 12) != 0)
 		{
 			bool singleDimension = *(ushort*)pDataSource == 1;
-			uint count = Module1.kud(pDataSource);
+			uint count = Module1.SafeArrayElementCount(pDataSource);
 			if (singleDimension)
 			{
 				columns = 1u;
@@ -266,7 +266,7 @@ internal class ListViewDataSource : ListViewDataSourceBase
 		if (pColumns != (void*)0)
 		{
 			bool singleDimension = *(ushort*)pColumns == 1;
-			uint count = Module1.kud(pColumns);
+			uint count = Module1.SafeArrayElementCount(pColumns);
 			uint columns;
 			if (singleDimension)
 			{
@@ -285,7 +285,7 @@ internal class ListViewDataSource : ListViewDataSourceBase
 				uint remaining = columns;
 				do
 				{
-					Module1.ktl((TalretecVBA.tagTVariant*)(*(int*)((nint)m_pColumns + 12) + offset));
+					Module1.VariantClear((TalretecVBA.tagTVariant*)(*(int*)((nint)m_pColumns + 12) + offset));
 					offset += 16;
 					remaining--;
 				}
@@ -306,8 +306,8 @@ internal class ListViewDataSource : ListViewDataSourceBase
 	protected override unsafe void ClearDataSource()
 	{
 		tagSAFEARRAY* pDataSource = m_pDataSource;
-		// pvData is zeroed only when ktu returns a non-negative (success) result.
-		if (pDataSource != (void*)0 && *(int*)((nint)pDataSource + 12) != 0 && Module1.ktu(pDataSource) >= 0)
+		// pvData is zeroed only when SafeArrayDestroyData returns a non-negative (success) result.
+		if (pDataSource != (void*)0 && *(int*)((nint)pDataSource + 12) != 0 && Module1.SafeArrayDestroyData(pDataSource) >= 0)
 		{
 			*(int*)((nint)m_pDataSource + 12) = 0;
 		}

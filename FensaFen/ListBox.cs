@@ -75,7 +75,7 @@ public class ListBox : ListView
 		tagSAFEARRAY* data = DataSource;
 		if (data != null && *(int*)((nint)data + 12) != 0 && SelectedIndices.Count > 0 && column >= 1 && column <= SafeArray.Columns(data))
 		{
-			Module1.kuo(result, SafeArray.Element(data, (uint)SelectedIndices[0], (uint)(column - 1)));
+			Module1.VariantCopy(result, SafeArray.Element(data, (uint)SelectedIndices[0], (uint)(column - 1)));
 		}
 	}
 

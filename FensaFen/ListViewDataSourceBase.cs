@@ -126,7 +126,7 @@ internal abstract class ListViewDataSourceBase : IDisposable
 	{
 		if (m_pColumns != null)
 		{
-			Module1.ktv(m_pColumns);
+			Module1.SafeArrayDestroy(m_pColumns);
 			m_pColumns = null;
 		}
 	}
@@ -181,9 +181,9 @@ internal abstract class ListViewDataSourceBase : IDisposable
 
 	private static unsafe void _SetText(tagTVariant* v, ushort* text)
 	{
-		Module1.ktl(v);
+		Module1.VariantClear(v);
 		v->vt = 8;
-		*(int*)((nint)v + 8) = (int)Module1.ktt(text);
+		*(int*)((nint)v + 8) = (int)Module1.BStrCopy(text);
 	}
 
 	private static unsafe tagSAFEARRAY* _Transpose(tagSAFEARRAY* psa)
@@ -195,7 +195,7 @@ internal abstract class ListViewDataSourceBase : IDisposable
 		{
 			for (uint col = 0u; col < cols; col++)
 			{
-				Module1.kuo(SafeArray.Element(result, col, row), SafeArray.Element(psa, row, col));
+				Module1.VariantCopy(SafeArray.Element(result, col, row), SafeArray.Element(psa, row, col));
 			}
 		}
 		return result;

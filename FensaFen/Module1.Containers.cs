@@ -105,8 +105,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.IntStringMapIterator* ios(std.IntStringMap* self, std.IntStringMapIterator* ret, std.IntStringMapConstIterator _Where, std.IntStringPair* _Val)
     {
-        var _Loc = iqo(((std.IntStringMapBase*)(self)), _Val);
-        iqp(self, ret, _Where, (std.IntStringPair*)((byte*)_Loc + 16), _Loc);
+        var _Loc = IntStringMapBuyNode(((std.IntStringMapBase*)(self)), _Val);
+        IntStringMapInsertNode(self, ret, _Where, (std.IntStringPair*)((byte*)_Loc + 16), _Loc);
         return ret;
     }
 
@@ -118,8 +118,8 @@ internal partial class Module1
 
     internal static unsafe std.StringStringMapIterator* iov(std.StringStringMap* self, std.StringStringMapIterator* ret, std.StringStringMapConstIterator _Where, std.StringStringPair* _Val)
     {
-        var _Loc = iqs(((std.StringStringMapBase*)(self)), _Val);
-        iqt(self, ret, _Where, (std.StringStringPair*)((byte*)_Loc + 16), _Loc);
+        var _Loc = StringStringMapBuyNode(((std.StringStringMapBase*)(self)), _Val);
+        StringStringMapInsertNode(self, ret, _Where, (std.StringStringPair*)((byte*)_Loc + 16), _Loc);
         return ret;
     }
 
@@ -305,8 +305,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe std.StringIntMapIterator* iqg(std.StringIntMap* self, std.StringIntMapIterator* ret, std.StringIntMapConstIterator _Where, std.piecewise_construct_t* _Piecewise, std.WStringRefTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
     {
-        var _Loc = iry(((std.StringIntMapBase*)(self)), _Piecewise, _Key_tuple, _Val_tuple);
-        irz(self, ret, _Where, (std.StringIntPair*)((byte*)_Loc + 16), _Loc);
+        var _Loc = StringIntMapBuyNodeCopyKey(((std.StringIntMapBase*)(self)), _Piecewise, _Key_tuple, _Val_tuple);
+        StringIntMapInsertNode(self, ret, _Where, (std.StringIntPair*)((byte*)_Loc + 16), _Loc);
         return ret;
     }
 
@@ -320,8 +320,8 @@ internal partial class Module1
 
     internal static unsafe std.StringIntMapIterator* iql(std.StringIntMap* self, std.StringIntMapIterator* ret, std.StringIntMapConstIterator _Where, std.piecewise_construct_t* _Piecewise, std.WStringRvalueTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
     {
-        var _Loc = ise(((std.StringIntMapBase*)(self)), _Piecewise, _Key_tuple, _Val_tuple);
-        irz(self, ret, _Where, (std.StringIntPair*)((byte*)_Loc + 16), _Loc);
+        var _Loc = StringIntMapBuyNodeMoveKey(((std.StringIntMapBase*)(self)), _Piecewise, _Key_tuple, _Val_tuple);
+        StringIntMapInsertNode(self, ret, _Where, (std.StringIntPair*)((byte*)_Loc + 16), _Loc);
         return ret;
     }
 
@@ -399,7 +399,7 @@ internal partial class Module1
             {
                 // A node with a smaller key sends the search right (offset 8). Otherwise the node
                 // becomes the best candidate so far and the search goes left (offset 0).
-                if (iuv((std.wstring*)((byte*)_Trynode + 16), _Keyval) < 0)
+                if (WStringCompare((std.wstring*)((byte*)_Trynode + 16), _Keyval) < 0)
                 {
                     _Trynode = (std.StringIntMapNode*)(*((uint*)((byte*)_Trynode + 8)));
                 }
@@ -419,7 +419,7 @@ internal partial class Module1
 
     internal static unsafe std.IntStringMapConstIterator* irh(std.IntStringMapConstIterator* self)
     {
-        ifv(((std.TreeIteratorBase*)(self)));
+        TreeIteratorNext(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
@@ -431,14 +431,14 @@ internal partial class Module1
 
     internal static unsafe void iri(std.IntStringMapBase* self, std.IntStringMapNode* _Pnode)
     {
-        ilu(((std.StringIntMapNodeAllocator*)(self)), (std.StringIntMapNode*)_Pnode);
+        StringIntMapDeleteNode(((std.StringIntMapNodeAllocator*)(self)), (std.StringIntMapNode*)_Pnode);
     }
 
     internal static unsafe uint irl(std.IntStringMap* self) => *((uint*)((byte*)self + 4));
 
     internal static unsafe std.StringStringMapConstIterator* irm(std.StringStringMapConstIterator* self)
     {
-        ifv(((std.TreeIteratorBase*)(self)));
+        TreeIteratorNext(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
@@ -450,7 +450,7 @@ internal partial class Module1
 
     internal static unsafe void irn(std.StringStringMapBase* self, std.StringStringMapNode* _Pnode)
     {
-        ilu(((std.StringIntMapNodeAllocator*)(self)), (std.StringIntMapNode*)_Pnode);
+        StringIntMapDeleteNode(((std.StringIntMapNodeAllocator*)(self)), (std.StringIntMapNode*)_Pnode);
     }
 
     internal static unsafe uint irq(std.StringStringMap* self) => *((uint*)((byte*)self + 4));
@@ -458,7 +458,7 @@ internal partial class Module1
     internal static unsafe std.StringIntMapData* kzf(std.StringIntMapBase* self) => ((std.StringIntMapData*)(self));
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool irr(std.StringIntMap* self, std.wstring* _Left, std.wstring* _Right) => iuv(_Left, _Right) < 0;
+    internal static unsafe bool irr(std.StringIntMap* self, std.wstring* _Left, std.wstring* _Right) => WStringCompare(_Left, _Right) < 0;
 
     internal static unsafe std.TreeIteratorBase* ihu(std.TreeIteratorBase* self)
     {
@@ -506,7 +506,7 @@ internal partial class Module1
 
     internal static unsafe std.IntStringPair* isg(std.IntStringPair* _Arg) => _Arg;
 
-    internal static unsafe void isj(std.StringStringMapNodeAllocator* __unnamed000, std.StringStringPair* _Ptr, std.StringStringPair* _Val) => hxv(_Ptr, _Val);
+    internal static unsafe void isj(std.StringStringMapNodeAllocator* __unnamed000, std.StringStringPair* _Ptr, std.StringStringPair* _Val) => StringStringPairCopy(_Ptr, _Val);
 
     internal static unsafe std.StringStringPair* isk(std.StringStringPair* _Arg) => _Arg;
 
@@ -519,7 +519,7 @@ internal partial class Module1
 
     internal static unsafe std.IntStringMapIterator* iso(std.IntStringMapIterator* self)
     {
-        ifv(((std.TreeIteratorBase*)(self)));
+        TreeIteratorNext(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
@@ -530,7 +530,7 @@ internal partial class Module1
 
     internal static unsafe std.StringStringMapIterator* isq(std.StringStringMapIterator* self)
     {
-        ifv(((std.TreeIteratorBase*)(self)));
+        TreeIteratorNext(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
@@ -542,7 +542,7 @@ internal partial class Module1
 
     internal static unsafe std.StringIntMapConstIterator* iss(std.StringIntMapConstIterator* self)
     {
-        ifv(((std.TreeIteratorBase*)(self)));
+        TreeIteratorNext(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
@@ -554,7 +554,7 @@ internal partial class Module1
 
     internal static unsafe void ist(std.StringIntMapBase* self, std.StringIntMapNode* _Pnode)
     {
-        ilu(((std.StringIntMapNodeAllocator*)(self)), _Pnode);
+        StringIntMapDeleteNode(((std.StringIntMapNodeAllocator*)(self)), _Pnode);
     }
 
     internal static unsafe uint isw(std.StringIntMap* self) => *((uint*)((byte*)self + 4));
@@ -597,7 +597,7 @@ internal partial class Module1
 
     internal static unsafe std.StringIntMapIterator* itp(std.StringIntMapIterator* self)
     {
-        ifv(((std.TreeIteratorBase*)(self)));
+        TreeIteratorNext(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
@@ -738,7 +738,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool iuw(std.wstring* _Left, std.wstring* _Right) => iuv(_Left, _Right) < 0;
+    internal static unsafe bool iuw(std.wstring* _Left, std.wstring* _Right) => WStringCompare(_Left, _Right) < 0;
 
     internal static unsafe std.wstring* iux(std.wstring* _Arg) => _Arg;
 
@@ -750,7 +750,7 @@ internal partial class Module1
 
     internal static unsafe int iva(TalretecVBA.TString* self, int @base, bool* ok)
     {
-        var num = (int)(iuz(self, @base, ok));
+        var num = (int)(TStringToInt(self, @base, ok));
         // A flag the conversion already set stays set, normalised to 1. A cleared flag is left as
         // it is.
         if ((ok != null) && (*((byte*)ok) != 0))
@@ -765,11 +765,11 @@ internal partial class Module1
 
     internal static unsafe void ivf(std.WStringData* self, uint _Off)
     {
-        // An offset past the stored length (offset 16) is rejected through ive. An offset equal to
-        // the length is accepted.
+        // An offset past the stored length (offset 16) is rejected through
+        // ThrowInvalidStringPosition. An offset equal to the length is accepted.
         if (*((uint*)((byte*)self + 16)) < _Off)
         {
-            ive();
+            ThrowInvalidStringPosition();
         }
     }
 
@@ -787,20 +787,20 @@ internal partial class Module1
             _Data = (ushort*)(*((uint*)(_Data)));
         }
 
-        return unchecked((uint)(kvl(self, _Data, n, from, cs)));
+        return unchecked((uint)(TStringFind(self, _Data, n, from, cs)));
     }
 
     internal static unsafe uint ivk(std.wstring* self) => *((uint*)((byte*)self + 16));
 
     internal static unsafe TalretecVBA.TString* gwm(TalretecVBA.TString* self)
     {
-        gxb(((std.wstring*)(self)));
+        WStringConstruct(((std.wstring*)(self)));
         return self;
     }
 
     internal static unsafe TalretecVBA.TString* gwm(TalretecVBA.TString* self, ushort* _Ptr)
     {
-        gxb(((std.wstring*)(self)), _Ptr);
+        WStringConstruct(((std.wstring*)(self)), _Ptr);
         return self;
     }
 
@@ -920,52 +920,52 @@ internal partial class Module1
 
     internal static unsafe void iwj(CTalretecVBAFormsReturnEffect* self)
     {
-        kts(((ITalretecVBAUnknown*)(self)));
+        ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
     internal static unsafe void iwl(CTalretecVBAFormsReturnBoolean* self)
     {
-        kts(((ITalretecVBAUnknown*)(self)));
+        ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
     internal static unsafe void iwn(CTalretecVBAFormsReturnInteger* self)
     {
-        kts(((ITalretecVBAUnknown*)(self)));
+        ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
     internal static unsafe void iwp(CTalretecVBAFormsReturnSingle* self)
     {
-        kts(((ITalretecVBAUnknown*)(self)));
+        ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
     internal static unsafe void iwr(CTalretecVBAFormsReturnString* self)
     {
-        kts(((ITalretecVBAUnknown*)(self)));
+        ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
     internal static unsafe void iwu(CTalretecVBAFormsIReturnEffect* self)
     {
-        kts(((ITalretecVBAUnknown*)(self)));
+        ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
     internal static unsafe void iwx(CTalretecVBAFormsIReturnBoolean* self)
     {
-        kts(((ITalretecVBAUnknown*)(self)));
+        ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
     internal static unsafe void ixa(CTalretecVBAFormsIReturnInteger* self)
     {
-        kts(((ITalretecVBAUnknown*)(self)));
+        ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
     internal static unsafe void ixd(CTalretecVBAFormsIReturnSingle* self)
     {
-        kts(((ITalretecVBAUnknown*)(self)));
+        ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
     internal static unsafe void ixg(CTalretecVBAFormsIReturnString* self)
     {
-        kts(((ITalretecVBAUnknown*)(self)));
+        ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
     internal static unsafe int ixn(WReturnValue* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
@@ -996,7 +996,7 @@ internal partial class Module1
             // destination before reading from it.
             if ((void*)dst != (void*)pValue)
             {
-                var res = unchecked((int)(kuo(((TalretecVBA.tagTVariant*)(dst)), pValue)));
+                var res = unchecked((int)(VariantCopy(((TalretecVBA.tagTVariant*)(dst)), pValue)));
                 // When the copy fails, the stored value becomes type 10 (VT_ERROR) carrying the
                 // failing HRESULT, so later readers see the error and not a half-copied value. The
                 // call still returns 0.

@@ -156,14 +156,14 @@ internal partial class Module1
 
 	/// <summary>
 	/// Reads the handle from offset 132 rather than 4. Selection and focus are cleared first, then
-	/// the call is forwarded to hqc, and that status is returned.
+	/// the call is forwarded to ControlRaiseChange, and that status is returned.
 	/// </summary>
 	internal unsafe static int ListBoxClearSelection(WListBox* listBox, tagTVariant* @params, tagTVariant* result)
 	{
 		WListBox* ptr = (WListBox*)((ulong)(nint)listBox + 132uL);
 		ListBoxHandleDeref((ListBoxHandle*)ptr).SelectedIndices.Clear();
 		ListBoxHandleDeref((ListBoxHandle*)ptr).FocusedItem = null;
-		return hqc((WControl*)listBox, @params, result);
+		return ControlRaiseChange((WControl*)listBox, @params, result);
 	}
 
 	/// <summary>
@@ -176,11 +176,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Passes row, column and text straight to hvi without checking them.
+	/// Passes row, column and text straight to ControlRaiseItemText without checking them.
 	/// </summary>
 	internal unsafe static void ListBoxRaiseItemText(WListBox* listBox, int lRow, int lColumn, tagTVariant* pTextVal)
 	{
-		hvi((WControlExtenalEvent*)listBox, lRow, lColumn, pTextVal);
+		ControlRaiseItemText((WControlExtenalEvent*)listBox, lRow, lColumn, pTextVal);
 	}
 
 	/// <summary>
@@ -246,12 +246,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The object interface pointer sits 32 bytes before the WMultiPage part, and hdt fills the
-	/// result from it.
+	/// The object interface pointer sits 32 bytes before the WMultiPage part, and ReturnDispatch
+	/// fills the result from it.
 	/// </summary>
 	internal unsafe static int MultiPageGetObject(WMultiPage* multiPage, tagTVariant* @params, tagTVariant* result)
 	{
-		return hdt((IClass**)((ulong)(nint)multiPage - 32uL), result);
+		return ReturnDispatch((IClass**)((ulong)(nint)multiPage - 32uL), result);
 	}
 
 	[SecuritySafeCritical]
@@ -382,11 +382,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Status and value come from gna on a field 84 bytes before the WOptionButton part.
+	/// Status and value come from ReturnInt on a field 84 bytes before the WOptionButton part.
 	/// </summary>
 	internal unsafe static int OptionButtonGetValue(WOptionButton* optionButton, tagTVariant* @params, tagTVariant* result)
 	{
-		return gna((int*)((ulong)(nint)optionButton - 84uL), result);
+		return ReturnInt((int*)((ulong)(nint)optionButton - 84uL), result);
 	}
 
 	internal unsafe static int OptionButtonNoOp1(WOptionButton* optionButton, tagTVariant* @params, tagTVariant* result)
@@ -445,14 +445,14 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// An empty fmString (length 0 from kuw) sets Text to null rather than "". The character buffer
-	/// is the std.wstring 8 bytes into the fmString.
+	/// An empty fmString (length 0 from FmStringLength) sets Text to null rather than "". The
+	/// character buffer is the std.wstring 8 bytes into the fmString.
 	/// </summary>
 	internal unsafe static void PageSetCaption(WPage* page, fmString* lpCaption)
 	{
 		std.wstring* text;
 		string value;
-		if (kuw((CountOfSizeWithCompressionFlag*)lpCaption) > 0)
+		if (FmStringLength((CountOfSizeWithCompressionFlag*)lpCaption) > 0)
 		{
 			text = (std.wstring*)((ulong)(nint)lpCaption + 8uL);
 			ushort* chars = (ushort*)text;
@@ -471,7 +471,7 @@ internal partial class Module1
 			value = null;
 		}
 		// The page's control handle lives at offset 84.
-		hjt((ControlHandle*)((ulong)(nint)page + 84uL)).Text = value;
+		ControlHandleDeref((ControlHandle*)((ulong)(nint)page + 84uL)).Text = value;
 	}
 
 	/// <summary>
@@ -486,15 +486,15 @@ internal partial class Module1
 		{
 			chars = (ushort*)*(int*)text;
 		}
-		// The stored tooltip at offset 112 is owned natively. The old one is released with kua
-		// only when ktt returns a different pointer, so the same buffer is never freed and then
+		// The stored tooltip at offset 112 is owned natively. The old one is released with BStrFree
+		// only when BStrCopy returns a different pointer, so the same buffer is never freed and then
 		// kept.
-		ushort* newTip = ktt(chars);
+		ushort* newTip = BStrCopy(chars);
 		ushort* tipSlot = (ushort*)((ulong)(nint)page + 112uL);
 		ushort* oldTip = (ushort*)*(int*)tipSlot;
 		if (oldTip != newTip)
 		{
-			kua(oldTip);
+			BStrFree(oldTip);
 			*(int*)tipSlot = (int)newTip;
 		}
 		// Reads the slot back instead of using newTip, so the page always shows whatever the slot
@@ -511,7 +511,7 @@ internal partial class Module1
 	{
 		std.wstring* text;
 		string value;
-		if (kuw((CountOfSizeWithCompressionFlag*)lpTabName) > 0)
+		if (FmStringLength((CountOfSizeWithCompressionFlag*)lpTabName) > 0)
 		{
 			text = (std.wstring*)((ulong)(nint)lpTabName + 8uL);
 			ushort* chars = (ushort*)text;
@@ -525,7 +525,7 @@ internal partial class Module1
 		{
 			value = null;
 		}
-		hjt((ControlHandle*)((ulong)(nint)page + 84uL)).Name = value;
+		ControlHandleDeref((ControlHandle*)((ulong)(nint)page + 84uL)).Name = value;
 	}
 
 	/// <summary>
@@ -535,7 +535,7 @@ internal partial class Module1
 	{
 		std.wstring* text;
 		string value;
-		if (kuw((CountOfSizeWithCompressionFlag*)lpTag) > 0)
+		if (FmStringLength((CountOfSizeWithCompressionFlag*)lpTag) > 0)
 		{
 			text = (std.wstring*)((ulong)(nint)lpTag + 8uL);
 			ushort* chars = (ushort*)text;
@@ -549,13 +549,13 @@ internal partial class Module1
 		{
 			value = null;
 		}
-		hjt((ControlHandle*)((ulong)(nint)page + 84uL)).Tag = value;
+		ControlHandleDeref((ControlHandle*)((ulong)(nint)page + 84uL)).Tag = value;
 	}
 
 	internal unsafe static void PageSetAccelerator(WPage* page, fmString* lpAccelerator)
 	{
 		string value;
-		if (kuw((CountOfSizeWithCompressionFlag*)lpAccelerator) > 0)
+		if (FmStringLength((CountOfSizeWithCompressionFlag*)lpAccelerator) > 0)
 		{
 			std.wstring* text = (std.wstring*)((ulong)(nint)lpAccelerator + 8uL);
 			ushort* chars = (ushort*)text;
@@ -583,8 +583,8 @@ internal partial class Module1
 	internal unsafe static void PageSetFlags(WPage* page, TabStripTabFlag* pFlag)
 	{
 		WPage* ptr = (WPage*)((ulong)(nint)page + 84uL);
-		hjt((ControlHandle*)ptr).Enabled = ((*(uint*)pFlag >> 1) & 1) != 0;
-		hjt((ControlHandle*)ptr).Visible = (*(uint*)pFlag & 1) != 0;
+		ControlHandleDeref((ControlHandle*)ptr).Enabled = ((*(uint*)pFlag >> 1) & 1) != 0;
+		ControlHandleDeref((ControlHandle*)ptr).Visible = (*(uint*)pFlag & 1) != 0;
 	}
 
 	/// <summary>
@@ -602,7 +602,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int PageGetObject(WPage* page, tagTVariant* @params, tagTVariant* result)
 	{
-		return hdt((IClass**)((ulong)(nint)page - 32uL), result);
+		return ReturnDispatch((IClass**)((ulong)(nint)page - 32uL), result);
 	}
 
 	internal unsafe static int PageNoOp1(WPage* page, tagTVariant* @params, tagTVariant* result)
@@ -651,13 +651,13 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The tooltip is pushed to the page only when hnv succeeds (hr &gt;= 0). This path reads the
-	/// text at offset 40 and the handle at offset 204, not 112 and 276 as PageSetToolTip does. The
-	/// hnv status is returned unchanged.
+	/// The tooltip is pushed to the page only when ControlSetControlTipText succeeds (hr &gt;= 0).
+	/// This path reads the text at offset 40 and the handle at offset 204, not 112 and 276 as
+	/// PageSetToolTip does. The ControlSetControlTipText status is returned unchanged.
 	/// </summary>
 	internal unsafe static int PageSetControlTipText(WPage* page, tagTVariant* @params, tagTVariant* result)
 	{
-		int hr = hnv((WControl*)page, @params, result);
+		int hr = ControlSetControlTipText((WControl*)page, @params, result);
 		if (hr >= 0)
 		{
 			ushort* pTxt = (ushort*)*(int*)((ulong)(nint)page + 40uL);
@@ -667,11 +667,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Forwards to hnw and returns its status as is.
+	/// Forwards to ControlGetControlTipText and returns its status as is.
 	/// </summary>
 	internal unsafe static int PageForward1(WPage* page, tagTVariant* @params, tagTVariant* result)
 	{
-		return hnw((WControl*)page, @params, result);
+		return ControlGetControlTipText((WControl*)page, @params, result);
 	}
 
 	internal unsafe static int PageNoOp10(WPage* page, tagTVariant* @params, tagTVariant* result)
@@ -725,19 +725,19 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Forwards to hnr and returns its status.
+	/// Forwards to ControlSetCaption and returns its status.
 	/// </summary>
 	internal unsafe static int PageForward2(WPage* page, tagTVariant* @params, tagTVariant* result)
 	{
-		return hnr((WControl*)page, @params, result);
+		return ControlSetCaption((WControl*)page, @params, result);
 	}
 
 	/// <summary>
-	/// Forwards to hns and returns its status.
+	/// Forwards to ControlGetCaption and returns its status.
 	/// </summary>
 	internal unsafe static int PageForward3(WPage* page, tagTVariant* @params, tagTVariant* result)
 	{
-		return hns((WControl*)page, @params, result);
+		return ControlGetCaption((WControl*)page, @params, result);
 	}
 
 	internal unsafe static int PageNoOp20(WPage* page, tagTVariant* @params, tagTVariant* result)

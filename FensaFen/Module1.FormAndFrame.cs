@@ -6,12 +6,12 @@ internal partial class Module1
 {
     internal unsafe static int ixo(WReturnValue* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return ixp((TalretecVBA.VariantUtil.CVariant*)((byte*)(self) + 24), result);
+        return ReturnVariant((TalretecVBA.VariantUtil.CVariant*)((byte*)(self) + 24), result);
     }
 
     /// <summary>
-    /// Copies source into variant through kuo, unless both pointers are the same slot, in which
-    /// case nothing is copied.
+    /// Copies source into variant through VariantCopy, unless both pointers are the same slot, in
+    /// which case nothing is copied.
     /// </summary>
     internal unsafe static TalretecVBA.VariantUtil.CVariant* ghg(TalretecVBA.VariantUtil.CVariant* variant, TalretecVBA.tagTVariant* source)
     {
@@ -20,7 +20,7 @@ internal partial class Module1
             // A negative hr is a failed COM status. The target then becomes VT_ERROR (10) carrying
             // that status, so the caller still receives a well-formed VARIANT instead of a
             // half-copied one.
-            int hr = kuo((TalretecVBA.tagTVariant*)(variant), source);
+            int hr = VariantCopy((TalretecVBA.tagTVariant*)(variant), source);
             if (hr < 0)
             {
                 *((ushort*)(variant)) = 10;
@@ -30,29 +30,29 @@ internal partial class Module1
         return variant;
     }
     /// <summary>
-    /// Stores a float as VT_R4 (4). ktl runs only when the slot holds another type, so the old
-    /// contents are released before the type tag changes. A slot that already holds VT_R4 is
+    /// Stores a float as VT_R4 (4). VariantClear runs only when the slot holds another type, so the
+    /// old contents are released before the type tag changes. A slot that already holds VT_R4 is
     /// overwritten in place.
     /// </summary>
     internal unsafe static TalretecVBA.VariantUtil.CVariant* ghg(TalretecVBA.VariantUtil.CVariant* variant, float floatValue)
     {
         if (*((ushort*)(variant)) != 4)
         {
-            ktl((TalretecVBA.tagTVariant*)(variant));
+            VariantClear((TalretecVBA.tagTVariant*)(variant));
             *((ushort*)(variant)) = 4;
         }
         *((float*)((byte*)(variant) + 8)) = floatValue;
         return variant;
     }
     /// <summary>
-    /// Stores an int as VT_I4 (3). As with the float overload, ktl only releases the old value when
-    /// the type actually changes.
+    /// Stores an int as VT_I4 (3). As with the float overload, VariantClear only releases the old
+    /// value when the type actually changes.
     /// </summary>
     internal unsafe static TalretecVBA.VariantUtil.CVariant* ghg(TalretecVBA.VariantUtil.CVariant* variant, int intValue)
     {
         if (*((ushort*)(variant)) != 3)
         {
-            ktl((TalretecVBA.tagTVariant*)(variant));
+            VariantClear((TalretecVBA.tagTVariant*)(variant));
             *((ushort*)(variant)) = 3;
         }
         *((int*)((byte*)(variant) + 8)) = intValue;
@@ -66,7 +66,7 @@ internal partial class Module1
     {
         if (*((ushort*)(variant)) != 11)
         {
-            ktl((TalretecVBA.tagTVariant*)(variant));
+            VariantClear((TalretecVBA.tagTVariant*)(variant));
             *((ushort*)(variant)) = 11;
         }
         *((short*)((byte*)(variant) + 8)) = (short)(boolValue ? -1 : 0);
@@ -74,12 +74,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Resolves through the IClass pointer 32 bytes before the WForm, then hands it to hdt to fill
-    /// result.
+    /// Resolves through the IClass pointer 32 bytes before the WForm, then hands it to
+    /// ReturnDispatch to fill result.
     /// </summary>
     internal unsafe static int iyx(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hdt((TalretecVBA.IClass**)((byte*)(self) - 32), result);
+        return ReturnDispatch((TalretecVBA.IClass**)((byte*)(self) - 32), result);
     }
     /// <summary>
     /// Hides the managed form behind the handle 4 bytes into the WForm. Always reports success (0).
@@ -253,14 +253,14 @@ internal partial class Module1
             // cached value and the form are left untouched.
             if ((((ushort)(((TalretecVBA.tagTVariant*)(source))->vt & unchecked((int)4095))) != 1))
             {
-                // kut converts the argument into the cached int. A negative hr stops here, before
-                // any pixel value is written.
-                hr = kut(source, ((int*)((byte*)(self) - 16)));
+                // VariantToInt converts the argument into the cached int. A negative hr stops here,
+                // before any pixel value is written.
+                hr = VariantToInt(source, ((int*)((byte*)(self) - 16)));
                 if (hr >= 0)
                 {
                     // The Graphics object is needed only for its DPI and is disposed right after
                     // use.
-                    graphics = hjt((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
+                    graphics = ControlHandleDeref((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
                     double dpi = graphics.DpiY;
                     // A point is 1/72 inch, so pixels = points * DPI / 72. For example, 150 points
                     // at 96 DPI gives 200 px, and 10 points gives 13.33, truncated to 13. Vertical
@@ -283,7 +283,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int jbj(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return gna(((int*)((byte*)(self) - 16)), result);
+        return ReturnInt(((int*)((byte*)(self) - 16)), result);
     }
     /// <summary>
     /// Setter for ScrollLeft. It works like the ScrollHeight setter but caches at 24 bytes before
@@ -307,10 +307,10 @@ internal partial class Module1
             }
             if ((((ushort)(((TalretecVBA.tagTVariant*)(source))->vt & unchecked((int)4095))) != 1))
             {
-                hr = kut(source, ((int*)((byte*)(self) - 24)));
+                hr = VariantToInt(source, ((int*)((byte*)(self) - 24)));
                 if (hr >= 0)
                 {
-                    graphics = hjt((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
+                    graphics = ControlHandleDeref((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
                     double dpi = graphics.DpiX;
                     jcn((FormHandle*)((byte*)(self) + 4)).ScrollLeft = ((int)(((float)(*((int*)((byte*)(self) - 24)))) * dpi / 72.000000d));
                     if (graphics != null)
@@ -329,7 +329,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int jbn(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return gna(((int*)((byte*)(self) - 24)), result);
+        return ReturnInt(((int*)((byte*)(self) - 24)), result);
     }
     /// <summary>
     /// Setter for ScrollTop. It caches at 28 bytes before the WForm and uses DpiY, because this is
@@ -353,10 +353,10 @@ internal partial class Module1
             }
             if ((((ushort)(((TalretecVBA.tagTVariant*)(source))->vt & unchecked((int)4095))) != 1))
             {
-                hr = kut(source, ((int*)((byte*)(self) - 28)));
+                hr = VariantToInt(source, ((int*)((byte*)(self) - 28)));
                 if (hr >= 0)
                 {
-                    graphics = hjt((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
+                    graphics = ControlHandleDeref((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
                     double dpi = graphics.DpiY;
                     jcn((FormHandle*)((byte*)(self) + 4)).ScrollTop = ((int)(((float)(*((int*)((byte*)(self) - 28)))) * dpi / 72.000000d));
                     if (graphics != null)
@@ -375,7 +375,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int jbr(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return gna(((int*)((byte*)(self) - 28)), result);
+        return ReturnInt(((int*)((byte*)(self) - 28)), result);
     }
     /// <summary>
     /// Setter for ScrollWidth. It caches at 20 bytes before the WForm and uses DpiX, because this
@@ -399,10 +399,10 @@ internal partial class Module1
             }
             if ((((ushort)(((TalretecVBA.tagTVariant*)(source))->vt & unchecked((int)4095))) != 1))
             {
-                hr = kut(source, ((int*)((byte*)(self) - 20)));
+                hr = VariantToInt(source, ((int*)((byte*)(self) - 20)));
                 if (hr >= 0)
                 {
-                    graphics = hjt((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
+                    graphics = ControlHandleDeref((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
                     double dpi = graphics.DpiX;
                     jcn((FormHandle*)((byte*)(self) + 4)).ScrollWidth = ((int)(((float)(*((int*)((byte*)(self) - 20)))) * dpi / 72.000000d));
                     if (graphics != null)
@@ -421,7 +421,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int jbv(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return gna(((int*)((byte*)(self) - 20)), result);
+        return ReturnInt(((int*)((byte*)(self) - 20)), result);
     }
     internal unsafe static int jby(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
@@ -554,67 +554,67 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int jdm(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hoe(((WControl*)(self)), @params, result);
+        return ControlGetHeight(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jdn(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hod(((WControl*)(self)), @params, result);
+        return ControlSetHeight(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jdo(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hoy(((WControl*)(self)), @params, result);
+        return ControlGetWidth(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jdp(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hox(((WControl*)(self)), @params, result);
+        return ControlSetWidth(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jdq(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hom(((WControl*)(self)), @params, result);
+        return ControlGetLeft(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jdr(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hol(((WControl*)(self)), @params, result);
+        return ControlSetLeft(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jds(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hor(((WControl*)(self)), @params, result);
+        return ControlGetTop(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jdt(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hoq(((WControl*)(self)), @params, result);
+        return ControlSetTop(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jdu(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hns(((WControl*)(self)), @params, result);
+        return ControlGetCaption(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jdv(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hnr(((WControl*)(self)), @params, result);
+        return ControlSetCaption(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jdw(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hoi(((WControl*)(self)), @params, result);
+        return ControlGetHelpContextID(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jdx(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hoh(((WControl*)(self)), @params, result);
+        return ControlSetHelpContextID(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jdy(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hoo(((WControl*)(self)), @params, result);
+        return ControlGetTag(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jdz(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hon(((WControl*)(self)), @params, result);
+        return ControlSetTag(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jea(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hoa(((WControl*)(self)), @params, result);
+        return ControlGetEnabled(((WControl*)(self)), @params, result);
     }
     internal unsafe static int jeb(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hnz(((WControl*)(self)), @params, result);
+        return ControlSetEnabled(((WControl*)(self)), @params, result);
     }
 
     /// <summary>
@@ -638,7 +638,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int jev(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        return hdt((TalretecVBA.IClass**)((byte*)(self) - 32), result);
+        return ReturnDispatch((TalretecVBA.IClass**)((byte*)(self) - 32), result);
     }
     internal unsafe static int jew(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
@@ -913,11 +913,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Passes the image to kts through its ITalretecVBAUnknown view.
+    /// Passes the image to ReleaseObject through its ITalretecVBAUnknown view.
     /// </summary>
     internal unsafe static void jij(CTalretecVBAFormsImage* self)
     {
-        kts(((ITalretecVBAUnknown*)(self)));
+        ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
     /// <summary>
     /// Handle helpers for Image slots. They follow the same rules as the Form and Frame slot

@@ -35,26 +35,27 @@ internal partial class Module1
 		{
 			SetHandleString((StringHandle*)a, "The C++ module failed to load.\n");
 			// The empty try with the increment in finally makes the count and the flag change
-			// together, so an asynchronous abort cannot leave csu incremented without it set.
+			// together, so an asynchronous abort cannot leave InitializedCount incremented without it set.
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 			}
 			finally
 			{
-				Interlocked.Increment(ref csu);
+				Interlocked.Increment(ref InitializedCount);
 				counted = true;
 			}
-			ksh(a);
+			InitializeExitLists(a);
 		}
 		catch (Exception problem)
 		{
-			// Cleanup through ksm runs only when csu was incremented, so the count stays balanced.
+			// Cleanup through CleanupLanguageSupport runs only when InitializedCount was
+			// incremented, so the count stays balanced.
 			if (counted)
 			{
-				ksm(a, problem);
+				CleanupLanguageSupport(a, problem);
 			}
-			krj(GetHandleString((StringHandle*)a), problem);
+			ThrowModuleLoadException(GetHandleString((StringHandle*)a), problem);
 		}
 	}
 
@@ -105,10 +106,11 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe ValueType GetLockHandle()
 	{
-		// ctm holds the raw GCHandle value of the lock object; null means there is no lock yet.
-		if (ctm != null)
+		// LockObjectHandle holds the raw GCHandle value of the lock object; null means there is no
+		// lock yet.
+		if (LockObjectHandle != null)
 		{
-			return GCHandle.FromIntPtr(new IntPtr(ctm));
+			return GCHandle.FromIntPtr(new IntPtr(LockObjectHandle));
 		}
 		return null;
 	}
@@ -117,8 +119,8 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static unsafe void ResetLockObject(object value)
 	{
-		ctm = null;
-		ksx(value);
+		LockObjectHandle = null;
+		SetLockObject(value);
 	}
 
 	[DebuggerStepThrough]
@@ -126,7 +128,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsLockInitialized()
 	{
-		return ksy() != null;
+		return GetLockObject() != null;
 	}
 
 	/// <summary>
@@ -140,21 +142,21 @@ internal partial class Module1
 		if (!IsLockInitialized())
 		{
 			ResetLockObject(new object());
-			ctn = 0;
+			LockReferenceCount = 0;
 		}
-		ctn++;
+		LockReferenceCount++;
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
 	internal static void RemoveLockReference()
 	{
-		// The lock is torn down by ksz only when the last reference is released, so each Add must
-		// be paired with exactly one Remove.
-		ctn--;
-		if (ctn == 0)
+		// The lock is torn down by DestroyLockObject only when the last reference is released, so
+		// each Add must be paired with exactly one Remove.
+		LockReferenceCount--;
+		if (LockReferenceCount == 0)
 		{
-			ksz();
+			DestroyLockObject();
 		}
 	}
 
@@ -162,14 +164,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static void EnterLock()
 	{
-		Monitor.Enter(ksy());
+		Monitor.Enter(GetLockObject());
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal static void ExitLock()
 	{
-		Monitor.Exit(ksy());
+		Monitor.Exit(GetLockObject());
 	}
 
 	/// <summary>
@@ -301,9 +303,9 @@ internal partial class Module1
 		if (InitializeLock())
 		{
 			// 128 bytes holds 32 four-byte entries, which matches the initial size of 32.
-			ctk = (void**)EncodePointer((void*)Marshal.AllocHGlobal(128));
-			cto = ctk;
-			ctl = 32;
+			__onexitbegin_m = (void**)EncodePointer((void*)Marshal.AllocHGlobal(128));
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32;
 			result = 1;
 		}
 		return result;

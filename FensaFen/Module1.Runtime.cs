@@ -18,12 +18,12 @@ namespace FensaFen;
 /// </summary>
 internal partial class Module1
 {
-    internal static int csu;
-    internal static unsafe void* ctm;
-    internal static int ctn;
-    internal static unsafe void** ctk;
-    internal static unsafe void** cto;
-    internal static uint ctl;
+    internal static int InitializedCount;
+    internal static unsafe void* LockObjectHandle;
+    internal static int LockReferenceCount;
+    internal static unsafe void** __onexitbegin_m;
+    internal static unsafe void** __onexitend_m;
+    internal static uint __exit_list_size;
     internal static unsafe void** __onexitbegin_app_domain;
     internal static unsafe void** __onexitend_app_domain;
     internal static uint __exit_list_size_app_domain;
@@ -45,41 +45,41 @@ internal partial class Module1
     /// Starts language support: the module's and the application domain's exit lists.
     /// </summary>
     [SecurityCritical]
-    internal static unsafe void ksh(f.LanguageSupport* a)
+    internal static unsafe void InitializeExitLists(f.LanguageSupport* a)
     {
         _initatexit_m();
         _initatexit_app_domain();
     }
 
     [SecurityCritical]
-    internal static unsafe void ksm(f.LanguageSupport* a, Exception problem)
+    internal static unsafe void CleanupLanguageSupport(f.LanguageSupport* a, Exception problem)
     {
-        Interlocked.Decrement(ref csu);
+        Interlocked.Decrement(ref InitializedCount);
     }
 
-    internal static void krj(string message, Exception problem)
+    internal static void ThrowModuleLoadException(string message, Exception problem)
     {
         throw new InvalidOperationException(message, problem);
     }
 
     [SecurityCritical]
-    internal static unsafe void ksx(object value)
+    internal static unsafe void SetLockObject(object value)
     {
-        ctm = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+        LockObjectHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
     }
 
     [SecurityCritical]
-    internal static object ksy()
+    internal static object GetLockObject()
     {
         ValueType handle = GetLockHandle();
         return handle == null ? null : ((GCHandle)handle).Target;
     }
 
     [SecurityCritical]
-    internal static unsafe void ksz()
+    internal static unsafe void DestroyLockObject()
     {
         ((GCHandle)GetLockHandle()).Free();
-        ctm = null;
+        LockObjectHandle = null;
     }
 
     internal static unsafe void* memmove(void* _Dst, void* _Src, uint _Size)
@@ -121,9 +121,9 @@ internal partial class Module1
         }
     }
 
-    internal static void idz() => throw new ArgumentOutOfRangeException("_Pos", "invalid vector subscript");
+    internal static void ThrowInvalidVectorSubscript() => throw new ArgumentOutOfRangeException("_Pos", "invalid vector subscript");
 
-    internal static void ive() => throw new ArgumentOutOfRangeException("_Off", "invalid string position");
+    internal static void ThrowInvalidStringPosition() => throw new ArgumentOutOfRangeException("_Off", "invalid string position");
 
     /// <summary>
     /// The characters of a std::wstring: inline while the capacity is below 8, else on the heap.
@@ -145,13 +145,13 @@ internal partial class Module1
         hxg(self);
     }
 
-    internal static unsafe void gxb(std.wstring* self) => hxg(self);
+    internal static unsafe void WStringConstruct(std.wstring* self) => hxg(self);
 
     /// <summary>
     /// Constructs the string from a zero-terminated buffer: inline up to 7 characters, else in a
     /// buffer of exactly its length.
     /// </summary>
-    internal static unsafe void gxb(std.wstring* self, ushort* _Ptr)
+    internal static unsafe void WStringConstruct(std.wstring* self, ushort* _Ptr)
     {
         uint size = hxo(_Ptr);
         hxg(self);
@@ -167,7 +167,7 @@ internal partial class Module1
     /// <summary>
     /// std::wstring compare: the common length by character, then the shorter string first.
     /// </summary>
-    internal static unsafe int iuv(std.wstring* _Left, std.wstring* _Right)
+    internal static unsafe int WStringCompare(std.wstring* _Left, std.wstring* _Right)
     {
         uint leftSize = ivk(_Left);
         uint rightSize = ivk(_Right);
@@ -182,16 +182,16 @@ internal partial class Module1
     /// <summary>
     /// Copy-constructs a pair of two strings.
     /// </summary>
-    internal static unsafe void hxv(std.StringStringPair* _Ptr, std.StringStringPair* _Val)
+    internal static unsafe void StringStringPairCopy(std.StringStringPair* _Ptr, std.StringStringPair* _Val)
     {
-        gxb((std.wstring*)_Ptr, _Myptr((std.wstring*)_Val));
-        gxb((std.wstring*)((nint)_Ptr + 24), _Myptr((std.wstring*)((nint)_Val + 24)));
+        WStringConstruct((std.wstring*)_Ptr, _Myptr((std.wstring*)_Val));
+        WStringConstruct((std.wstring*)((nint)_Ptr + 24), _Myptr((std.wstring*)((nint)_Val + 24)));
     }
 
     /// <summary>
     /// push_back on a vector of 4-byte elements; a full vector doubles its capacity.
     /// </summary>
-    internal static unsafe void ibc(std.ControlInfoVector* self, _stControlInfos** _Val)
+    internal static unsafe void ControlInfoVectorEmplaceBack(std.ControlInfoVector* self, _stControlInfos** _Val)
     {
         int value = *(int*)_Val;
         if (!iec(self))
@@ -212,7 +212,7 @@ internal partial class Module1
     /// <summary>
     /// Frees the vector's storage and leaves it empty.
     /// </summary>
-    internal static unsafe void iea(std.ControlInfoVector* self)
+    internal static unsafe void ControlInfoVectorFreeStorage(std.ControlInfoVector* self)
     {
         delete((void*)(*(int*)self), 0);
         ibf(self);
@@ -221,7 +221,7 @@ internal partial class Module1
     /// <summary>
     /// Erases every node of the tree and leaves the head linked to itself with size 0.
     /// </summary>
-    internal static unsafe void ibg(std.StringIntMap* self)
+    internal static unsafe void StringIntMapClear(std.StringIntMap* self)
     {
         int head = *(int*)self;
         _Erase(*(int*)(head + 4));
@@ -238,7 +238,7 @@ internal partial class Module1
             _Erase(*(int*)(node + 8));
             int left = *(int*)node;
             _Tidy((std.wstring*)(node + 16));
-            ilu(null, (std.StringIntMapNode*)node);
+            StringIntMapDeleteNode(null, (std.StringIntMapNode*)node);
             node = left;
         }
     }
@@ -246,7 +246,7 @@ internal partial class Module1
     /// <summary>
     /// Allocates a tree's head node: left, parent and right point to itself, black, nil.
     /// </summary>
-    internal static unsafe std.StringIntMapNode* iji(std.StringIntMapBase* self)
+    internal static unsafe std.StringIntMapNode* StringIntMapBuyHeadNode(std.StringIntMapBase* self)
     {
         int* node = (int*)@new(16);
         node[0] = (int)node;
@@ -256,12 +256,12 @@ internal partial class Module1
         return (std.StringIntMapNode*)node;
     }
 
-    internal static unsafe void ilu(std.StringIntMapNodeAllocator* _Al, std.StringIntMapNode* _Pnode) => delete(_Pnode, 0);
+    internal static unsafe void StringIntMapDeleteNode(std.StringIntMapNodeAllocator* _Al, std.StringIntMapNode* _Pnode) => delete(_Pnode, 0);
 
     /// <summary>
     /// Steps a tree iterator to the next node in key order; the head (end) stays where it is.
     /// </summary>
-    internal static unsafe void ifv(std.TreeIteratorBase* self)
+    internal static unsafe void TreeIteratorNext(std.TreeIteratorBase* self)
     {
         int node = *(int*)self;
         if (*(sbyte*)(node + 13) != 0)
@@ -291,7 +291,7 @@ internal partial class Module1
     /// <summary>
     /// Lower bound on a tree with int keys, as irf is for string keys.
     /// </summary>
-    internal static unsafe std.IntStringMapNode* ilm(std.IntStringMap* self, int* _Keyval)
+    internal static unsafe std.IntStringMapNode* IntStringMapLowerBoundNode(std.IntStringMap* self, int* _Keyval)
     {
         int result = *(int*)self;
         int node = *(int*)(result + 4);
@@ -320,35 +320,36 @@ internal partial class Module1
         return (byte*)node;
     }
 
-    internal static unsafe std.IntStringMapNode* iqo(std.IntStringMapBase* self, std.IntStringPair* _Val)
+    internal static unsafe std.IntStringMapNode* IntStringMapBuyNode(std.IntStringMapBase* self, std.IntStringPair* _Val)
     {
         byte* node = _Buynode(self, 44);
         *(int*)(node + 16) = *(int*)_Val;
-        gxb((std.wstring*)(node + 20), _Myptr((std.wstring*)((nint)_Val + 4)));
+        WStringConstruct((std.wstring*)(node + 20), _Myptr((std.wstring*)((nint)_Val + 4)));
         return (std.IntStringMapNode*)node;
     }
 
-    internal static unsafe std.StringStringMapNode* iqs(std.StringStringMapBase* self, std.StringStringPair* _Val)
+    internal static unsafe std.StringStringMapNode* StringStringMapBuyNode(std.StringStringMapBase* self, std.StringStringPair* _Val)
     {
         byte* node = _Buynode(self, 64);
-        hxv((std.StringStringPair*)(node + 16), _Val);
+        StringStringPairCopy((std.StringStringPair*)(node + 16), _Val);
         return (std.StringStringMapNode*)node;
     }
 
     /// <summary>
     /// A node whose key is copied from the tuple's string and whose value starts at zero.
     /// </summary>
-    internal static unsafe std.StringIntMapNode* iry(std.StringIntMapBase* self, std.piecewise_construct_t* _Piecewise, std.WStringRefTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
+    internal static unsafe std.StringIntMapNode* StringIntMapBuyNodeCopyKey(std.StringIntMapBase* self, std.piecewise_construct_t* _Piecewise, std.WStringRefTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
     {
         byte* node = _Buynode(self, 44);
-        gxb((std.wstring*)(node + 16), _Myptr(iuf(_Key_tuple)));
+        WStringConstruct((std.wstring*)(node + 16), _Myptr(iuf(_Key_tuple)));
         return (std.StringIntMapNode*)node;
     }
 
     /// <summary>
-    /// As iry, but the key is moved from the tuple's string, which is left empty.
+    /// As StringIntMapBuyNodeCopyKey, but the key is moved from the tuple's string, which is left
+    /// empty.
     /// </summary>
-    internal static unsafe std.StringIntMapNode* ise(std.StringIntMapBase* self, std.piecewise_construct_t* _Piecewise, std.WStringRvalueTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
+    internal static unsafe std.StringIntMapNode* StringIntMapBuyNodeMoveKey(std.StringIntMapBase* self, std.piecewise_construct_t* _Piecewise, std.WStringRvalueTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
     {
         byte* node = _Buynode(self, 44);
         std.wstring* key = iuh(_Key_tuple);
@@ -357,43 +358,43 @@ internal partial class Module1
         return (std.StringIntMapNode*)node;
     }
 
-    internal static unsafe std.IntStringMapIterator* iqp(std.IntStringMap* self, std.IntStringMapIterator* ret, std.IntStringMapConstIterator _Where, std.IntStringPair* _Val, std.IntStringMapNode* _Newnode)
+    internal static unsafe std.IntStringMapIterator* IntStringMapInsertNode(std.IntStringMap* self, std.IntStringMapIterator* ret, std.IntStringMapConstIterator _Where, std.IntStringPair* _Val, std.IntStringMapNode* _Newnode)
     {
         *(int*)ret = _Insert(self, (int)_Newnode, &_IntKeyLess);
         if (*(int*)ret != (int)_Newnode)
         {
             _Tidy((std.wstring*)((nint)_Newnode + 20));
-            ilu(null, (std.StringIntMapNode*)_Newnode);
+            StringIntMapDeleteNode(null, (std.StringIntMapNode*)_Newnode);
         }
         return ret;
     }
 
-    internal static unsafe std.StringStringMapIterator* iqt(std.StringStringMap* self, std.StringStringMapIterator* ret, std.StringStringMapConstIterator _Where, std.StringStringPair* _Val, std.StringStringMapNode* _Newnode)
+    internal static unsafe std.StringStringMapIterator* StringStringMapInsertNode(std.StringStringMap* self, std.StringStringMapIterator* ret, std.StringStringMapConstIterator _Where, std.StringStringPair* _Val, std.StringStringMapNode* _Newnode)
     {
         *(int*)ret = _Insert(self, (int)_Newnode, &_StringKeyLess);
         if (*(int*)ret != (int)_Newnode)
         {
             _Tidy((std.wstring*)((nint)_Newnode + 16));
             _Tidy((std.wstring*)((nint)_Newnode + 40));
-            ilu(null, (std.StringIntMapNode*)_Newnode);
+            StringIntMapDeleteNode(null, (std.StringIntMapNode*)_Newnode);
         }
         return ret;
     }
 
-    internal static unsafe std.StringIntMapIterator* irz(std.StringIntMap* self, std.StringIntMapIterator* ret, std.StringIntMapConstIterator _Where, std.StringIntPair* _Val, std.StringIntMapNode* _Newnode)
+    internal static unsafe std.StringIntMapIterator* StringIntMapInsertNode(std.StringIntMap* self, std.StringIntMapIterator* ret, std.StringIntMapConstIterator _Where, std.StringIntPair* _Val, std.StringIntMapNode* _Newnode)
     {
         *(int*)ret = _Insert(self, (int)_Newnode, &_StringKeyLess);
         if (*(int*)ret != (int)_Newnode)
         {
             _Tidy((std.wstring*)((nint)_Newnode + 16));
-            ilu(null, _Newnode);
+            StringIntMapDeleteNode(null, _Newnode);
         }
         return ret;
     }
 
     internal static unsafe bool _IntKeyLess(int left, int right) => iuy(null, (int*)(left + 16), (int*)(right + 16));
 
-    internal static unsafe bool _StringKeyLess(int left, int right) => iuv((std.wstring*)(left + 16), (std.wstring*)(right + 16)) < 0;
+    internal static unsafe bool _StringKeyLess(int left, int right) => WStringCompare((std.wstring*)(left + 16), (std.wstring*)(right + 16)) < 0;
 
     /// <summary>
     /// Links node into the red-black tree unless a node with an equal key is there, and returns
@@ -495,33 +496,33 @@ internal partial class Module1
     /// <summary>
     /// _stControlInfos owns nothing, so its destructor has nothing to release.
     /// </summary>
-    internal static unsafe void ivo(_stControlInfos* self)
+    internal static unsafe void ControlInfosDestructor(_stControlInfos* self)
     {
     }
 
-    internal static unsafe uint kud(tagSAFEARRAY* psa) => SafeArray.Count(psa);
+    internal static unsafe uint SafeArrayElementCount(tagSAFEARRAY* psa) => SafeArray.Count(psa);
 
-    internal static unsafe int ktv(tagSAFEARRAY* psa) => SafeArray.Destroy(psa);
+    internal static unsafe int SafeArrayDestroy(tagSAFEARRAY* psa) => SafeArray.Destroy(psa);
 
-    internal static unsafe int ktu(tagSAFEARRAY* psa) => SafeArray.DestroyData(psa);
+    internal static unsafe int SafeArrayDestroyData(tagSAFEARRAY* psa) => SafeArray.DestroyData(psa);
 
-    internal static unsafe int ktl(tagTVariant* pvarg) => Variant.Clear(pvarg);
+    internal static unsafe int VariantClear(tagTVariant* pvarg) => Variant.Clear(pvarg);
 
-    internal static unsafe int kuo(tagTVariant* pvargDest, tagTVariant* pvargSrc) => Variant.Copy(pvargDest, pvargSrc);
+    internal static unsafe int VariantCopy(tagTVariant* pvargDest, tagTVariant* pvargSrc) => Variant.Copy(pvargDest, pvargSrc);
 
-    internal static unsafe int kut(tagTVariant* pvarg, int* result) => Variant.ToInt(pvarg, result);
+    internal static unsafe int VariantToInt(tagTVariant* pvarg, int* result) => Variant.ToInt(pvarg, result);
 
-    internal static unsafe uint kts(ITalretecVBAUnknown* p) => ITalretecVBAUnknown.Release(p);
+    internal static unsafe uint ReleaseObject(ITalretecVBAUnknown* p) => ITalretecVBAUnknown.Release(p);
 
-    internal static unsafe ushort* ktt(ushort* psz) => BStr.Copy(psz);
+    internal static unsafe ushort* BStrCopy(ushort* psz) => BStr.Copy(psz);
 
-    internal static unsafe void kua(ushort* bstr) => BStr.Free(bstr);
+    internal static unsafe void BStrFree(ushort* bstr) => BStr.Free(bstr);
 
-    internal static unsafe int kuw(CountOfSizeWithCompressionFlag* count) => Strings.Length(count);
+    internal static unsafe int FmStringLength(CountOfSizeWithCompressionFlag* count) => Strings.Length(count);
 
-    internal static unsafe int kvl(TString* self, ushort* s, uint n, uint from, TString.CaseSensitivity cs) => Strings.Find(self, s, n, from, cs);
+    internal static unsafe int TStringFind(TString* self, ushort* s, uint n, uint from, TString.CaseSensitivity cs) => Strings.Find(self, s, n, from, cs);
 
-    internal static unsafe int iuz(TString* self, int @base, bool* ok) => Strings.ToInt(self, @base, ok);
+    internal static unsafe int TStringToInt(TString* self, int @base, bool* ok) => Strings.ToInt(self, @base, ok);
 
     internal static unsafe void* EncodePointer(void* ptr) => Win32.EncodePointer(ptr);
 
@@ -532,7 +533,7 @@ internal partial class Module1
     /// <summary>
     /// Writes the int as VT_I4 into the caller's result.
     /// </summary>
-    internal static unsafe int gna(int* value, tagTVariant* result)
+    internal static unsafe int ReturnInt(int* value, tagTVariant* result)
     {
         ghg((CVariant*)result, *value);
         return 0;
@@ -541,18 +542,18 @@ internal partial class Module1
     /// <summary>
     /// Writes the object as VT_DISPATCH into the caller's result, with a reference of its own.
     /// </summary>
-    internal static unsafe int hdt(IClass** value, tagTVariant* result)
+    internal static unsafe int ReturnDispatch(IClass** value, tagTVariant* result)
     {
         tagTVariant dispatch = default;
         dispatch.vt = 9;
         *(int*)((nint)(&dispatch) + 8) = *(int*)value;
-        return kuo(result, &dispatch);
+        return VariantCopy(result, &dispatch);
     }
 
-    internal static unsafe int ixp(CVariant* value, tagTVariant* result) => kuo(result, (tagTVariant*)value);
+    internal static unsafe int ReturnVariant(CVariant* value, tagTVariant* result) => VariantCopy(result, (tagTVariant*)value);
 
     [SecuritySafeCritical]
-    internal static unsafe System.Windows.Forms.Control hjt(ControlHandle* self)
+    internal static unsafe System.Windows.Forms.Control ControlHandleDeref(ControlHandle* self)
     {
         nint value = new IntPtr(*(int*)self);
         GCHandle gCHandle = (GCHandle)(IntPtr)value;
@@ -593,7 +594,7 @@ internal partial class Module1
         int hr = _ArgumentText(@params, &text);
         if (hr >= 0)
         {
-            put(hjt((ControlHandle*)((nint)self + 84)), new string((char*)text));
+            put(ControlHandleDeref((ControlHandle*)((nint)self + 84)), new string((char*)text));
         }
         return hr;
     }
@@ -605,10 +606,10 @@ internal partial class Module1
             return -2147221499;
         }
         int value;
-        int hr = kut(_Argument(@params), &value);
+        int hr = VariantToInt(_Argument(@params), &value);
         if (hr >= 0)
         {
-            put(hjt((ControlHandle*)((nint)self + 84)), value);
+            put(ControlHandleDeref((ControlHandle*)((nint)self + 84)), value);
         }
         return hr;
     }
@@ -618,10 +619,10 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int _Result(tagTVariant* result, string text)
     {
-        ktl(result);
+        VariantClear(result);
         fixed (char* chars = text ?? "")
         {
-            *(int*)((nint)result + 8) = (int)ktt((ushort*)chars);
+            *(int*)((nint)result + 8) = (int)BStrCopy((ushort*)chars);
         }
         result->vt = 8;
         return 0;
@@ -644,49 +645,49 @@ internal partial class Module1
 
     internal static unsafe int _GetSize(WControl* self, tagTVariant* result, bool vertical, Func<System.Windows.Forms.Control, int> get)
     {
-        System.Windows.Forms.Control control = hjt((ControlHandle*)((nint)self + 84));
+        System.Windows.Forms.Control control = ControlHandleDeref((ControlHandle*)((nint)self + 84));
         ghg((CVariant*)result, _Scale(control, get(control), vertical, false));
         return 0;
     }
 
-    internal static unsafe int hnr(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutText(self, @params, (control, text) => control.Text = text);
+    internal static unsafe int ControlSetCaption(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutText(self, @params, (control, text) => control.Text = text);
 
-    internal static unsafe int hns(WControl* self, tagTVariant* @params, tagTVariant* result) => _Result(result, hjt((ControlHandle*)((nint)self + 84)).Text);
+    internal static unsafe int ControlGetCaption(WControl* self, tagTVariant* @params, tagTVariant* result) => _Result(result, ControlHandleDeref((ControlHandle*)((nint)self + 84)).Text);
 
     /// <summary>
     /// Keeps a copy of the tip text at +40 and gives it to the control's tooltip.
     /// </summary>
-    internal static unsafe int hnv(WControl* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlSetControlTipText(WControl* self, tagTVariant* @params, tagTVariant* result)
     {
         ushort* text;
         int hr = _ArgumentText(@params, &text);
         if (hr >= 0)
         {
-            kua((ushort*)(*(int*)((nint)self + 40)));
-            *(int*)((nint)self + 40) = (int)ktt(text);
-            FormToolTip.SetToolTipText(hjt((ControlHandle*)((nint)self + 84)), new string((char*)text));
+            BStrFree((ushort*)(*(int*)((nint)self + 40)));
+            *(int*)((nint)self + 40) = (int)BStrCopy(text);
+            FormToolTip.SetToolTipText(ControlHandleDeref((ControlHandle*)((nint)self + 84)), new string((char*)text));
         }
         return hr;
     }
 
-    internal static unsafe int hnw(WControl* self, tagTVariant* @params, tagTVariant* result) => _Result(result, new string((char*)(*(int*)((nint)self + 40))));
+    internal static unsafe int ControlGetControlTipText(WControl* self, tagTVariant* @params, tagTVariant* result) => _Result(result, new string((char*)(*(int*)((nint)self + 40))));
 
-    internal static unsafe int hnz(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutInt(self, @params, (control, value) => control.Enabled = value != 0);
+    internal static unsafe int ControlSetEnabled(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutInt(self, @params, (control, value) => control.Enabled = value != 0);
 
-    internal static unsafe int hoa(WControl* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlGetEnabled(WControl* self, tagTVariant* @params, tagTVariant* result)
     {
-        ghg((CVariant*)result, hjt((ControlHandle*)((nint)self + 84)).Enabled);
+        ghg((CVariant*)result, ControlHandleDeref((ControlHandle*)((nint)self + 84)).Enabled);
         return 0;
     }
 
-    internal static unsafe int hod(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutSize(self, @params, true, (control, pixels) => control.Height = pixels);
+    internal static unsafe int ControlSetHeight(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutSize(self, @params, true, (control, pixels) => control.Height = pixels);
 
-    internal static unsafe int hoe(WControl* self, tagTVariant* @params, tagTVariant* result) => _GetSize(self, result, true, control => control.Height);
+    internal static unsafe int ControlGetHeight(WControl* self, tagTVariant* @params, tagTVariant* result) => _GetSize(self, result, true, control => control.Height);
 
     /// <summary>
     /// The help context id is the control's help topic id.
     /// </summary>
-    internal static unsafe int hoh(WControl* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlSetHelpContextID(WControl* self, tagTVariant* @params, tagTVariant* result)
     {
         return _PutInt(self, @params, (control, value) =>
         {
@@ -695,32 +696,32 @@ internal partial class Module1
         });
     }
 
-    internal static unsafe int hoi(WControl* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlGetHelpContextID(WControl* self, tagTVariant* @params, tagTVariant* result)
     {
-        int.TryParse(_HelpProvider.GetHelpKeyword(hjt((ControlHandle*)((nint)self + 84))), out int value);
-        return gna(&value, result);
+        int.TryParse(_HelpProvider.GetHelpKeyword(ControlHandleDeref((ControlHandle*)((nint)self + 84))), out int value);
+        return ReturnInt(&value, result);
     }
 
-    internal static unsafe int hol(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutSize(self, @params, false, (control, pixels) => control.Left = pixels);
+    internal static unsafe int ControlSetLeft(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutSize(self, @params, false, (control, pixels) => control.Left = pixels);
 
-    internal static unsafe int hom(WControl* self, tagTVariant* @params, tagTVariant* result) => _GetSize(self, result, false, control => control.Left);
+    internal static unsafe int ControlGetLeft(WControl* self, tagTVariant* @params, tagTVariant* result) => _GetSize(self, result, false, control => control.Left);
 
-    internal static unsafe int hon(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutText(self, @params, (control, text) => control.Tag = text);
+    internal static unsafe int ControlSetTag(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutText(self, @params, (control, text) => control.Tag = text);
 
-    internal static unsafe int hoo(WControl* self, tagTVariant* @params, tagTVariant* result) => _Result(result, hjt((ControlHandle*)((nint)self + 84)).Tag as string);
+    internal static unsafe int ControlGetTag(WControl* self, tagTVariant* @params, tagTVariant* result) => _Result(result, ControlHandleDeref((ControlHandle*)((nint)self + 84)).Tag as string);
 
-    internal static unsafe int hoq(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutSize(self, @params, true, (control, pixels) => control.Top = pixels);
+    internal static unsafe int ControlSetTop(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutSize(self, @params, true, (control, pixels) => control.Top = pixels);
 
-    internal static unsafe int hor(WControl* self, tagTVariant* @params, tagTVariant* result) => _GetSize(self, result, true, control => control.Top);
+    internal static unsafe int ControlGetTop(WControl* self, tagTVariant* @params, tagTVariant* result) => _GetSize(self, result, true, control => control.Top);
 
-    internal static unsafe int hox(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutSize(self, @params, false, (control, pixels) => control.Width = pixels);
+    internal static unsafe int ControlSetWidth(WControl* self, tagTVariant* @params, tagTVariant* result) => _PutSize(self, @params, false, (control, pixels) => control.Width = pixels);
 
-    internal static unsafe int hoy(WControl* self, tagTVariant* @params, tagTVariant* result) => _GetSize(self, result, false, control => control.Width);
+    internal static unsafe int ControlGetWidth(WControl* self, tagTVariant* @params, tagTVariant* result) => _GetSize(self, result, false, control => control.Width);
 
     /// <summary>
     /// Raises the control's Change on the listener whose pointer is at +80, when there is one.
     /// </summary>
-    internal static unsafe int hqc(WControl* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlRaiseChange(WControl* self, tagTVariant* @params, tagTVariant* result)
     {
         WControlEventListener* listener = hwo((WControlEventListenerPointer*)((nint)self + 80));
         if (listener != null)
@@ -734,7 +735,7 @@ internal partial class Module1
     /// Raises the engine's item-text event (row, column, the text's VARIANT) on the listener whose
     /// pointer is at +0.
     /// </summary>
-    internal static unsafe void hvi(WControlExtenalEvent* self, int lRow, int lColumn, tagTVariant* pTextVal)
+    internal static unsafe void ControlRaiseItemText(WControlExtenalEvent* self, int lRow, int lColumn, tagTVariant* pTextVal)
     {
         WControlEventListener.RaiseEvent(hwo((WControlEventListenerPointer*)self), "ItemText", lRow, lColumn, (IntPtr)pTextVal);
     }

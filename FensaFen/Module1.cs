@@ -233,7 +233,7 @@ internal partial class Module1
     {
         if ((nint)self != (nint)varSrc)
         {
-            int hr = kuo((tagTVariant*)self, (tagTVariant*)varSrc);
+            int hr = VariantCopy((tagTVariant*)self, (tagTVariant*)varSrc);
             if (hr < 0)
             {
                 *(short*)self = 10;
@@ -329,12 +329,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Always runs ivo on the object. Bit 0 of flags decides whether its 12 bytes are also freed.
-    /// The pointer is returned either way and must not be used after a free.
+    /// Always runs ControlInfosDestructor on the object. Bit 0 of flags decides whether its 12
+    /// bytes are also freed. The pointer is returned either way and must not be used after a free.
     /// </summary>
     internal static unsafe void* hyg(_stControlInfos* self, uint flags)
     {
-        ivo(self);
+        ControlInfosDestructor(self);
         if ((flags & 1U) != 0U)
         {
             Module1.delete(self, 12u);
@@ -348,7 +348,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void hyh(WControls* self)
     {
-        ibg((std.StringIntMap*)((nint)self + 208));
+        StringIntMapClear((std.StringIntMap*)((nint)self + 208));
         *(int*)((nint)self + 260) = 0;
         *(int*)((nint)self + 264) = 0;
         *(int*)((nint)self + 244) = 0;
@@ -506,21 +506,21 @@ internal partial class Module1
         {
             Rectangle clientRectangle = pSource.ClientRectangle;
             Rectangle screenRectangle = pSource.RectangleToScreen(clientRectangle);
-            Rectangle sourceRectangle = hjt((ControlHandle*)((nint)self + 84)).RectangleToClient(screenRectangle);
+            Rectangle sourceRectangle = ControlHandleDeref((ControlHandle*)((nint)self + 84)).RectangleToClient(screenRectangle);
             // The loop bound comes from the collection at +204, while the controls are read from
             // the control at +84. Both must refer to the same set, or the indexing goes out of
             // step.
             int count = ibk((ControlCollectionHandle*)((nint)self + 204)).Count;
             for (int index = 0; index < count; index++)
             {
-                System.Windows.Forms.Control control = hjt((ControlHandle*)((nint)self + 84)).Controls[index];
+                System.Windows.Forms.Control control = ControlHandleDeref((ControlHandle*)((nint)self + 84)).Controls[index];
                 if (control == pSource)
                 {
                     continue;
                 }
                 Rectangle controlClientRectangle = control.ClientRectangle;
                 Rectangle controlScreenRectangle = control.RectangleToScreen(controlClientRectangle);
-                Rectangle controlRectangle = hjt((ControlHandle*)((nint)self + 84)).RectangleToClient(controlScreenRectangle);
+                Rectangle controlRectangle = ControlHandleDeref((ControlHandle*)((nint)self + 84)).RectangleToClient(controlScreenRectangle);
                 if (sourceRectangle.IntersectsWith(controlRectangle))
                 {
                     Type type = control.GetType();
@@ -629,7 +629,7 @@ internal partial class Module1
 
     internal static unsafe std.IntStringMapIterator* iab(std.IntStringMapIterator* self)
     {
-        ifv((std.TreeIteratorBase*)self);
+        TreeIteratorNext((std.TreeIteratorBase*)self);
         return self;
     }
 
@@ -699,15 +699,16 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Checks the index against the count (end - begin) / 4 and calls idz when it is out of range.
-    /// Example: begin 0x1000 and end 0x100C hold 3 elements, so position 3 fails.
+    /// Checks the index against the count (end - begin) / 4 and calls ThrowInvalidVectorSubscript
+    /// when it is out of range. Example: begin 0x1000 and end 0x100C hold 3 elements, so position 3
+    /// fails.
     /// </summary>
     internal static unsafe _stControlInfos** iav(std.ControlInfoVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
         {
-            Module1.idz();
+            Module1.ThrowInvalidVectorSubscript();
         }
         return (_stControlInfos**)((int)(_Pos * 4U) + first);
     }
@@ -739,12 +740,12 @@ internal partial class Module1
 
     internal static unsafe void ibb(std.ControlInfoVector* self, _stControlInfos** _Val)
     {
-        ibc(self, _Val);
+        ControlInfoVectorEmplaceBack(self, _Val);
     }
 
     internal static unsafe void ibe(std.ControlInfoVector* self)
     {
-        iea(self);
+        ControlInfoVectorFreeStorage(self);
     }
 
     internal static unsafe std.ControlInfoVector* ibf(std.ControlInfoVector* self)
@@ -756,13 +757,14 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Zeroes both words first, then stores the head node from iji in the first word.
+    /// Zeroes both words first, then stores the head node from StringIntMapBuyHeadNode in the first
+    /// word.
     /// </summary>
     internal static unsafe std.UnusedTree* ibj(std.UnusedTree* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
-        *(int*)self = (int)iji((std.StringIntMapBase*)self);
+        *(int*)self = (int)StringIntMapBuyHeadNode((std.StringIntMapBase*)self);
         return self;
     }
 
@@ -840,12 +842,12 @@ internal partial class Module1
 
     internal static unsafe void ibs(std.IClassVector* self, IClass** _Val)
     {
-        ibc((std.ControlInfoVector*)self, (_stControlInfos**)_Val);
+        ControlInfoVectorEmplaceBack((std.ControlInfoVector*)self, (_stControlInfos**)_Val);
     }
 
     internal static unsafe void ibv(std.IClassVector* self)
     {
-        iea((std.ControlInfoVector*)self);
+        ControlInfoVectorFreeStorage((std.ControlInfoVector*)self);
     }
 
     internal static unsafe std.IClassVector* ibw(std.IClassVector* self)
@@ -865,7 +867,7 @@ internal partial class Module1
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
         {
-            idz();
+            ThrowInvalidVectorSubscript();
         }
         return (PageProps**)((int)(_Pos * 4U) + first);
     }
@@ -875,7 +877,7 @@ internal partial class Module1
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
         {
-            idz();
+            ThrowInvalidVectorSubscript();
         }
         return (OleSiteConcreteControl**)((int)(_Pos * 4U) + first);
     }
@@ -885,7 +887,7 @@ internal partial class Module1
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
         {
-            idz();
+            ThrowInvalidVectorSubscript();
         }
         return (TabStripTabFlag**)((int)(_Pos * 4U) + first);
     }
@@ -895,7 +897,7 @@ internal partial class Module1
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
         {
-            idz();
+            ThrowInvalidVectorSubscript();
         }
         return (ArrayString**)((int)(_Pos * 4U) + first);
     }
@@ -905,7 +907,7 @@ internal partial class Module1
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
         {
-            idz();
+            ThrowInvalidVectorSubscript();
         }
         return (int*)((int)(_Pos * 4U) + first);
     }
@@ -925,7 +927,7 @@ internal partial class Module1
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
         {
-            idz();
+            ThrowInvalidVectorSubscript();
         }
         return (VBAFormCtrl**)((int)(_Pos * 4U) + first);
     }
@@ -1021,7 +1023,7 @@ internal partial class Module1
 
     internal static unsafe std.IntStringMapConstIterator* icr(std.IntStringMapConstIterator* self)
     {
-        ifv((std.TreeIteratorBase*)self);
+        TreeIteratorNext((std.TreeIteratorBase*)self);
         return self;
     }
 
@@ -1053,7 +1055,7 @@ internal partial class Module1
 
     internal static unsafe void icx(std.IntStringMapBase* self)
     {
-        ilu((std.StringIntMapNodeAllocator*)self, (std.StringIntMapNode*)(*(int*)self));
+        StringIntMapDeleteNode((std.StringIntMapNodeAllocator*)self, (std.StringIntMapNode*)(*(int*)self));
     }
 
     internal static unsafe int* icy(std.IntStringMap* self, std.IntStringMapNode* _Pnode)
@@ -1063,7 +1065,7 @@ internal partial class Module1
 
     internal static unsafe std.IntStringMapIterator* ida(std.IntStringMap* self, std.IntStringMapIterator* target, int* _Keyval)
     {
-        *(int*)target = (int)ilm(self, _Keyval);
+        *(int*)target = (int)IntStringMapLowerBoundNode(self, _Keyval);
         return target;
     }
 
@@ -1071,7 +1073,7 @@ internal partial class Module1
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
-        *(int*)self = (int)iji((std.StringIntMapBase*)self);
+        *(int*)self = (int)StringIntMapBuyHeadNode((std.StringIntMapBase*)self);
         return self;
     }
 
@@ -1104,7 +1106,7 @@ internal partial class Module1
 
     internal static unsafe void idi(std.StringStringMapBase* self)
     {
-        ilu((std.StringIntMapNodeAllocator*)self, (std.StringIntMapNode*)(*(int*)self));
+        StringIntMapDeleteNode((std.StringIntMapNodeAllocator*)self, (std.StringIntMapNode*)(*(int*)self));
     }
 
     internal static unsafe std.wstring* idj(std.StringStringMap* self, std.StringStringMapNode* _Pnode)
@@ -1122,7 +1124,7 @@ internal partial class Module1
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
-        *(int*)self = (int)iji((std.StringIntMapBase*)self);
+        *(int*)self = (int)StringIntMapBuyHeadNode((std.StringIntMapBase*)self);
         return self;
     }
 
@@ -1260,24 +1262,24 @@ internal partial class Module1
 
     internal static unsafe void iei(std.StringIntMapBase* self)
     {
-        ilu((std.StringIntMapNodeAllocator*)self, (std.StringIntMapNode*)(*(int*)self));
+        StringIntMapDeleteNode((std.StringIntMapNodeAllocator*)self, (std.StringIntMapNode*)(*(int*)self));
     }
 
     internal static unsafe std.StringIntMap* iel(std.StringIntMap* self, std.WStringLessFunctor* _Parg)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
-        *(int*)self = (int)iji((std.StringIntMapBase*)self);
+        *(int*)self = (int)StringIntMapBuyHeadNode((std.StringIntMapBase*)self);
         return self;
     }
 
     /// <summary>
-    /// Orders keys by iuv. Only a negative result counts as less than.
+    /// Orders keys by WStringCompare. Only a negative result counts as less than.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool iem(std.WStringLessFunctor* self, std.wstring* _Left, std.wstring* _Right)
     {
-        return (byte)((iuv(_Left, _Right) < 0) ? 1 : 0) != 0;
+        return (byte)((WStringCompare(_Left, _Right) < 0) ? 1 : 0) != 0;
     }
 
     internal static unsafe void ien(std.IClassVector* self, IClass** first, IClass** last)

@@ -50,7 +50,7 @@ public unsafe class Module1Tests
         byte* fm = (byte*)Heap.Alloc(32);
         *(int*)fm = text.Length | unchecked((int)0x80000000);
         fixed (char* chars = text)
-            Module1.gxb((std.wstring*)(fm + 8), (ushort*)chars);
+            Module1.WStringConstruct((std.wstring*)(fm + 8), (ushort*)chars);
         return (fmString*)fm;
     }
 
@@ -178,7 +178,7 @@ public unsafe class Module1Tests
 
         Module1.PageGetObject((WPage*)self, null, result);
         Assert.Equal((9, (int)obj), (result->vt, Value(result)));
-        Module1.ktl(result);
+        Module1.VariantClear(result);
         Module1.MultiPageGetObject((WMultiPage*)self, null, result);
         Assert.Equal((int)obj, Value(result));
         Module1.jev((WFrame*)self, null, result);
@@ -278,7 +278,7 @@ public unsafe class Module1Tests
     {
         std.wstring* text = (std.wstring*)Heap.Alloc(24);
         fixed (char* chars = key)
-            Module1.gxb(text, (ushort*)chars);
+            Module1.WStringConstruct(text, (ushort*)chars);
         std.StringIntMapIterator* ret = (std.StringIntMapIterator*)Heap.Alloc(4);
         int keyTuple = (int)text;
         return Module1.iqg(tree, ret, default, null, (std.WStringRefTuple*)&keyTuple, null);
@@ -332,9 +332,9 @@ public unsafe class Module1Tests
         Assert.True(Module1.IsLockInitialized());
         Assert.Equal(32u, Module1.__exit_list_size_app_domain);
         Assert.Equal(-1, Module1._atexit_helper(null, null, null, null));
-        fixed (uint* size = &Module1.ctl)
-        fixed (void*** end = &Module1.cto)
-        fixed (void*** begin = &Module1.ctk)
+        fixed (uint* size = &Module1.__exit_list_size)
+        fixed (void*** end = &Module1.__onexitend_m)
+        fixed (void*** begin = &Module1.__onexitbegin_m)
         {
             for (int i = 0; i < 33; i++)
                 Assert.Equal(0, Module1._atexit_helper(&OnExit, size, end, begin));
@@ -362,9 +362,9 @@ public unsafe class Module1Tests
         Assert.Equal(uint.MaxValue, Module1.hwy(kd, 's', 14));
         Assert.Equal(uint.MaxValue, Module1.ivj(text, part, 0, TString.CaseSensitivity.CaseSensitive));
         Assert.Equal(7u, Module1.ivj(text, part, 0, TString.CaseSensitivity.CaseInsensitive));
-        Assert.True(Module1.iuv(kd, (std.wstring*)part) < 0);
-        Assert.True(Module1.iuv((std.wstring*)part, kd) > 0);
-        Assert.Equal(0, Module1.iuv(kd, kd));
+        Assert.True(Module1.WStringCompare(kd, (std.wstring*)part) < 0);
+        Assert.True(Module1.WStringCompare((std.wstring*)part, kd) > 0);
+        Assert.Equal(0, Module1.WStringCompare(kd, kd));
 
         bool ok;
         fixed (char* chars = "-42")
@@ -383,7 +383,7 @@ public unsafe class Module1Tests
         string Lookup(string key)
         {
             fixed (char* chars = key)
-                Module1.gxb(find, (ushort*)chars);
+                Module1.WStringConstruct(find, (ushort*)chars);
             std.StringIntMapNode* node = Module1.irf(tree, find);
             return (int)node == *(int*)tree ? null : Strings.Text((TString*)((byte*)node + 16));
         }
