@@ -4,7 +4,7 @@ namespace FensaFen;
 
 internal partial class Module1
 {
-    internal unsafe static int ixo(WReturnValue* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int ReturnValueGetValue(WReturnValue* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ReturnVariant((TalretecVBA.VariantUtil.CVariant*)((byte*)(self) + 24), result);
     }
@@ -13,7 +13,7 @@ internal partial class Module1
     /// Copies source into variant through VariantCopy, unless both pointers are the same slot, in
     /// which case nothing is copied.
     /// </summary>
-    internal unsafe static TalretecVBA.VariantUtil.CVariant* ghg(TalretecVBA.VariantUtil.CVariant* variant, TalretecVBA.tagTVariant* source)
+    internal unsafe static TalretecVBA.VariantUtil.CVariant* CVariantAssign(TalretecVBA.VariantUtil.CVariant* variant, TalretecVBA.tagTVariant* source)
     {
         if ((void*)(variant) != (void*)(source))
         {
@@ -34,7 +34,7 @@ internal partial class Module1
     /// old contents are released before the type tag changes. A slot that already holds VT_R4 is
     /// overwritten in place.
     /// </summary>
-    internal unsafe static TalretecVBA.VariantUtil.CVariant* ghg(TalretecVBA.VariantUtil.CVariant* variant, float floatValue)
+    internal unsafe static TalretecVBA.VariantUtil.CVariant* CVariantAssign(TalretecVBA.VariantUtil.CVariant* variant, float floatValue)
     {
         if (*((ushort*)(variant)) != 4)
         {
@@ -48,7 +48,7 @@ internal partial class Module1
     /// Stores an int as VT_I4 (3). As with the float overload, VariantClear only releases the old
     /// value when the type actually changes.
     /// </summary>
-    internal unsafe static TalretecVBA.VariantUtil.CVariant* ghg(TalretecVBA.VariantUtil.CVariant* variant, int intValue)
+    internal unsafe static TalretecVBA.VariantUtil.CVariant* CVariantAssign(TalretecVBA.VariantUtil.CVariant* variant, int intValue)
     {
         if (*((ushort*)(variant)) != 3)
         {
@@ -62,7 +62,7 @@ internal partial class Module1
     /// Stores a bool as VT_BOOL (11). COM VARIANT_TRUE is -1 (all bits set) and VARIANT_FALSE is 0,
     /// so true is written as -1 rather than 1.
     /// </summary>
-    internal unsafe static TalretecVBA.VariantUtil.CVariant* ghg(TalretecVBA.VariantUtil.CVariant* variant, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool boolValue)
+    internal unsafe static TalretecVBA.VariantUtil.CVariant* CVariantAssign(TalretecVBA.VariantUtil.CVariant* variant, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool boolValue)
     {
         if (*((ushort*)(variant)) != 11)
         {
@@ -77,151 +77,151 @@ internal partial class Module1
     /// Resolves through the IClass pointer 32 bytes before the WForm, then hands it to
     /// ReturnDispatch to fill result.
     /// </summary>
-    internal unsafe static int iyx(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormGetObject(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ReturnDispatch((TalretecVBA.IClass**)((byte*)(self) - 32), result);
     }
     /// <summary>
     /// Hides the managed form behind the handle 4 bytes into the WForm. Always reports success (0).
     /// </summary>
-    internal unsafe static int ize(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormHide(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        jcn((FormHandle*)((byte*)(self) + 4)).HideForm();
+        FormHandleDeref((FormHandle*)((byte*)(self) + 4)).HideForm();
         return 0;
     }
     /// <summary>
     /// Returns the same status as every other unsupported Form member, so scripts get one
     /// consistent error.
     /// </summary>
-    internal unsafe static int izj(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported1(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int izk(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported2(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int izl(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported3(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int izm(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported4(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int izz(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported5(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jaa(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported6(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jac(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported7(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jad(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported8(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jae(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported9(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jaf(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported10(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jag(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported11(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
     /// <summary>
     /// Repaints the managed form. Always reports success (0).
     /// </summary>
-    internal unsafe static int jah(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormRepaint(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
-        jcn((FormHandle*)((byte*)(self) + 4)).Refresh();
+        FormHandleDeref((FormHandle*)((byte*)(self) + 4)).Refresh();
         return 0;
     }
-    internal unsafe static int jai(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported12(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jaj(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported13(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jak(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported14(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jal(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported15(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jam(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported16(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jan(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported17(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jao(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported18(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jap(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported19(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jaq(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported20(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jar(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported21(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jas(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported22(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jat(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported23(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jau(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported24(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jav(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported25(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jaw(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported26(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jax(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported27(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jay(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported28(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jaz(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported29(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jba(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported30(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jbb(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported31(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
@@ -229,7 +229,7 @@ internal partial class Module1
     /// Setter for ScrollHeight. The value arrives in points, is cached as an int 16 bytes before
     /// the WForm, and is pushed to the form in pixels.
     /// </summary>
-    internal unsafe static int jbi(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormSetScrollHeight(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         // This status is returned unchanged when no argument is passed.
         int hr = -2147221499;
@@ -265,7 +265,7 @@ internal partial class Module1
                     // A point is 1/72 inch, so pixels = points * DPI / 72. For example, 150 points
                     // at 96 DPI gives 200 px, and 10 points gives 13.33, truncated to 13. Vertical
                     // values use DpiY.
-                    jcn((FormHandle*)((byte*)(self) + 4)).ScrollHeight = ((int)(((float)(*((int*)((byte*)(self) - 16)))) * dpi / 72.000000d));
+                    FormHandleDeref((FormHandle*)((byte*)(self) + 4)).ScrollHeight = ((int)(((float)(*((int*)((byte*)(self) - 16)))) * dpi / 72.000000d));
                     if (graphics != null)
                         ((System.IDisposable)graphics).Dispose();
                 }
@@ -281,7 +281,7 @@ internal partial class Module1
     /// Getter for ScrollHeight. It returns the cached point value, not the form's pixel value, so a
     /// script reads back exactly what it wrote.
     /// </summary>
-    internal unsafe static int jbj(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormGetScrollHeight(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ReturnInt(((int*)((byte*)(self) - 16)), result);
     }
@@ -289,7 +289,7 @@ internal partial class Module1
     /// Setter for ScrollLeft. It works like the ScrollHeight setter but caches at 24 bytes before
     /// the WForm and uses DpiX, because this is a horizontal measure.
     /// </summary>
-    internal unsafe static int jbm(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormSetScrollLeft(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         int hr = -2147221499;
         if (@params != null)
@@ -312,7 +312,7 @@ internal partial class Module1
                 {
                     graphics = ControlHandleDeref((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
                     double dpi = graphics.DpiX;
-                    jcn((FormHandle*)((byte*)(self) + 4)).ScrollLeft = ((int)(((float)(*((int*)((byte*)(self) - 24)))) * dpi / 72.000000d));
+                    FormHandleDeref((FormHandle*)((byte*)(self) + 4)).ScrollLeft = ((int)(((float)(*((int*)((byte*)(self) - 24)))) * dpi / 72.000000d));
                     if (graphics != null)
                         ((System.IDisposable)graphics).Dispose();
                 }
@@ -327,7 +327,7 @@ internal partial class Module1
     /// <summary>
     /// Getter for ScrollLeft. It returns the cached point value.
     /// </summary>
-    internal unsafe static int jbn(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormGetScrollLeft(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ReturnInt(((int*)((byte*)(self) - 24)), result);
     }
@@ -335,7 +335,7 @@ internal partial class Module1
     /// Setter for ScrollTop. It caches at 28 bytes before the WForm and uses DpiY, because this is
     /// a vertical measure.
     /// </summary>
-    internal unsafe static int jbq(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormSetScrollTop(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         int hr = -2147221499;
         if (@params != null)
@@ -358,7 +358,7 @@ internal partial class Module1
                 {
                     graphics = ControlHandleDeref((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
                     double dpi = graphics.DpiY;
-                    jcn((FormHandle*)((byte*)(self) + 4)).ScrollTop = ((int)(((float)(*((int*)((byte*)(self) - 28)))) * dpi / 72.000000d));
+                    FormHandleDeref((FormHandle*)((byte*)(self) + 4)).ScrollTop = ((int)(((float)(*((int*)((byte*)(self) - 28)))) * dpi / 72.000000d));
                     if (graphics != null)
                         ((System.IDisposable)graphics).Dispose();
                 }
@@ -373,7 +373,7 @@ internal partial class Module1
     /// <summary>
     /// Getter for ScrollTop. It returns the cached point value.
     /// </summary>
-    internal unsafe static int jbr(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormGetScrollTop(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ReturnInt(((int*)((byte*)(self) - 28)), result);
     }
@@ -381,7 +381,7 @@ internal partial class Module1
     /// Setter for ScrollWidth. It caches at 20 bytes before the WForm and uses DpiX, because this
     /// is a horizontal measure.
     /// </summary>
-    internal unsafe static int jbu(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormSetScrollWidth(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         int hr = -2147221499;
         if (@params != null)
@@ -404,7 +404,7 @@ internal partial class Module1
                 {
                     graphics = ControlHandleDeref((ControlHandle*)((byte*)(self) - 188)).CreateGraphics();
                     double dpi = graphics.DpiX;
-                    jcn((FormHandle*)((byte*)(self) + 4)).ScrollWidth = ((int)(((float)(*((int*)((byte*)(self) - 20)))) * dpi / 72.000000d));
+                    FormHandleDeref((FormHandle*)((byte*)(self) + 4)).ScrollWidth = ((int)(((float)(*((int*)((byte*)(self) - 20)))) * dpi / 72.000000d));
                     if (graphics != null)
                         ((System.IDisposable)graphics).Dispose();
                 }
@@ -419,11 +419,11 @@ internal partial class Module1
     /// <summary>
     /// Getter for ScrollWidth. It returns the cached point value.
     /// </summary>
-    internal unsafe static int jbv(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormGetScrollWidth(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ReturnInt(((int*)((byte*)(self) - 20)), result);
     }
-    internal unsafe static int jby(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormUnsupported32(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
@@ -432,17 +432,17 @@ internal partial class Module1
     /// not on the form's own Cursor property. The toggle still takes effect even though the
     /// unsupported status is returned.
     /// </summary>
-    internal unsafe static int jch(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormToggleHelpCursor(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         FormHandle* formHandle = ((FormHandle*)((byte*)(self) + 4));
         System.Windows.Forms.Cursor current = System.Windows.Forms.Cursor.Current;
         if (current == System.Windows.Forms.Cursors.Help)
         {
-            jcn(formHandle).Cursor = System.Windows.Forms.Cursors.Arrow;
+            FormHandleDeref(formHandle).Cursor = System.Windows.Forms.Cursors.Arrow;
         }
         else
         {
-            jcn(formHandle).Cursor = System.Windows.Forms.Cursors.Help;
+            FormHandleDeref(formHandle).Cursor = System.Windows.Forms.Cursors.Help;
         }
         return -2147221059;
     }
@@ -451,14 +451,14 @@ internal partial class Module1
     /// as a WApplicationContext.
     /// </summary>
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.WApplicationContext jci(ApplicationContextHandle* slot)
+    internal unsafe static FensaFen.WApplicationContext ApplicationContextHandleDeref(ApplicationContextHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
         return ((FensaFen.WApplicationContext)(handle.Target));
     }
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.WApplicationContext jcj(ApplicationContextHandle* slot)
+    internal unsafe static FensaFen.WApplicationContext ApplicationContextHandleValue(ApplicationContextHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -469,7 +469,7 @@ internal partial class Module1
     /// </summary>
     [System.Security.SecurityCriticalAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    internal unsafe static ApplicationContextHandle* jck(ApplicationContextHandle* slot, FensaFen.WApplicationContext target)
+    internal unsafe static ApplicationContextHandle* ApplicationContextHandleAssign(ApplicationContextHandle* slot, FensaFen.WApplicationContext target)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -482,7 +482,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void jcl(ApplicationContextHandle* slot)
+    internal unsafe static void ApplicationContextHandleFree(ApplicationContextHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -495,7 +495,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static ApplicationContextHandle* jcm(ApplicationContextHandle* slot)
+    internal unsafe static ApplicationContextHandle* ApplicationContextHandleInit(ApplicationContextHandle* slot)
     {
         System.IntPtr pointer = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *((int*)(slot)) = ((int)(void*)(pointer));
@@ -506,7 +506,7 @@ internal partial class Module1
     /// through this method.
     /// </summary>
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.Form jcn(FormHandle* slot)
+    internal unsafe static FensaFen.Form FormHandleDeref(FormHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -517,7 +517,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static FormHandle* jco(FormHandle* slot, FensaFen.Form target)
+    internal unsafe static FormHandle* FormHandleAssign(FormHandle* slot, FensaFen.Form target)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -529,7 +529,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void jcp(FormHandle* slot)
+    internal unsafe static void FormHandleFree(FormHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -541,7 +541,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FormHandle* jcq(FormHandle* slot)
+    internal unsafe static FormHandle* FormHandleInit(FormHandle* slot)
     {
         System.IntPtr pointer = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *((int*)(slot)) = ((int)(void*)(pointer));
@@ -549,86 +549,86 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The members from here to jeb treat the WForm as a WControl and forward to the shared control
-    /// handlers. They return whatever status those handlers give.
+    /// The members from here to FormSetEnabled treat the WForm as a WControl and forward to the
+    /// shared control handlers. They return whatever status those handlers give.
     /// </summary>
-    internal unsafe static int jdm(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormGetHeight(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlGetHeight(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jdn(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormSetHeight(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlSetHeight(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jdo(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormGetWidth(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlGetWidth(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jdp(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormSetWidth(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlSetWidth(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jdq(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormGetLeft(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlGetLeft(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jdr(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormSetLeft(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlSetLeft(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jds(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormGetTop(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlGetTop(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jdt(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormSetTop(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlSetTop(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jdu(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormGetCaption(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlGetCaption(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jdv(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormSetCaption(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlSetCaption(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jdw(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormGetHelpContextID(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlGetHelpContextID(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jdx(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormSetHelpContextID(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlSetHelpContextID(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jdy(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormGetTag(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlGetTag(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jdz(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormSetTag(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlSetTag(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jea(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormGetEnabled(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlGetEnabled(((WControl*)(self)), @params, result);
     }
-    internal unsafe static int jeb(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FormSetEnabled(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ControlSetEnabled(((WControl*)(self)), @params, result);
     }
 
     /// <summary>
-    /// Frame members return the unsupported status, except jev.
+    /// Frame members return the unsupported status, except FrameGetObject.
     /// </summary>
-    internal unsafe static int jej(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported1(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jer(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported2(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jes(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported3(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
@@ -636,231 +636,231 @@ internal partial class Module1
     /// Resolves through the IClass pointer 32 bytes before the WFrame, using the same layout as the
     /// matching Form member.
     /// </summary>
-    internal unsafe static int jev(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameGetObject(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return ReturnDispatch((TalretecVBA.IClass**)((byte*)(self) - 32), result);
     }
-    internal unsafe static int jew(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported4(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jex(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported5(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jfa(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported6(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jff(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported7(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jfg(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported8(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jfh(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported9(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jfi(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported10(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jfj(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported11(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jfk(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported12(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jfx(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported13(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jfy(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported14(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jfz(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported15(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jga(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported16(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgb(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported17(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgc(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported18(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgd(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported19(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jge(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported20(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgf(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported21(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgg(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported22(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgh(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported23(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgi(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported24(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgj(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported25(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgk(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported26(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgl(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported27(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgm(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported28(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgn(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported29(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgo(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported30(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgp(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported31(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgs(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported32(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgt(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported33(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgu(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported34(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgv(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported35(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgw(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported36(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgx(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported37(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgy(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported38(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jgz(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported39(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jha(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported40(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhb(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported41(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhc(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported42(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhd(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported43(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhe(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported44(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhf(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported45(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhg(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported46(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhh(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported47(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhi(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported48(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhj(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported49(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhk(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported50(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhl(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported51(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhm(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported52(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhn(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported53(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jho(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported54(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhp(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported55(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhq(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported56(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhr(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported57(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jhs(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported58(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
-    internal unsafe static int jht(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int FrameUnsupported59(WFrame* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return -2147221059;
     }
@@ -869,14 +869,14 @@ internal partial class Module1
     /// the Form slot helpers.
     /// </summary>
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.Frame jhu(FrameHandle* slot)
+    internal unsafe static FensaFen.Frame FrameHandleDeref(FrameHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
         return ((FensaFen.Frame)(handle.Target));
     }
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.Frame jhv(FrameHandle* slot)
+    internal unsafe static FensaFen.Frame FrameHandleValue(FrameHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -884,7 +884,7 @@ internal partial class Module1
     }
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static FrameHandle* jhw(FrameHandle* slot, FensaFen.Frame target)
+    internal unsafe static FrameHandle* FrameHandleAssign(FrameHandle* slot, FensaFen.Frame target)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -896,7 +896,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void jhx(FrameHandle* slot)
+    internal unsafe static void FrameHandleFree(FrameHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -905,7 +905,7 @@ internal partial class Module1
     }
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FrameHandle* jhy(FrameHandle* slot)
+    internal unsafe static FrameHandle* FrameHandleInit(FrameHandle* slot)
     {
         System.IntPtr pointer = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *((int*)(slot)) = ((int)(void*)(pointer));
@@ -915,7 +915,7 @@ internal partial class Module1
     /// <summary>
     /// Passes the image to ReleaseObject through its ITalretecVBAUnknown view.
     /// </summary>
-    internal unsafe static void jij(CTalretecVBAFormsImage* self)
+    internal unsafe static void ImageRelease(CTalretecVBAFormsImage* self)
     {
         ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
@@ -924,14 +924,14 @@ internal partial class Module1
     /// helpers.
     /// </summary>
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.Image jjn(ImageHandle* slot)
+    internal unsafe static FensaFen.Image ImageHandleDeref(ImageHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
         return ((FensaFen.Image)(handle.Target));
     }
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static FensaFen.Image jjo(ImageHandle* slot)
+    internal unsafe static FensaFen.Image ImageHandleValue(ImageHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -939,7 +939,7 @@ internal partial class Module1
     }
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static ImageHandle* jjp(ImageHandle* slot, FensaFen.Image target)
+    internal unsafe static ImageHandle* ImageHandleAssign(ImageHandle* slot, FensaFen.Image target)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -951,7 +951,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
-    internal unsafe static void jjq(ImageHandle* slot)
+    internal unsafe static void ImageHandleFree(ImageHandle* slot)
     {
         System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
         System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
@@ -960,14 +960,14 @@ internal partial class Module1
     }
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecuritySafeCriticalAttribute()]
-    internal unsafe static ImageHandle* jjr(ImageHandle* slot)
+    internal unsafe static ImageHandle* ImageHandleInit(ImageHandle* slot)
     {
         System.IntPtr pointer = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *((int*)(slot)) = ((int)(void*)(pointer));
         return slot;
     }
 
-    internal unsafe static int jlq(WLabel* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal unsafe static int LabelNoOp1(WLabel* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         return 0;
     }

@@ -535,7 +535,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int ReturnInt(int* value, tagTVariant* result)
     {
-        ghg((CVariant*)result, *value);
+        CVariantAssign((CVariant*)result, *value);
         return 0;
     }
 
@@ -563,7 +563,8 @@ internal partial class Module1
     internal static readonly HelpProvider _HelpProvider = new HelpProvider();
 
     /// <summary>
-    /// The value a put handler is given: a by-reference VARIANT is followed, as jbi does.
+    /// The value a put handler is given: a by-reference VARIANT is followed, as FormSetScrollHeight
+    /// does.
     /// </summary>
     internal static unsafe tagTVariant* _Argument(tagTVariant* @params)
     {
@@ -646,7 +647,7 @@ internal partial class Module1
     internal static unsafe int _GetSize(WControl* self, tagTVariant* result, bool vertical, Func<System.Windows.Forms.Control, int> get)
     {
         System.Windows.Forms.Control control = ControlHandleDeref((ControlHandle*)((nint)self + 84));
-        ghg((CVariant*)result, _Scale(control, get(control), vertical, false));
+        CVariantAssign((CVariant*)result, _Scale(control, get(control), vertical, false));
         return 0;
     }
 
@@ -676,7 +677,7 @@ internal partial class Module1
 
     internal static unsafe int ControlGetEnabled(WControl* self, tagTVariant* @params, tagTVariant* result)
     {
-        ghg((CVariant*)result, ControlHandleDeref((ControlHandle*)((nint)self + 84)).Enabled);
+        CVariantAssign((CVariant*)result, ControlHandleDeref((ControlHandle*)((nint)self + 84)).Enabled);
         return 0;
     }
 

@@ -229,7 +229,7 @@ internal partial class Module1
     /// Copying onto itself is skipped. If the copy fails, the target is set to variant type 10 with
     /// the failing HRESULT stored at +8, so callers see an error value rather than partial data.
     /// </summary>
-    internal static unsafe TalretecVBA.VariantUtil.CVariant* ghg(TalretecVBA.VariantUtil.CVariant* self, TalretecVBA.VariantUtil.CVariant* varSrc)
+    internal static unsafe TalretecVBA.VariantUtil.CVariant* CVariantAssign(TalretecVBA.VariantUtil.CVariant* self, TalretecVBA.VariantUtil.CVariant* varSrc)
     {
         if ((nint)self != (nint)varSrc)
         {

@@ -65,23 +65,23 @@ public unsafe class Module1Tests
         WForm* wform = (WForm*)self;
         tagTVariant* result = Var(0, 0);
 
-        Assert.Equal(0, Module1.jbi(wform, Int(1500), null));
+        Assert.Equal(0, Module1.FormSetScrollHeight(wform, Int(1500), null));
         Assert.Equal((int)(1500 * Dpi(form, true) / 72.0), form.ScrollHeight);
-        Assert.Equal(0, Module1.jbu(wform, Var(0x400C, (int)Int(1200)), null));
+        Assert.Equal(0, Module1.FormSetScrollWidth(wform, Var(0x400C, (int)Int(1200)), null));
         Assert.Equal((int)(1200 * Dpi(form, false) / 72.0), form.ScrollWidth);
-        Assert.Equal(0, Module1.jbq(wform, Int(30), null));
+        Assert.Equal(0, Module1.FormSetScrollTop(wform, Int(30), null));
         Assert.Equal((int)(30 * Dpi(form, true) / 72.0), form.ScrollTop);
-        Assert.Equal(0, Module1.jbm(wform, Int(15), null));
+        Assert.Equal(0, Module1.FormSetScrollLeft(wform, Int(15), null));
         Assert.Equal((int)(15 * Dpi(form, false) / 72.0), form.ScrollLeft);
-        Assert.Equal(0, Module1.jbj(wform, null, result));
+        Assert.Equal(0, Module1.FormGetScrollHeight(wform, null, result));
         Assert.Equal(3, result->vt);
         Assert.Equal(1500, Value(result));
 
         // VT_NULL changes nothing, no argument and a word are refused.
-        Assert.Equal(0, Module1.jbi(wform, Var(1, 0), null));
-        Assert.Equal(NoArgument, Module1.jbi(wform, null, null));
-        Assert.Equal(TypeMismatch, Module1.jbi(wform, Text("tall"), null));
-        Module1.jbj(wform, null, result);
+        Assert.Equal(0, Module1.FormSetScrollHeight(wform, Var(1, 0), null));
+        Assert.Equal(NoArgument, Module1.FormSetScrollHeight(wform, null, null));
+        Assert.Equal(TypeMismatch, Module1.FormSetScrollHeight(wform, Text("tall"), null));
+        Module1.FormGetScrollHeight(wform, null, result);
         Assert.Equal(1500, Value(result));
     }
 
@@ -98,30 +98,30 @@ public unsafe class Module1Tests
         WForm* wform = (WForm*)self;
         tagTVariant* result = Var(0, 0);
 
-        Assert.Equal(0, Module1.iyx(wform, null, result));
+        Assert.Equal(0, Module1.FormGetObject(wform, null, result));
         Assert.Equal(9, result->vt);
         Assert.Equal((int)obj, Value(result));
         Assert.Equal(3u, ITalretecVBAUnknown.AddRef(obj));
 
-        Assert.Equal(0, Module1.jdv(wform, Text("Orders"), null));
+        Assert.Equal(0, Module1.FormSetCaption(wform, Text("Orders"), null));
         Assert.Equal("Orders", form.Text);
-        Module1.jdu(wform, null, result);
+        Module1.FormGetCaption(wform, null, result);
         Assert.Equal("Orders", TextOf(result));
-        Assert.Equal(0, Module1.jdn(wform, Int(144), null));
+        Assert.Equal(0, Module1.FormSetHeight(wform, Int(144), null));
         Assert.Equal((int)(144 * Dpi(form, true) / 72.0), form.Height);
-        Module1.jea(wform, null, result);
+        Module1.FormGetEnabled(wform, null, result);
         Assert.Equal(11, result->vt);
         Assert.Equal(-1, (short)Value(result));
 
-        Assert.Equal(0, Module1.jah(wform, null, null));
+        Assert.Equal(0, Module1.FormRepaint(wform, null, null));
         Cursor.Current = Cursors.Default;
-        Assert.Equal(Unsupported, Module1.jch(wform, null, null));
+        Assert.Equal(Unsupported, Module1.FormToggleHelpCursor(wform, null, null));
         Assert.Equal(Cursors.Help, form.Cursor);
         Cursor.Current = Cursors.Help;
-        Module1.jch(wform, null, null);
+        Module1.FormToggleHelpCursor(wform, null, null);
         Assert.Equal(Cursors.Arrow, form.Cursor);
-        Assert.Equal(Unsupported, Module1.izj(wform, null, null));
-        Assert.Equal(0, Module1.ize(wform, null, null));
+        Assert.Equal(Unsupported, Module1.FormUnsupported1(wform, null, null));
+        Assert.Equal(0, Module1.FormHide(wform, null, null));
         Assert.False(form.Visible);
     }
 
@@ -181,7 +181,7 @@ public unsafe class Module1Tests
         Module1.VariantClear(result);
         Module1.MultiPageGetObject((WMultiPage*)self, null, result);
         Assert.Equal((int)obj, Value(result));
-        Module1.jev((WFrame*)self, null, result);
+        Module1.FrameGetObject((WFrame*)self, null, result);
         Assert.Equal((int)obj, Value(result));
         Assert.Equal(0, Module1.OptionButtonGetValue((WOptionButton*)self, null, result));
         Assert.Equal((3, -1), (result->vt, Value(result)));
@@ -302,7 +302,7 @@ public unsafe class Module1Tests
         byte* self = Native(0);
         tagTVariant* result = Var(0, 0);
         Assert.Equal(0, Module1.ixn((WReturnValue*)self, Var(0x400C, (int)Text("ok")), null));
-        Assert.Equal(0, Module1.ixo((WReturnValue*)self, null, result));
+        Assert.Equal(0, Module1.ReturnValueGetValue((WReturnValue*)self, null, result));
         Assert.Equal("ok", TextOf(result));
         Assert.NotEqual(Value(result), *(int*)(self + 32));
         Assert.Equal(NoArgument, Module1.ixn((WReturnValue*)self, null, null));
@@ -310,15 +310,15 @@ public unsafe class Module1Tests
         Assert.Equal((10, Variant.DISP_E_BADVARTYPE), ((int)*(ushort*)(self + 24), *(int*)(self + 32)));
 
         CVariant* v = (CVariant*)result;
-        Module1.ghg(v, 5);
+        Module1.CVariantAssign(v, 5);
         Assert.Equal((3, 5), ((int)result->vt, Value(result)));
-        Module1.ghg(v, 2.5f);
+        Module1.CVariantAssign(v, 2.5f);
         Assert.Equal((4, 2.5f), ((int)result->vt, *(float*)((byte*)result + 8)));
-        Module1.ghg(v, true);
+        Module1.CVariantAssign(v, true);
         Assert.Equal((11, -1), ((int)result->vt, (int)*(short*)((byte*)result + 8)));
         Module1.CVariantFromUInt(v, uint.MaxValue);
         Assert.Equal((19, uint.MaxValue), ((int)result->vt, *(uint*)((byte*)result + 8)));
-        Module1.ghg(v, (CVariant*)Var(0x0FFF, 0));
+        Module1.CVariantAssign(v, (CVariant*)Var(0x0FFF, 0));
         Assert.Equal((10, Variant.DISP_E_BADVARTYPE), ((int)result->vt, Value(result)));
     }
 
