@@ -2,8 +2,8 @@ using System.Windows.Forms;
 
 namespace FensaFen;
 
-// The engine's controls, each the Windows Forms control it shows as. hzq keeps a Frame, MultiPage
-// or ListBox in front of a control dropped over it.
+// The engine's controls, each the Windows Forms control it shows as. ControlsAddBehindContainer
+// keeps a Frame, MultiPage or ListBox in front of a control dropped over it.
 public class Frame : GroupBox
 {
 }

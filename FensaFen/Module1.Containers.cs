@@ -807,7 +807,7 @@ internal partial class Module1
     /// <summary>
     /// The third field starts at zero. The 12-byte size matches the delete in ivn.
     /// </summary>
-    internal static unsafe TControlData* hea(TControlData* self, TalretecVBA.Storage.Forms.VBAFormCtrl* _pFormData, TalretecVBA.Storage.Forms.OleSiteConcreteControl* _pConData)
+    internal static unsafe TControlData* TControlDataInit(TControlData* self, TalretecVBA.Storage.Forms.VBAFormCtrl* _pFormData, TalretecVBA.Storage.Forms.OleSiteConcreteControl* _pConData)
     {
         *((uint*)(self)) = (uint)_pFormData;
         *((uint*)((byte*)self + 4)) = (uint)_pConData;

@@ -142,10 +142,10 @@ internal partial class Module1
         {
             delete((void*)(*(int*)self), 0);
         }
-        hxg(self);
+        WStringSetEmpty(self);
     }
 
-    internal static unsafe void WStringConstruct(std.wstring* self) => hxg(self);
+    internal static unsafe void WStringConstruct(std.wstring* self) => WStringSetEmpty(self);
 
     /// <summary>
     /// Constructs the string from a zero-terminated buffer: inline up to 7 characters, else in a
@@ -153,14 +153,14 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void WStringConstruct(std.wstring* self, ushort* _Ptr)
     {
-        uint size = hxo(_Ptr);
-        hxg(self);
+        uint size = WCharLength(_Ptr);
+        WStringSetEmpty(self);
         if (size > 7U)
         {
             *(int*)self = (int)@new(size * 2 + 2);
             *(int*)((nint)self + 20) = (int)size;
         }
-        hxh(_Myptr(self), _Ptr, size + 1);
+        WCharCopy(_Myptr(self), _Ptr, size + 1);
         *(int*)((nint)self + 16) = (int)size;
     }
 
@@ -194,9 +194,9 @@ internal partial class Module1
     internal static unsafe void ControlInfoVectorEmplaceBack(std.ControlInfoVector* self, _stControlInfos** _Val)
     {
         int value = *(int*)_Val;
-        if (!iec(self))
+        if (!ControlInfoVectorHasRoom(self))
         {
-            uint count = iaw(self);
+            uint count = ControlInfoVectorSize(self);
             uint capacity = count == 0U ? 1U : count * 2U;
             int data = (int)@new(capacity * 4U);
             memmove((void*)data, (void*)(*(int*)self), count * 4U);
@@ -215,7 +215,7 @@ internal partial class Module1
     internal static unsafe void ControlInfoVectorFreeStorage(std.ControlInfoVector* self)
     {
         delete((void*)(*(int*)self), 0);
-        ibf(self);
+        ControlInfoVectorInit(self);
     }
 
     /// <summary>
@@ -354,7 +354,7 @@ internal partial class Module1
         byte* node = _Buynode(self, 44);
         std.wstring* key = iuh(_Key_tuple);
         *(std.wstring*)(node + 16) = *key;
-        hxg(key);
+        WStringSetEmpty(key);
         return (std.StringIntMapNode*)node;
     }
 
@@ -724,7 +724,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int ControlRaiseChange(WControl* self, tagTVariant* @params, tagTVariant* result)
     {
-        WControlEventListener* listener = hwo((WControlEventListenerPointer*)((nint)self + 80));
+        WControlEventListener* listener = EventListenerPointerGet((WControlEventListenerPointer*)((nint)self + 80));
         if (listener != null)
         {
             WControlEventListener.RaiseEvent(listener, "Change");
@@ -738,6 +738,6 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ControlRaiseItemText(WControlExtenalEvent* self, int lRow, int lColumn, tagTVariant* pTextVal)
     {
-        WControlEventListener.RaiseEvent(hwo((WControlEventListenerPointer*)self), "ItemText", lRow, lColumn, (IntPtr)pTextVal);
+        WControlEventListener.RaiseEvent(EventListenerPointerGet((WControlEventListenerPointer*)self), "ItemText", lRow, lColumn, (IntPtr)pTextVal);
     }
 }

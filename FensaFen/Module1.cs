@@ -15,23 +15,23 @@ internal partial class Module1
     /// <summary>
     /// Puts the iterator back to the empty state by clearing the pointer it holds.
     /// </summary>
-    internal static unsafe PointerIterator* hwi(PointerIterator* self)
+    internal static unsafe PointerIterator* PointerIteratorInit(PointerIterator* self)
     {
         *(int*)self = 0;
         return self;
     }
 
-    internal static unsafe TalretecVBA.ITypeLib* hwj(ITypeLibPointer* self)
+    internal static unsafe TalretecVBA.ITypeLib* ITypeLibPointerGet(ITypeLibPointer* self)
     {
         return (TalretecVBA.ITypeLib*)(*(int*)self);
     }
 
     /// <summary>
-    /// True only when the stored pointer is non-zero. Check this before dereferencing what hwj
-    /// returns.
+    /// True only when the stored pointer is non-zero. Check this before dereferencing what
+    /// ITypeLibPointerGet returns.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool hwk(ITypeLibPointer* self)
+    internal static unsafe bool ITypeLibPointerIsSet(ITypeLibPointer* self)
     {
         int hasValue;
         if (*(int*)self == 0)
@@ -45,31 +45,32 @@ internal partial class Module1
         return (byte)hasValue != 0;
     }
 
-    internal static unsafe WControlEventListener* hwo(WControlEventListenerPointer* self)
+    internal static unsafe WControlEventListener* EventListenerPointerGet(WControlEventListenerPointer* self)
     {
         return (WControlEventListener*)(*(int*)self);
     }
 
-    internal static unsafe WControlEventListener* hwp(WControlEventListenerPointer* self)
+    internal static unsafe WControlEventListener* EventListenerPointerDeref(WControlEventListenerPointer* self)
     {
         return (WControlEventListener*)(*(int*)self);
     }
 
     /// <summary>
-    /// Clears the stored listener pointer, so hwo and hwp return null until it is set again.
+    /// Clears the stored listener pointer, so EventListenerPointerGet and EventListenerPointerDeref
+    /// return null until it is set again.
     /// </summary>
-    internal static unsafe WControlEventListenerPointer* hwr(WControlEventListenerPointer* self)
+    internal static unsafe WControlEventListenerPointer* EventListenerPointerClear(WControlEventListenerPointer* self)
     {
         *(int*)self = 0;
         return self;
     }
 
-    internal static unsafe IClass* hwt(IClassPointer* self)
+    internal static unsafe IClass* IClassPointerGet(IClassPointer* self)
     {
         return (IClass*)(*(int*)self);
     }
 
-    internal static unsafe IClass* hwu(IClassPointer* self)
+    internal static unsafe IClass* IClassPointerDeref(IClassPointer* self)
     {
         return (IClass*)(*(int*)self);
     }
@@ -78,7 +79,7 @@ internal partial class Module1
     /// True only when the stored class pointer is non-zero.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool hwv(IClassPointer* self)
+    internal static unsafe bool IClassPointerIsSet(IClassPointer* self)
     {
         int hasValue;
         if (*(int*)self == 0)
@@ -92,7 +93,7 @@ internal partial class Module1
         return (byte)hasValue != 0;
     }
 
-    internal static unsafe IClassPointer* hwx(IClassPointer* self)
+    internal static unsafe IClassPointer* IClassPointerClear(IClassPointer* self)
     {
         *(int*)self = 0;
         return self;
@@ -103,13 +104,13 @@ internal partial class Module1
     /// or when _Off is not below the stored size. Example: with "abc" and a search for 'c' from 1,
     /// the result is 2.
     /// </summary>
-    internal static unsafe uint hwy(std.wstring* self, ushort _Ch, uint _Off)
+    internal static unsafe uint WStringFindChar(std.wstring* self, ushort _Ch, uint _Off)
     {
         ushort* buffer = (ushort*)self;
         int isLarge;
         // The word at +20 is the capacity. Below 8, the characters sit inline at the start of the
         // object. From 8 up, the first word points to a heap buffer. The threshold has to agree
-        // with hxg, which resets the capacity to 7.
+        // with WStringSetEmpty, which resets the capacity to 7.
         if (8U > (uint)(*(int*)((nint)self + 20)))
         {
             isLarge = 0;
@@ -149,10 +150,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same search as hwy, but on a raw buffer of _Hay_size characters. It also returns
+    /// Same search as WStringFindChar, but on a raw buffer of _Hay_size characters. It also returns
     /// uint.MaxValue when _Start_at is at or past the end.
     /// </summary>
-    internal static unsafe uint hwz(ushort* _Haystack, uint _Hay_size, uint _Start_at, ushort _Ch)
+    internal static unsafe uint WCharBufferFindChar(ushort* _Haystack, uint _Hay_size, uint _Start_at, ushort _Ch)
     {
         if (_Start_at < _Hay_size)
         {
@@ -179,7 +180,7 @@ internal partial class Module1
     /// Returns a pointer to the first of _Count characters that equals *_Ch, or null. A count of
     /// zero always gives null.
     /// </summary>
-    internal static unsafe ushort* hxa(ushort* _First, uint _Count, ushort* _Ch)
+    internal static unsafe ushort* WCharFind(ushort* _First, uint _Count, ushort* _Ch)
     {
         ushort* current;
         uint remaining = _Count;
@@ -217,7 +218,7 @@ internal partial class Module1
     /// Increments the counter at +4 and returns the new value. Example: 2 becomes 3 and 3 is
     /// returned.
     /// </summary>
-    internal static unsafe uint hxb(WControlEventListener* self)
+    internal static unsafe uint EventListenerAddRef(WControlEventListener* self)
     {
         uint count = (uint)(*(int*)((nint)self + 4) + 1);
         uint result = count;
@@ -243,16 +244,16 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.WStringIterator* hxd(std.WStringIterator* self)
+    internal static unsafe std.WStringIterator* WStringIteratorIdentity(std.WStringIterator* self)
     {
         return self;
     }
 
     /// <summary>
     /// Resets to an empty inline string with length 0, capacity 7 and a terminating zero in the
-    /// first character. hwy treats a capacity of 7 as inline storage.
+    /// first character. WStringFindChar treats a capacity of 7 as inline storage.
     /// </summary>
-    internal static unsafe void hxg(std.wstring* self)
+    internal static unsafe void WStringSetEmpty(std.wstring* self)
     {
         *(int*)((nint)self + 16) = 0;
         *(int*)((nint)self + 20) = 7;
@@ -269,13 +270,13 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe ushort* hxh(ushort* _First1, ushort* _First2, uint _Count)
+    internal static unsafe ushort* WCharCopy(ushort* _First1, ushort* _First2, uint _Count)
     {
         ushort* result = (ushort*)Module1.memmove(_First1, (void*)_First2, _Count << 1);
         return result;
     }
 
-    internal static uint hxn(uint _Len)
+    internal static uint SizeIdentity(uint _Len)
     {
         return _Len;
     }
@@ -283,7 +284,7 @@ internal partial class Module1
     /// <summary>
     /// Returns the number of characters before the zero terminator. An empty string gives 0.
     /// </summary>
-    internal static unsafe uint hxo(ushort* _First)
+    internal static unsafe uint WCharLength(ushort* _First)
     {
         ushort* current = _First;
         if (*(short*)_First != 0)
@@ -301,7 +302,7 @@ internal partial class Module1
     /// Hands the string pointer over to the caller and clears the holder, so the holder no longer
     /// refers to it.
     /// </summary>
-    internal static unsafe ushort* hxp(TalretecVBA.VariantUtil.Internal.StrHolder* self)
+    internal static unsafe ushort* StrHolderDetach(TalretecVBA.VariantUtil.Internal.StrHolder* self)
     {
         ushort* str = (ushort*)(*(int*)self);
         *(int*)self = 0;
@@ -312,7 +313,7 @@ internal partial class Module1
     /// Copies the first two words from pData, or zeros them when pData is null. The third word is
     /// always cleared.
     /// </summary>
-    internal static unsafe TControlData* hea(TControlData* self, TControlData* pData)
+    internal static unsafe TControlData* TControlDataInit(TControlData* self, TControlData* pData)
     {
         if (pData != null)
         {
@@ -332,7 +333,7 @@ internal partial class Module1
     /// Always runs ControlInfosDestructor on the object. Bit 0 of flags decides whether its 12
     /// bytes are also freed. The pointer is returned either way and must not be used after a free.
     /// </summary>
-    internal static unsafe void* hyg(_stControlInfos* self, uint flags)
+    internal static unsafe void* ControlInfosDelete(_stControlInfos* self, uint flags)
     {
         ControlInfosDestructor(self);
         if ((flags & 1U) != 0U)
@@ -344,9 +345,10 @@ internal partial class Module1
 
     /// <summary>
     /// Clears the collection at +208 and the counters at +244 to +264. This includes the
-    /// option/checkbox count at +260 and the toggle count at +264 that hzr depends on.
+    /// option/checkbox count at +260 and the toggle count at +264 that ControlsAddGrouped depends
+    /// on.
     /// </summary>
-    internal static unsafe void hyh(WControls* self)
+    internal static unsafe void ControlsReset(WControls* self)
     {
         StringIntMapClear((std.StringIntMap*)((nint)self + 208));
         *(int*)((nint)self + 260) = 0;
@@ -360,7 +362,7 @@ internal partial class Module1
     /// <summary>
     /// Bit 4 gives 1 and bit 8 adds 2, so both bits give 3 and no flag or a null pointer gives 0.
     /// </summary>
-    internal static unsafe int hyn(WControls* self, FormScrollBarFlags* flag)
+    internal static unsafe int ControlsKeepScrollBarsVisibleFromFlags(WControls* self, FormScrollBarFlags* flag)
     {
         int scrollBars = 0;
         if (flag != null)
@@ -386,9 +388,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same mapping as hyn but reads bits 1 and 2. Example: flags 3 gives 3, flags 2 gives 2.
+    /// Same mapping as ControlsKeepScrollBarsVisibleFromFlags but reads bits 1 and 2. Example:
+    /// flags 3 gives 3, flags 2 gives 2.
     /// </summary>
-    internal static unsafe int hyo(WControls* self, FormScrollBarFlags* flag)
+    internal static unsafe int ControlsScrollBarsFromFlags(WControls* self, FormScrollBarFlags* flag)
     {
         int scrollBars = 0;
         if (flag != null)
@@ -417,7 +420,7 @@ internal partial class Module1
     /// Element count of the pointer array at +16, computed as (end - begin) / 4 because each
     /// element is a 4-byte pointer.
     /// </summary>
-    internal static unsafe uint hyp(WControls* self)
+    internal static unsafe uint ControlsItemCount(WControls* self)
     {
         return (uint)(*(int*)((nint)self + 16 + 4) - *(int*)((nint)self + 16) >> 2);
     }
@@ -426,62 +429,62 @@ internal partial class Module1
     /// This and the following handlers with the same signature all return the same fixed failing
     /// HRESULT and never write to result.
     /// </summary>
-    internal static unsafe int hyx(WControls* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlsUnsupported1(WControls* self, tagTVariant* @params, tagTVariant* result)
     {
         return -2147221059;
     }
 
-    internal static unsafe int hyy(WControls* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlsUnsupported2(WControls* self, tagTVariant* @params, tagTVariant* result)
     {
         return -2147221059;
     }
 
-    internal static unsafe int hyz(WControls* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlsUnsupported3(WControls* self, tagTVariant* @params, tagTVariant* result)
     {
         return -2147221059;
     }
 
-    internal static unsafe int hza(WControls* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlsUnsupported4(WControls* self, tagTVariant* @params, tagTVariant* result)
     {
         return -2147221059;
     }
 
-    internal static unsafe int hzb(WControls* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlsUnsupported5(WControls* self, tagTVariant* @params, tagTVariant* result)
     {
         return -2147221059;
     }
 
-    internal static unsafe int hzc(WControls* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlsUnsupported6(WControls* self, tagTVariant* @params, tagTVariant* result)
     {
         return -2147221059;
     }
 
-    internal static unsafe int hzd(WControls* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlsUnsupported7(WControls* self, tagTVariant* @params, tagTVariant* result)
     {
         return -2147221059;
     }
 
-    internal static unsafe int hze(WControls* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlsUnsupported8(WControls* self, tagTVariant* @params, tagTVariant* result)
     {
         return -2147221059;
     }
 
-    internal static unsafe int hzf(WControls* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlsUnsupported9(WControls* self, tagTVariant* @params, tagTVariant* result)
     {
         return -2147221059;
     }
 
-    internal static unsafe int hzk(WControls* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlsUnsupported10(WControls* self, tagTVariant* @params, tagTVariant* result)
     {
         return -2147221059;
     }
 
-    internal static unsafe int hzl(WControls* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlsUnsupported11(WControls* self, tagTVariant* @params, tagTVariant* result)
     {
         return -2147221059;
     }
 
-    internal static unsafe int hzm(WControls* self, tagTVariant* @params, tagTVariant* result)
+    internal static unsafe int ControlsUnsupported12(WControls* self, tagTVariant* @params, tagTVariant* result)
     {
         return -2147221059;
     }
@@ -492,9 +495,9 @@ internal partial class Module1
     /// overlaps, so that container still draws above it. Rectangles are compared in the client
     /// coordinates of the control at +84.
     /// </summary>
-    internal static unsafe void hzq(WControls* self, clsIDCacheIndex clsID, System.Windows.Forms.Control pSource)
+    internal static unsafe void ControlsAddBehindContainer(WControls* self, clsIDCacheIndex clsID, System.Windows.Forms.Control pSource)
     {
-        ibk((ControlCollectionHandle*)((nint)self + 204)).Add(pSource);
+        ControlCollectionHandleDeref((ControlCollectionHandle*)((nint)self + 204)).Add(pSource);
         pSource.BringToFront();
         switch (clsID)
         {
@@ -510,7 +513,7 @@ internal partial class Module1
             // The loop bound comes from the collection at +204, while the controls are read from
             // the control at +84. Both must refer to the same set, or the indexing goes out of
             // step.
-            int count = ibk((ControlCollectionHandle*)((nint)self + 204)).Count;
+            int count = ControlCollectionHandleDeref((ControlCollectionHandle*)((nint)self + 204)).Count;
             for (int index = 0; index < count; index++)
             {
                 System.Windows.Forms.Control control = ControlHandleDeref((ControlHandle*)((nint)self + 84)).Controls[index];
@@ -528,7 +531,7 @@ internal partial class Module1
                     {
                         // In Windows Forms a lower child index is nearer the front; the new control
                         // is taken out from index 0, so index puts it directly behind the container.
-                        ibk((ControlCollectionHandle*)((nint)self + 204)).SetChildIndex(pSource, index);
+                        ControlCollectionHandleDeref((ControlCollectionHandle*)((nint)self + 204)).SetChildIndex(pSource, index);
                         break;
                     }
                 }
@@ -543,10 +546,10 @@ internal partial class Module1
     /// buttons, then everything else. +260 counts the first group plus the toggles, and +264 counts
     /// the toggles.
     /// </summary>
-    internal static unsafe void hzr(WControls* self, clsIDCacheIndex clsID, System.Windows.Forms.Control pSource)
+    internal static unsafe void ControlsAddGrouped(WControls* self, clsIDCacheIndex clsID, System.Windows.Forms.Control pSource)
     {
         ControlCollectionHandle* controls = (ControlCollectionHandle*)((nint)self + 204);
-        ibk(controls).Add(pSource);
+        ControlCollectionHandleDeref(controls).Add(pSource);
         if (clsID != clsIDCacheIndex.clsIDAccess_Checkbox && clsID != clsIDCacheIndex.clsIDAccess_OptionButton)
         {
             if (clsID == clsIDCacheIndex.clsIDAccess_ToggleButton)
@@ -564,7 +567,7 @@ internal partial class Module1
                 {
                     int childIndex = toggleCount;
                     *(int*)((nint)self + 264) = toggleCount + 1;
-                    ibk(controls).SetChildIndex(pSource, childIndex);
+                    ControlCollectionHandleDeref(controls).SetChildIndex(pSource, childIndex);
                 }
                 *(int*)((nint)self + 260) = *(int*)((nint)self + 260) + 1;
             }
@@ -572,7 +575,7 @@ internal partial class Module1
             {
                 // Example: with 2 option buttons added and then 1 toggle, +260 is 3 and +264 is 1.
                 // A text box then goes to index 3, directly behind the grouped block.
-                ibk(controls).SetChildIndex(pSource, *(int*)((nint)self + 260));
+                ControlCollectionHandleDeref(controls).SetChildIndex(pSource, *(int*)((nint)self + 260));
             }
         }
         else
@@ -589,7 +592,7 @@ internal partial class Module1
             {
                 int childIndex = optionCount;
                 *(int*)((nint)self + 260) = optionCount + 1;
-                ibk(controls).SetChildIndex(pSource, childIndex);
+                ControlCollectionHandleDeref(controls).SetChildIndex(pSource, childIndex);
             }
         }
     }
@@ -598,23 +601,23 @@ internal partial class Module1
     /// Orders two iterators by comparing their addresses as unsigned values.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool hzv(std.IClassVectorConstIterator* self, std.IClassVectorConstIterator* _Right)
+    internal static unsafe bool IClassVectorConstIteratorLess(std.IClassVectorConstIterator* self, std.IClassVectorConstIterator* _Right)
     {
         return (byte)(((uint)(*(int*)self) < (uint)(*(int*)_Right)) ? 1 : 0) != 0;
     }
 
-    internal static unsafe IClass** hzx(std.IClassVectorIterator* self)
+    internal static unsafe IClass** IClassVectorIteratorDeref(std.IClassVectorIterator* self)
     {
         return (IClass**)(*(int*)self);
     }
 
-    internal static unsafe std.IClassVectorIterator* hzy(std.IClassVectorIterator* self)
+    internal static unsafe std.IClassVectorIterator* IClassVectorIteratorInit(std.IClassVectorIterator* self)
     {
         *(int*)self = 0;
         return self;
     }
 
-    internal static unsafe std.IntStringMapInitList* hzz(std.IntStringMapInitList* self, std.IntStringPair* _First_arg, std.IntStringPair* _Last_arg)
+    internal static unsafe std.IntStringMapInitList* IntStringMapInitListInit(std.IntStringMapInitList* self, std.IntStringPair* _First_arg, std.IntStringPair* _Last_arg)
     {
         *(int*)self = (int)_First_arg;
         *(int*)((nint)self + 4) = (int)_Last_arg;
@@ -622,30 +625,30 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iaa(std.IntStringMapConstIterator* self, std.IntStringMapConstIterator* _Right)
+    internal static unsafe bool IntStringMapConstIteratorNotEquals(std.IntStringMapConstIterator* self, std.IntStringMapConstIterator* _Right)
     {
         return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0) == 0 ? 1 : 0) != 0;
     }
 
-    internal static unsafe std.IntStringMapIterator* iab(std.IntStringMapIterator* self)
+    internal static unsafe std.IntStringMapIterator* IntStringMapIteratorNext(std.IntStringMapIterator* self)
     {
         TreeIteratorNext((std.TreeIteratorBase*)self);
         return self;
     }
 
-    internal static unsafe std.IntStringPair* iac(std.IntStringMapIterator* self)
+    internal static unsafe std.IntStringPair* IntStringMapIteratorDeref(std.IntStringMapIterator* self)
     {
         // The element stored in a node starts 16 bytes past the node address.
         return (std.IntStringPair*)(*(int*)self + 16);
     }
 
-    internal static unsafe std.IntStringMapIterator* iae(std.IntStringMap* self, std.IntStringMapIterator* target)
+    internal static unsafe std.IntStringMapIterator* IntStringMapEnd(std.IntStringMap* self, std.IntStringMapIterator* target)
     {
         *(int*)target = *(int*)self;
         return target;
     }
 
-    internal static unsafe std.StringStringMapInitList* iai(std.StringStringMapInitList* self, std.StringStringPair* _First_arg, std.StringStringPair* _Last_arg)
+    internal static unsafe std.StringStringMapInitList* StringStringMapInitListInit(std.StringStringMapInitList* self, std.StringStringPair* _First_arg, std.StringStringPair* _Last_arg)
     {
         *(int*)self = (int)_First_arg;
         *(int*)((nint)self + 4) = (int)_Last_arg;
@@ -653,17 +656,17 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iaj(std.StringStringMapConstIterator* self, std.StringStringMapConstIterator* _Right)
+    internal static unsafe bool StringStringMapConstIteratorNotEquals(std.StringStringMapConstIterator* self, std.StringStringMapConstIterator* _Right)
     {
         return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0) == 0 ? 1 : 0) != 0;
     }
 
-    internal static unsafe std.StringStringPair* iak(std.StringStringMapIterator* self)
+    internal static unsafe std.StringStringPair* StringStringMapIteratorDeref(std.StringStringMapIterator* self)
     {
         return (std.StringStringPair*)(*(int*)self + 16);
     }
 
-    internal static unsafe std.StringStringMapIterator* iam(std.StringStringMap* self, std.StringStringMapIterator* target)
+    internal static unsafe std.StringStringMapIterator* StringStringMapEnd(std.StringStringMap* self, std.StringStringMapIterator* target)
     {
         *(int*)target = *(int*)self;
         return target;
@@ -674,7 +677,7 @@ internal partial class Module1
     /// allocated first.
     /// </summary>
     [SecuritySafeCritical]
-    internal static unsafe Page iap(PageHandle* self)
+    internal static unsafe Page PageHandleValue(PageHandle* self)
     {
         nint value = new IntPtr(*(int*)self);
         GCHandle gCHandle = (GCHandle)(IntPtr)value;
@@ -682,17 +685,17 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iaq(std.ControlInfoVectorConstIterator* self, std.ControlInfoVectorConstIterator* _Right)
+    internal static unsafe bool ControlInfoVectorConstIteratorNotEquals(std.ControlInfoVectorConstIterator* self, std.ControlInfoVectorConstIterator* _Right)
     {
         return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0) == 0 ? 1 : 0) != 0;
     }
 
-    internal static unsafe _stControlInfos** iat(std.ControlInfoVectorIterator* self)
+    internal static unsafe _stControlInfos** ControlInfoVectorIteratorDeref(std.ControlInfoVectorIterator* self)
     {
         return (_stControlInfos**)(*(int*)self);
     }
 
-    internal static unsafe std.ControlInfoVectorIterator* iau(std.ControlInfoVectorIterator* self)
+    internal static unsafe std.ControlInfoVectorIterator* ControlInfoVectorIteratorInit(std.ControlInfoVectorIterator* self)
     {
         *(int*)self = 0;
         return self;
@@ -703,7 +706,7 @@ internal partial class Module1
     /// when it is out of range. Example: begin 0x1000 and end 0x100C hold 3 elements, so position 3
     /// fails.
     /// </summary>
-    internal static unsafe _stControlInfos** iav(std.ControlInfoVector* self, uint _Pos)
+    internal static unsafe _stControlInfos** ControlInfoVectorAt(std.ControlInfoVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -713,18 +716,18 @@ internal partial class Module1
         return (_stControlInfos**)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe uint iaw(std.ControlInfoVector* self)
+    internal static unsafe uint ControlInfoVectorSize(std.ControlInfoVector* self)
     {
         return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
     }
 
-    internal static unsafe std.ControlInfoVectorIterator* iax(std.ControlInfoVector* self, std.ControlInfoVectorIterator* target)
+    internal static unsafe std.ControlInfoVectorIterator* ControlInfoVectorEnd(std.ControlInfoVector* self, std.ControlInfoVectorIterator* target)
     {
         *(int*)target = *(int*)((nint)self + 4);
         return target;
     }
 
-    internal static unsafe std.ControlInfoVectorIterator* iay(std.ControlInfoVector* self, std.ControlInfoVectorIterator* target)
+    internal static unsafe std.ControlInfoVectorIterator* ControlInfoVectorBegin(std.ControlInfoVector* self, std.ControlInfoVectorIterator* target)
     {
         *(int*)target = *(int*)self;
         return target;
@@ -733,22 +736,22 @@ internal partial class Module1
     /// <summary>
     /// Empties the array by moving end back to begin. Capacity is kept.
     /// </summary>
-    internal static unsafe void iaz(std.ControlInfoVector* self)
+    internal static unsafe void ControlInfoVectorClear(std.ControlInfoVector* self)
     {
         *(int*)((nint)self + 4) = *(int*)self;
     }
 
-    internal static unsafe void ibb(std.ControlInfoVector* self, _stControlInfos** _Val)
+    internal static unsafe void ControlInfoVectorPushBack(std.ControlInfoVector* self, _stControlInfos** _Val)
     {
         ControlInfoVectorEmplaceBack(self, _Val);
     }
 
-    internal static unsafe void ibe(std.ControlInfoVector* self)
+    internal static unsafe void ControlInfoVectorDestroy(std.ControlInfoVector* self)
     {
         ControlInfoVectorFreeStorage(self);
     }
 
-    internal static unsafe std.ControlInfoVector* ibf(std.ControlInfoVector* self)
+    internal static unsafe std.ControlInfoVector* ControlInfoVectorInit(std.ControlInfoVector* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -760,7 +763,7 @@ internal partial class Module1
     /// Zeroes both words first, then stores the head node from StringIntMapBuyHeadNode in the first
     /// word.
     /// </summary>
-    internal static unsafe std.UnusedTree* ibj(std.UnusedTree* self)
+    internal static unsafe std.UnusedTree* UnusedTreeInit(std.UnusedTree* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -769,11 +772,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Returns the target of the GC handle stored in the first word. ibo must have allocated the
-    /// handle, and ibn must not have freed it yet.
+    /// Returns the target of the GC handle stored in the first word. ControlCollectionHandleInit
+    /// must have allocated the handle, and ControlCollectionHandleFree must not have freed it yet.
     /// </summary>
     [SecuritySafeCritical]
-    internal static unsafe System.Windows.Forms.Control.ControlCollection ibk(ControlCollectionHandle* self)
+    internal static unsafe System.Windows.Forms.Control.ControlCollection ControlCollectionHandleDeref(ControlCollectionHandle* self)
     {
         nint value = new IntPtr(*(int*)self);
         GCHandle gCHandle = (GCHandle)(IntPtr)value;
@@ -781,7 +784,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe System.Windows.Forms.Control.ControlCollection ibl(ControlCollectionHandle* self)
+    internal static unsafe System.Windows.Forms.Control.ControlCollection ControlCollectionHandleValue(ControlCollectionHandle* self)
     {
         nint value = new IntPtr(*(int*)self);
         GCHandle gCHandle = (GCHandle)(IntPtr)value;
@@ -790,7 +793,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe ControlCollectionHandle* ibm(ControlCollectionHandle* self, System.Windows.Forms.Control.ControlCollection t)
+    internal static unsafe ControlCollectionHandle* ControlCollectionHandleAssign(ControlCollectionHandle* self, System.Windows.Forms.Control.ControlCollection t)
     {
         nint value = new IntPtr(*(int*)self);
         GCHandle gCHandle = (GCHandle)(IntPtr)value;
@@ -803,7 +806,7 @@ internal partial class Module1
     /// </summary>
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void ibn(ControlCollectionHandle* self)
+    internal static unsafe void ControlCollectionHandleFree(ControlCollectionHandle* self)
     {
         nint value = new IntPtr(*(int*)self);
         GCHandle gCHandle = (GCHandle)(IntPtr)value;
@@ -812,45 +815,45 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Allocates a handle with no target. ibm sets the target later.
+    /// Allocates a handle with no target. ControlCollectionHandleAssign sets the target later.
     /// </summary>
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal static unsafe ControlCollectionHandle* ibo(ControlCollectionHandle* self)
+    internal static unsafe ControlCollectionHandle* ControlCollectionHandleInit(ControlCollectionHandle* self)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
         *(int*)self = (int)intPtr.ToPointer();
         return self;
     }
 
-    internal static unsafe uint ibp(std.IClassVector* self)
+    internal static unsafe uint IClassVectorSize(std.IClassVector* self)
     {
         return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
     }
 
-    internal static unsafe std.IClassVectorIterator* ibq(std.IClassVector* self, std.IClassVectorIterator* target)
+    internal static unsafe std.IClassVectorIterator* IClassVectorEnd(std.IClassVector* self, std.IClassVectorIterator* target)
     {
         *(int*)target = *(int*)((nint)self + 4);
         return target;
     }
 
-    internal static unsafe std.IClassVectorIterator* ibr(std.IClassVector* self, std.IClassVectorIterator* target)
+    internal static unsafe std.IClassVectorIterator* IClassVectorBegin(std.IClassVector* self, std.IClassVectorIterator* target)
     {
         *(int*)target = *(int*)self;
         return target;
     }
 
-    internal static unsafe void ibs(std.IClassVector* self, IClass** _Val)
+    internal static unsafe void IClassVectorPushBack(std.IClassVector* self, IClass** _Val)
     {
         ControlInfoVectorEmplaceBack((std.ControlInfoVector*)self, (_stControlInfos**)_Val);
     }
 
-    internal static unsafe void ibv(std.IClassVector* self)
+    internal static unsafe void IClassVectorDestroy(std.IClassVector* self)
     {
         ControlInfoVectorFreeStorage((std.ControlInfoVector*)self);
     }
 
-    internal static unsafe std.IClassVector* ibw(std.IClassVector* self)
+    internal static unsafe std.IClassVector* IClassVectorInit(std.IClassVector* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -859,10 +862,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same bounds check as iav. An out-of-range position calls ier before the element address is
-    /// formed.
+    /// Same bounds check as ControlInfoVectorAt. An out-of-range position calls ier before the
+    /// element address is formed.
     /// </summary>
-    internal static unsafe PageProps** ibx(std.PagePropsVector* self, uint _Pos)
+    internal static unsafe PageProps** PagePropsVectorAt(std.PagePropsVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -872,7 +875,7 @@ internal partial class Module1
         return (PageProps**)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe OleSiteConcreteControl** iby(std.OleSiteConcreteControlVector* self, uint _Pos)
+    internal static unsafe OleSiteConcreteControl** OleSiteConcreteControlVectorAt(std.OleSiteConcreteControlVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -882,7 +885,7 @@ internal partial class Module1
         return (OleSiteConcreteControl**)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe TabStripTabFlag** ibz(std.TabStripTabFlagVector* self, uint _Pos)
+    internal static unsafe TabStripTabFlag** TabStripTabFlagVectorAt(std.TabStripTabFlagVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -892,7 +895,7 @@ internal partial class Module1
         return (TabStripTabFlag**)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe ArrayString** ica(std.ArrayStringVector* self, uint _Pos)
+    internal static unsafe ArrayString** ArrayStringVectorAt(std.ArrayStringVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -902,7 +905,7 @@ internal partial class Module1
         return (ArrayString**)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe int* icb(std.IntVector* self, uint _Pos)
+    internal static unsafe int* IntVectorAt(std.IntVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -912,17 +915,17 @@ internal partial class Module1
         return (int*)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe uint icc(std.Word32Vector* self)
+    internal static unsafe uint Word32VectorSize(std.Word32Vector* self)
     {
         return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
     }
 
-    internal static unsafe VBAFormCtrl** icd(std.VBAFormCtrlVector* self)
+    internal static unsafe VBAFormCtrl** VBAFormCtrlVectorData(std.VBAFormCtrlVector* self)
     {
         return (VBAFormCtrl**)(*(int*)self);
     }
 
-    internal static unsafe VBAFormCtrl** ice(std.VBAFormCtrlVector* self, uint _Pos)
+    internal static unsafe VBAFormCtrl** VBAFormCtrlVectorAt(std.VBAFormCtrlVector* self, uint _Pos)
     {
         int first = *(int*)self;
         if ((uint)(*(int*)((nint)self + 4) - first >> 2) <= _Pos)
@@ -932,31 +935,31 @@ internal partial class Module1
         return (VBAFormCtrl**)((int)(_Pos * 4U) + first);
     }
 
-    internal static unsafe uint icf(std.VBAFormCtrlVector* self)
+    internal static unsafe uint VBAFormCtrlVectorSize(std.VBAFormCtrlVector* self)
     {
         return (uint)(*(int*)((nint)self + 4) - *(int*)self >> 2);
     }
 
-    internal static unsafe std.StringStringPair* icg(std.StringStringPair* _Val)
+    internal static unsafe std.StringStringPair* StringStringPairMove(std.StringStringPair* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe std.IntStringPair* ich(std.IntStringPair* _Val)
+    internal static unsafe std.IntStringPair* IntStringPairMove(std.IntStringPair* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe void ici(std.IClassVectorConstIterator* self, std.IClassVectorConstIterator* _Right)
+    internal static unsafe void IClassVectorConstIteratorCheckCompat(std.IClassVectorConstIterator* self, std.IClassVectorConstIterator* _Right)
     {
     }
 
-    internal static unsafe IClass** icj(std.IClassVectorConstIterator* self)
+    internal static unsafe IClass** IClassVectorConstIteratorDeref(std.IClassVectorConstIterator* self)
     {
         return (IClass**)(*(int*)self);
     }
 
-    internal static unsafe std.IClassVectorConstIterator* ick(std.IClassVectorConstIterator* self)
+    internal static unsafe std.IClassVectorConstIterator* IClassVectorConstIteratorInit(std.IClassVectorConstIterator* self)
     {
         *(int*)self = 0;
         return self;
@@ -965,49 +968,49 @@ internal partial class Module1
     /// <summary>
     /// Advances by one pointer-sized element, which is 4 bytes.
     /// </summary>
-    internal static unsafe std.IClassVectorIterator* hzw(std.IClassVectorIterator* self)
+    internal static unsafe std.IClassVectorIterator* IClassVectorIteratorNext(std.IClassVectorIterator* self)
     {
         *(int*)self += 4;
         return self;
     }
 
-    internal static unsafe std.IClassVectorIterator* hzy(std.IClassVectorIterator* self, IClass** _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.IClassVectorIterator* IClassVectorIteratorInit(std.IClassVectorIterator* self, IClass** _Parg, std._Container_base0* _Pvector)
     {
         *(int*)self = (int)_Parg;
         return self;
     }
 
-    internal static unsafe IClass*** icl(std.IClassVectorBase* self)
+    internal static unsafe IClass*** IClassVectorBaseLast(std.IClassVectorBase* self)
     {
         return (IClass***)((nint)self + 4);
     }
 
-    internal static unsafe IClass*** kyt(std.IClassVectorBase* self)
+    internal static unsafe IClass*** IClassVectorBaseLastConst(std.IClassVectorBase* self)
     {
         return (IClass***)((nint)self + 4);
     }
 
-    internal static unsafe IClass*** icm(std.IClassVectorBase* self)
+    internal static unsafe IClass*** IClassVectorBaseFirst(std.IClassVectorBase* self)
     {
         return (IClass***)self;
     }
 
-    internal static unsafe IClass*** kyu(std.IClassVectorBase* self)
+    internal static unsafe IClass*** IClassVectorBaseFirstConst(std.IClassVectorBase* self)
     {
         return (IClass***)self;
     }
 
-    internal static unsafe std.IClassVectorData* icn(std.IClassVectorBase* self)
+    internal static unsafe std.IClassVectorData* IClassVectorBaseGetData(std.IClassVectorBase* self)
     {
         return (std.IClassVectorData*)self;
     }
 
-    internal static unsafe std.IClassPointerAllocator* ico(std.IClassVectorBase* self)
+    internal static unsafe std.IClassPointerAllocator* IClassVectorBaseGetAllocator(std.IClassVectorBase* self)
     {
         return (std.IClassPointerAllocator*)self;
     }
 
-    internal static unsafe std.IClassVectorBase* icp(std.IClassVectorBase* self)
+    internal static unsafe std.IClassVectorBase* IClassVectorBaseInit(std.IClassVectorBase* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -1016,60 +1019,60 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool icq(std.IntStringMapConstIterator* self, std.IntStringMapConstIterator* _Right)
+    internal static unsafe bool IntStringMapConstIteratorEquals(std.IntStringMapConstIterator* self, std.IntStringMapConstIterator* _Right)
     {
         return (byte)((*(int*)self == *(int*)_Right) ? 1 : 0) != 0;
     }
 
-    internal static unsafe std.IntStringMapConstIterator* icr(std.IntStringMapConstIterator* self)
+    internal static unsafe std.IntStringMapConstIterator* IntStringMapConstIteratorNext(std.IntStringMapConstIterator* self)
     {
         TreeIteratorNext((std.TreeIteratorBase*)self);
         return self;
     }
 
-    internal static unsafe std.IntStringPair* ics(std.IntStringMapIterator* self)
+    internal static unsafe std.IntStringPair* IntStringMapIteratorArrow(std.IntStringMapIterator* self)
     {
         return (std.IntStringPair*)(*(int*)self + 16);
     }
 
-    internal static unsafe std.IntStringMapIterator* ict(std.IntStringMapIterator* self, std.IntStringMapNode* _Pnode, std.IntStringMapData* _Plist)
+    internal static unsafe std.IntStringMapIterator* IntStringMapIteratorInit(std.IntStringMapIterator* self, std.IntStringMapNode* _Pnode, std.IntStringMapData* _Plist)
     {
         *(int*)self = (int)_Pnode;
         return self;
     }
 
-    internal static unsafe std.IntStringMapNode** icu(std.IntStringMapData* self)
+    internal static unsafe std.IntStringMapNode** IntStringMapDataLeftmost(std.IntStringMapData* self)
     {
         return (std.IntStringMapNode**)(*(int*)self);
     }
 
-    internal static unsafe std.IntStringMapData* icv(std.IntStringMapBase* self)
+    internal static unsafe std.IntStringMapData* IntStringMapBaseGetData(std.IntStringMapBase* self)
     {
         return (std.IntStringMapData*)self;
     }
 
-    internal static unsafe std.IntLessFunctor* icw(std.IntStringMapBase* self)
+    internal static unsafe std.IntLessFunctor* IntStringMapBaseGetCompare(std.IntStringMapBase* self)
     {
         return (std.IntLessFunctor*)self;
     }
 
-    internal static unsafe void icx(std.IntStringMapBase* self)
+    internal static unsafe void IntStringMapBaseFreeHeadNode(std.IntStringMapBase* self)
     {
         StringIntMapDeleteNode((std.StringIntMapNodeAllocator*)self, (std.StringIntMapNode*)(*(int*)self));
     }
 
-    internal static unsafe int* icy(std.IntStringMap* self, std.IntStringMapNode* _Pnode)
+    internal static unsafe int* IntStringMapNodeKey(std.IntStringMap* self, std.IntStringMapNode* _Pnode)
     {
         return (int*)((nint)_Pnode + 16);
     }
 
-    internal static unsafe std.IntStringMapIterator* ida(std.IntStringMap* self, std.IntStringMapIterator* target, int* _Keyval)
+    internal static unsafe std.IntStringMapIterator* IntStringMapLowerBound(std.IntStringMap* self, std.IntStringMapIterator* target, int* _Keyval)
     {
         *(int*)target = (int)IntStringMapLowerBoundNode(self, _Keyval);
         return target;
     }
 
-    internal static unsafe std.IntStringMap* idc(std.IntStringMap* self, std.IntLessFunctor* _Parg)
+    internal static unsafe std.IntStringMap* IntStringMapInit(std.IntStringMap* self, std.IntLessFunctor* _Parg)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -1078,49 +1081,49 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool idd(std.StringStringMapConstIterator* self, std.StringStringMapConstIterator* _Right)
+    internal static unsafe bool StringStringMapConstIteratorEquals(std.StringStringMapConstIterator* self, std.StringStringMapConstIterator* _Right)
     {
         return (byte)((*(int*)self == *(int*)_Right) ? 1 : 0) != 0;
     }
 
-    internal static unsafe std.StringStringPair* ide(std.StringStringMapIterator* self)
+    internal static unsafe std.StringStringPair* StringStringMapIteratorArrow(std.StringStringMapIterator* self)
     {
         return (std.StringStringPair*)(*(int*)self + 16);
     }
 
-    internal static unsafe std.StringStringMapIterator* idf(std.StringStringMapIterator* self, std.StringStringMapNode* _Pnode, std.StringStringMapData* _Plist)
+    internal static unsafe std.StringStringMapIterator* StringStringMapIteratorInit(std.StringStringMapIterator* self, std.StringStringMapNode* _Pnode, std.StringStringMapData* _Plist)
     {
         *(int*)self = (int)_Pnode;
         return self;
     }
 
-    internal static unsafe std.StringStringMapData* idg(std.StringStringMapBase* self)
+    internal static unsafe std.StringStringMapData* StringStringMapBaseGetData(std.StringStringMapBase* self)
     {
         return (std.StringStringMapData*)self;
     }
 
-    internal static unsafe std.WStringLessFunctor* idh(std.StringStringMapBase* self)
+    internal static unsafe std.WStringLessFunctor* StringStringMapBaseGetCompare(std.StringStringMapBase* self)
     {
         return (std.WStringLessFunctor*)self;
     }
 
-    internal static unsafe void idi(std.StringStringMapBase* self)
+    internal static unsafe void StringStringMapBaseFreeHeadNode(std.StringStringMapBase* self)
     {
         StringIntMapDeleteNode((std.StringIntMapNodeAllocator*)self, (std.StringIntMapNode*)(*(int*)self));
     }
 
-    internal static unsafe std.wstring* idj(std.StringStringMap* self, std.StringStringMapNode* _Pnode)
+    internal static unsafe std.wstring* StringStringMapNodeKey(std.StringStringMap* self, std.StringStringMapNode* _Pnode)
     {
         return (std.wstring*)((nint)_Pnode + 16);
     }
 
-    internal static unsafe std.StringStringMapIterator* idl(std.StringStringMap* self, std.StringStringMapIterator* target, std.wstring* _Keyval)
+    internal static unsafe std.StringStringMapIterator* StringStringMapLowerBound(std.StringStringMap* self, std.StringStringMapIterator* target, std.wstring* _Keyval)
     {
         *(int*)target = (int)irf((std.StringIntMap*)self, _Keyval);
         return target;
     }
 
-    internal static unsafe std.StringStringMap* idn(std.StringStringMap* self, std.WStringLessFunctor* _Parg)
+    internal static unsafe std.StringStringMap* StringStringMapInit(std.StringStringMap* self, std.WStringLessFunctor* _Parg)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -1129,17 +1132,17 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ido(std.ControlInfoVectorConstIterator* self, std.ControlInfoVectorConstIterator* _Right)
+    internal static unsafe bool ControlInfoVectorConstIteratorEquals(std.ControlInfoVectorConstIterator* self, std.ControlInfoVectorConstIterator* _Right)
     {
         return (byte)((*(int*)self == *(int*)_Right) ? 1 : 0) != 0;
     }
 
-    internal static unsafe _stControlInfos** idp(std.ControlInfoVectorConstIterator* self)
+    internal static unsafe _stControlInfos** ControlInfoVectorConstIteratorDeref(std.ControlInfoVectorConstIterator* self)
     {
         return (_stControlInfos**)(*(int*)self);
     }
 
-    internal static unsafe std.ControlInfoVectorConstIterator* idq(std.ControlInfoVectorConstIterator* self)
+    internal static unsafe std.ControlInfoVectorConstIterator* ControlInfoVectorConstIteratorInit(std.ControlInfoVectorConstIterator* self)
     {
         *(int*)self = 0;
         return self;
@@ -1148,59 +1151,59 @@ internal partial class Module1
     /// <summary>
     /// Moves by _Off elements. A negative value moves backwards.
     /// </summary>
-    internal static unsafe std.ControlInfoVectorIterator* idr(std.ControlInfoVectorIterator* self, int _Off)
+    internal static unsafe std.ControlInfoVectorIterator* ControlInfoVectorIteratorAdvance(std.ControlInfoVectorIterator* self, int _Off)
     {
         *(int*)self += _Off * 4;
         return self;
     }
 
-    internal static unsafe std.ControlInfoVectorIterator* ias(std.ControlInfoVectorIterator* self)
+    internal static unsafe std.ControlInfoVectorIterator* ControlInfoVectorIteratorNext(std.ControlInfoVectorIterator* self)
     {
         *(int*)self += 4;
         return self;
     }
 
-    internal static unsafe std.ControlInfoVectorIterator* iau(std.ControlInfoVectorIterator* self, _stControlInfos** _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.ControlInfoVectorIterator* ControlInfoVectorIteratorInit(std.ControlInfoVectorIterator* self, _stControlInfos** _Parg, std._Container_base0* _Pvector)
     {
         *(int*)self = (int)_Parg;
         return self;
     }
 
-    internal static unsafe _stControlInfos*** ids(std.ControlInfoVectorBase* self)
+    internal static unsafe _stControlInfos*** ControlInfoVectorBaseLast(std.ControlInfoVectorBase* self)
     {
         return (_stControlInfos***)((nint)self + 4);
     }
 
-    internal static unsafe _stControlInfos*** kzb(std.ControlInfoVectorBase* self)
+    internal static unsafe _stControlInfos*** ControlInfoVectorBaseLastConst(std.ControlInfoVectorBase* self)
     {
         return (_stControlInfos***)((nint)self + 4);
     }
 
-    internal static unsafe _stControlInfos*** idt(std.ControlInfoVectorBase* self)
+    internal static unsafe _stControlInfos*** ControlInfoVectorBaseFirst(std.ControlInfoVectorBase* self)
     {
         return (_stControlInfos***)self;
     }
 
-    internal static unsafe _stControlInfos*** kzc(std.ControlInfoVectorBase* self)
+    internal static unsafe _stControlInfos*** ControlInfoVectorBaseFirstConst(std.ControlInfoVectorBase* self)
     {
         return (_stControlInfos***)self;
     }
 
-    internal static unsafe std.ControlInfoVectorData* idu(std.ControlInfoVectorBase* self)
+    internal static unsafe std.ControlInfoVectorData* ControlInfoVectorBaseGetData(std.ControlInfoVectorBase* self)
     {
         return (std.ControlInfoVectorData*)self;
     }
 
-    internal static unsafe std.ControlInfoPointerAllocator* idv(std.ControlInfoVectorBase* self)
+    internal static unsafe std.ControlInfoPointerAllocator* ControlInfoVectorBaseGetAllocator(std.ControlInfoVectorBase* self)
     {
         return (std.ControlInfoPointerAllocator*)self;
     }
 
-    internal static unsafe void idw(std.ControlInfoVectorBase* self)
+    internal static unsafe void ControlInfoVectorBaseDestroy(std.ControlInfoVectorBase* self)
     {
     }
 
-    internal static unsafe std.ControlInfoVectorBase* idx(std.ControlInfoVectorBase* self)
+    internal static unsafe std.ControlInfoVectorBase* ControlInfoVectorBaseInit(std.ControlInfoVectorBase* self)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -1208,11 +1211,11 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void idy(std.ControlInfoVector* self, _stControlInfos** first, _stControlInfos** last)
+    internal static unsafe void ControlInfoVectorDestroyRange(std.ControlInfoVector* self, _stControlInfos** first, _stControlInfos** last)
     {
     }
 
-    internal static unsafe void ieb(std.ControlInfoVector* self, _stControlInfos** _First, _stControlInfos** _Last)
+    internal static unsafe void ControlInfoVectorOrphanRange(std.ControlInfoVector* self, _stControlInfos** _First, _stControlInfos** _Last)
     {
     }
 
@@ -1221,7 +1224,7 @@ internal partial class Module1
     /// without growing.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iec(std.ControlInfoVector* self)
+    internal static unsafe bool ControlInfoVectorHasRoom(std.ControlInfoVector* self)
     {
         int hasRoom;
         if (*(int*)((nint)self + 8) == *(int*)((nint)self + 4))
@@ -1235,37 +1238,37 @@ internal partial class Module1
         return (byte)hasRoom != 0;
     }
 
-    internal static unsafe std.StringIntPair* ied(std.StringIntMapIterator* self)
+    internal static unsafe std.StringIntPair* StringIntMapIteratorDeref(std.StringIntMapIterator* self)
     {
         return (std.StringIntPair*)(*(int*)self + 16);
     }
 
-    internal static unsafe std.StringIntMapNode** iee(std.StringIntMapData* self)
+    internal static unsafe std.StringIntMapNode** StringIntMapDataRightmost(std.StringIntMapData* self)
     {
         return (std.StringIntMapNode**)(*(int*)self + 8);
     }
 
-    internal static unsafe std.StringIntMapNode** ief(std.StringIntMapData* self)
+    internal static unsafe std.StringIntMapNode** StringIntMapDataLeftmost(std.StringIntMapData* self)
     {
         return (std.StringIntMapNode**)(*(int*)self);
     }
 
-    internal static unsafe std.StringIntMapNode** ieg(std.StringIntMapData* self)
+    internal static unsafe std.StringIntMapNode** StringIntMapDataRoot(std.StringIntMapData* self)
     {
         return (std.StringIntMapNode**)(*(int*)self + 4);
     }
 
-    internal static unsafe std.StringIntMapData* ieh(std.StringIntMapBase* self)
+    internal static unsafe std.StringIntMapData* StringIntMapBaseGetData(std.StringIntMapBase* self)
     {
         return (std.StringIntMapData*)self;
     }
 
-    internal static unsafe void iei(std.StringIntMapBase* self)
+    internal static unsafe void StringIntMapBaseFreeHeadNode(std.StringIntMapBase* self)
     {
         StringIntMapDeleteNode((std.StringIntMapNodeAllocator*)self, (std.StringIntMapNode*)(*(int*)self));
     }
 
-    internal static unsafe std.StringIntMap* iel(std.StringIntMap* self, std.WStringLessFunctor* _Parg)
+    internal static unsafe std.StringIntMap* StringIntMapInit(std.StringIntMap* self, std.WStringLessFunctor* _Parg)
     {
         *(int*)self = 0;
         *(int*)((nint)self + 4) = 0;
@@ -1277,17 +1280,17 @@ internal partial class Module1
     /// Orders keys by WStringCompare. Only a negative result counts as less than.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iem(std.WStringLessFunctor* self, std.wstring* _Left, std.wstring* _Right)
+    internal static unsafe bool WStringLessFunctorInvoke(std.WStringLessFunctor* self, std.wstring* _Left, std.wstring* _Right)
     {
         return (byte)((WStringCompare(_Left, _Right) < 0) ? 1 : 0) != 0;
     }
 
-    internal static unsafe void ien(std.IClassVector* self, IClass** first, IClass** last)
+    internal static unsafe void IClassVectorDestroyRange(std.IClassVector* self, IClass** first, IClass** last)
     {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool iep(std.IClassVector* self)
+    internal static unsafe bool IClassVectorHasRoom(std.IClassVector* self)
     {
         int hasRoom;
         if (*(int*)((nint)self + 8) == *(int*)((nint)self + 4))
@@ -1301,7 +1304,7 @@ internal partial class Module1
         return (byte)hasRoom != 0;
     }
 
-    internal static unsafe PageProps*** ieq(std.PagePropsVectorBase* self)
+    internal static unsafe PageProps*** PagePropsVectorBaseFirst(std.PagePropsVectorBase* self)
     {
         return (PageProps***)self;
     }

@@ -240,10 +240,10 @@ public unsafe class Module1Tests
         var list = new FensaFen.ListBox { Bounds = new System.Drawing.Rectangle(150, 0, 50, 50) };
         var inside = new TextBox { Bounds = new System.Drawing.Rectangle(10, 10, 50, 20) };
         var apart = new TextBox { Bounds = new System.Drawing.Rectangle(200, 200, 50, 20) };
-        Module1.hzq(controls, (clsIDCacheIndex)99, apart);
-        Module1.hzq(controls, (clsIDCacheIndex)99, frame);
-        Module1.hzq(controls, (clsIDCacheIndex)99, list);
-        Module1.hzq(controls, (clsIDCacheIndex)99, inside);
+        Module1.ControlsAddBehindContainer(controls, (clsIDCacheIndex)99, apart);
+        Module1.ControlsAddBehindContainer(controls, (clsIDCacheIndex)99, frame);
+        Module1.ControlsAddBehindContainer(controls, (clsIDCacheIndex)99, list);
+        Module1.ControlsAddBehindContainer(controls, (clsIDCacheIndex)99, inside);
         Assert.Equal(new Control[] { list, frame, inside, apart }, panel.Controls.Cast<Control>());
 
         panel.Controls.Clear();
@@ -251,25 +251,25 @@ public unsafe class Module1Tests
         var toggle = new CheckBox { Appearance = Appearance.Button };
         var second = new RadioButton();
         var text = new TextBox();
-        Module1.hzr(controls, clsIDCacheIndex.clsIDAccess_OptionButton, first);
-        Module1.hzr(controls, clsIDCacheIndex.clsIDAccess_ToggleButton, toggle);
-        Module1.hzr(controls, clsIDCacheIndex.clsIDAccess_Checkbox, second);
-        Module1.hzr(controls, (clsIDCacheIndex)99, text);
+        Module1.ControlsAddGrouped(controls, clsIDCacheIndex.clsIDAccess_OptionButton, first);
+        Module1.ControlsAddGrouped(controls, clsIDCacheIndex.clsIDAccess_ToggleButton, toggle);
+        Module1.ControlsAddGrouped(controls, clsIDCacheIndex.clsIDAccess_Checkbox, second);
+        Module1.ControlsAddGrouped(controls, (clsIDCacheIndex)99, text);
         Assert.Equal(new Control[] { toggle, first, second, text }, panel.Controls.Cast<Control>());
         Assert.Equal((3, 1), (*(int*)(self + 260), *(int*)(self + 264)));
 
         int flags = 4 | 8;
-        Assert.Equal(3, Module1.hyn(controls, (FormScrollBarFlags*)&flags));
-        Assert.Equal(0, Module1.hyo(controls, (FormScrollBarFlags*)&flags));
+        Assert.Equal(3, Module1.ControlsKeepScrollBarsVisibleFromFlags(controls, (FormScrollBarFlags*)&flags));
+        Assert.Equal(0, Module1.ControlsScrollBarsFromFlags(controls, (FormScrollBarFlags*)&flags));
         flags = 2;
-        Assert.Equal((int)fmScrollBars.fmScrollBarsVertical, Module1.hyo(controls, (FormScrollBarFlags*)&flags));
-        Assert.Equal(0, Module1.hyn(controls, null));
+        Assert.Equal((int)fmScrollBars.fmScrollBarsVertical, Module1.ControlsScrollBarsFromFlags(controls, (FormScrollBarFlags*)&flags));
+        Assert.Equal(0, Module1.ControlsKeepScrollBarsVisibleFromFlags(controls, null));
 
         std.StringIntMap* tree = (std.StringIntMap*)(self + 208);
-        Module1.iel(tree, null);
+        Module1.StringIntMapInit(tree, null);
         InsertKey(tree, "Option1");
         Assert.Equal(1u, Module1.isw(tree));
-        Module1.hyh(controls);
+        Module1.ControlsReset(controls);
         Assert.Equal((0u, 0, 0), (Module1.isw(tree), *(int*)(self + 260), *(int*)(self + 264)));
         Assert.Equal(*(int*)tree, *(int*)(*(int*)tree + 4));
     }
@@ -357,9 +357,9 @@ public unsafe class Module1Tests
             Module1.gwm(part, (ushort*)chars);
         std.wstring* kd = (std.wstring*)text;
         Assert.Equal(14u, Module1.ivk(kd));
-        Assert.Equal(5u, Module1.hwy(kd, 's', 0));
-        Assert.Equal(7u, Module1.hwy(kd, 's', 6));
-        Assert.Equal(uint.MaxValue, Module1.hwy(kd, 's', 14));
+        Assert.Equal(5u, Module1.WStringFindChar(kd, 's', 0));
+        Assert.Equal(7u, Module1.WStringFindChar(kd, 's', 6));
+        Assert.Equal(uint.MaxValue, Module1.WStringFindChar(kd, 's', 14));
         Assert.Equal(uint.MaxValue, Module1.ivj(text, part, 0, TString.CaseSensitivity.CaseSensitive));
         Assert.Equal(7u, Module1.ivj(text, part, 0, TString.CaseSensitivity.CaseInsensitive));
         Assert.True(Module1.WStringCompare(kd, (std.wstring*)part) < 0);
@@ -375,7 +375,7 @@ public unsafe class Module1Tests
         Assert.False(ok);
 
         std.StringIntMap* tree = (std.StringIntMap*)Heap.Alloc(8);
-        Module1.iel(tree, null);
+        Module1.StringIntMapInit(tree, null);
         foreach (string key in new[] { "m", "c", "x", "a", "e", "c" })
             InsertKey(tree, key);
         Assert.Equal(5u, Module1.isw(tree));
