@@ -5,47 +5,47 @@ namespace FensaFen;
 
 internal partial class Module1
 {
-    internal static unsafe void ins(std.ControlInfoVector* self, _stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std.true_type __unnamed003) => ipj(_First, _Last, _Dest, ((std.ControlInfoPointerAllocator*)(self)));
+    internal static unsafe void ControlInfoVectorMoveRange(std.ControlInfoVector* self, _stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std.true_type __unnamed003) => ControlInfoUninitializedMove(_First, _Last, _Dest, ((std.ControlInfoPointerAllocator*)(self)));
 
-    internal static unsafe void inu(std.IClassVector* self, TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest, std.true_type __unnamed003) => ipl(_First, _Last, _Dest, ((std.IClassPointerAllocator*)(self)));
+    internal static unsafe void IClassVectorMoveRange(std.IClassVector* self, TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest, std.true_type __unnamed003) => IClassPtrUninitializedMove(_First, _Last, _Dest, ((std.IClassPointerAllocator*)(self)));
 
-    internal static unsafe std.IClassPointerAllocator* kzn(std.IClassVectorAllocPair* self) => ((std.IClassPointerAllocator*)(self));
+    internal static unsafe std.IClassPointerAllocator* IClassVectorPairGetAllocator(std.IClassVectorAllocPair* self) => ((std.IClassPointerAllocator*)(self));
 
-    internal static unsafe std.IntLessFunctor* kzq(std.IntStringMapComparePair* self) => ((std.IntLessFunctor*)(self));
+    internal static unsafe std.IntLessFunctor* IntStringMapPairGetCompare(std.IntStringMapComparePair* self) => ((std.IntLessFunctor*)(self));
 
-    internal static unsafe std.WStringLessFunctor* kzt(std.StringStringMapComparePair* self) => ((std.WStringLessFunctor*)(self));
+    internal static unsafe std.WStringLessFunctor* StringStringMapPairGetCompare(std.StringStringMapComparePair* self) => ((std.WStringLessFunctor*)(self));
 
-    internal static unsafe std.ControlInfoPointerAllocator* kzw(std.ControlInfoVectorAllocPair* self) => ((std.ControlInfoPointerAllocator*)(self));
+    internal static unsafe std.ControlInfoPointerAllocator* ControlInfoVectorPairGetAllocator(std.ControlInfoVectorAllocPair* self) => ((std.ControlInfoPointerAllocator*)(self));
 
-    internal static unsafe d.cv* inv(d.cv* _Arg) => _Arg;
+    internal static unsafe d.cv* ForwardArg(d.cv* _Arg) => _Arg;
 
-    internal static unsafe d.am* inw(d.am* _Arg) => _Arg;
+    internal static unsafe d.am* ForwardArg(d.am* _Arg) => _Arg;
 
-    internal static unsafe d.dh* inx(d.dh* _Arg) => _Arg;
+    internal static unsafe d.dh* ForwardArg(d.dh* _Arg) => _Arg;
 
-    internal static unsafe d.cw* iny(d.cw* _Arg) => _Arg;
+    internal static unsafe d.cw* ForwardArg(d.cw* _Arg) => _Arg;
 
-    internal static unsafe d.cq* inz(d.cq* _Arg) => _Arg;
+    internal static unsafe d.cq* ForwardArg(d.cq* _Arg) => _Arg;
 
-    internal static unsafe d.cx* ioa(d.cx* _Arg) => _Arg;
+    internal static unsafe d.cx* ForwardArg(d.cx* _Arg) => _Arg;
 
-    internal static unsafe d.ai* iob(d.ai* _Arg) => _Arg;
+    internal static unsafe d.ai* ForwardArg(d.ai* _Arg) => _Arg;
 
-    internal static unsafe d.di* ioc(d.di* _Arg) => _Arg;
+    internal static unsafe d.di* ForwardArg(d.di* _Arg) => _Arg;
 
-    internal static unsafe d.ap* iod(d.ap* _Arg) => _Arg;
+    internal static unsafe d.ap* ForwardArg(d.ap* _Arg) => _Arg;
 
-    internal static unsafe d.ak* ioe(d.ak* _Arg) => _Arg;
+    internal static unsafe d.ak* ForwardArg(d.ak* _Arg) => _Arg;
 
-    internal static unsafe d.cj* iof(d.cj* _Arg) => _Arg;
+    internal static unsafe d.cj* ForwardArg(d.cj* _Arg) => _Arg;
 
-    internal static unsafe d.cy* iog(d.cy* _Arg) => _Arg;
+    internal static unsafe d.cy* ForwardArg(d.cy* _Arg) => _Arg;
 
-    internal static unsafe d.de* ioh(d.de* _Arg) => _Arg;
+    internal static unsafe d.de* ForwardArg(d.de* _Arg) => _Arg;
 
-    internal static unsafe TalretecVBA.Storage.Forms.clsIDCacheIndex* ioi(TalretecVBA.Storage.Forms.clsIDCacheIndex* _Arg) => _Arg;
+    internal static unsafe TalretecVBA.Storage.Forms.clsIDCacheIndex* ForwardArg(TalretecVBA.Storage.Forms.clsIDCacheIndex* _Arg) => _Arg;
 
-    internal static unsafe void ioj(std.ControlInfoVectorIterator* _First, std.ControlInfoVectorIterator* _Last)
+    internal static unsafe void ControlInfoVerifyRange(std.ControlInfoVectorIterator* _First, std.ControlInfoVectorIterator* _Last)
     {
     }
 
@@ -54,7 +54,7 @@ internal partial class Module1
     /// equals the value pointed to by _Val, or _Last when there is none. For an empty range it
     /// returns _First without reading _Val.
     /// </summary>
-    internal static unsafe _stControlInfos** iok(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Val)
+    internal static unsafe _stControlInfos** ControlInfoFind(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Val)
     {
         var _Next = _First;
         if (_First != _Last)
@@ -74,196 +74,196 @@ internal partial class Module1
         return _Next;
     }
 
-    internal static unsafe void iol(std.ControlInfoVectorIterator* _It, _stControlInfos*** _UIt)
+    internal static unsafe void ControlInfoIteratorSeek(std.ControlInfoVectorIterator* _It, _stControlInfos*** _UIt)
     {
         *((int*)(_It)) = *((int*)(_UIt));
     }
 
-    internal static unsafe std._Really_trivial_ptr_iterator_tag* iom(std._Really_trivial_ptr_iterator_tag* self, _stControlInfos*** _First, _stControlInfos*** _Last) => self;
+    internal static unsafe std._Really_trivial_ptr_iterator_tag* ControlInfoPtrCategory(std._Really_trivial_ptr_iterator_tag* self, _stControlInfos*** _First, _stControlInfos*** _Last) => self;
 
     /// <summary>
     /// Copies a contiguous run of 4-byte pointers with memmove, so overlapping source and
     /// destination are handled. It returns one past the last copied slot, for example _Dest + 12
     /// bytes for three pointers.
     /// </summary>
-    internal static unsafe _stControlInfos** ion(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std._Trivially_copyable_ptr_iterator_tag __unnamed003)
+    internal static unsafe _stControlInfos** ControlInfoCopyTrivial(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std._Trivially_copyable_ptr_iterator_tag __unnamed003)
     {
         var bytes_to_copy = (uint)((byte*)_Last - (byte*)_First);
         memmove(_Dest, _First, bytes_to_copy);
         return (_stControlInfos**)((byte*)_Dest + bytes_to_copy);
     }
 
-    internal static unsafe void ioq(std.IntStringPair** _First, std.IntStringPair** _Last)
+    internal static unsafe void IntStringPairVerifyRange(std.IntStringPair** _First, std.IntStringPair** _Last)
     {
     }
 
-    internal static unsafe std.IntStringPair* ior(std.IntStringPair* _Ptr) => _Ptr;
+    internal static unsafe std.IntStringPair* IntStringPairUnwrap(std.IntStringPair* _Ptr) => _Ptr;
 
     /// <summary>
     /// Allocates a node holding _Val, with the value stored 16 bytes into the node after the link
     /// fields. It then links the node in at the hinted position.
     /// </summary>
-    internal static unsafe std.IntStringMapIterator* ios(std.IntStringMap* self, std.IntStringMapIterator* ret, std.IntStringMapConstIterator _Where, std.IntStringPair* _Val)
+    internal static unsafe std.IntStringMapIterator* IntStringMapEmplaceHint(std.IntStringMap* self, std.IntStringMapIterator* ret, std.IntStringMapConstIterator _Where, std.IntStringPair* _Val)
     {
         var _Loc = IntStringMapBuyNode(((std.IntStringMapBase*)(self)), _Val);
         IntStringMapInsertNode(self, ret, _Where, (std.IntStringPair*)((byte*)_Loc + 16), _Loc);
         return ret;
     }
 
-    internal static unsafe void iot(std.StringStringPair** _First, std.StringStringPair** _Last)
+    internal static unsafe void StringStringPairVerifyRange(std.StringStringPair** _First, std.StringStringPair** _Last)
     {
     }
 
-    internal static unsafe std.StringStringPair* iou(std.StringStringPair* _Ptr) => _Ptr;
+    internal static unsafe std.StringStringPair* StringStringPairUnwrap(std.StringStringPair* _Ptr) => _Ptr;
 
-    internal static unsafe std.StringStringMapIterator* iov(std.StringStringMap* self, std.StringStringMapIterator* ret, std.StringStringMapConstIterator _Where, std.StringStringPair* _Val)
+    internal static unsafe std.StringStringMapIterator* StringStringMapEmplaceHint(std.StringStringMap* self, std.StringStringMapIterator* ret, std.StringStringMapConstIterator _Where, std.StringStringPair* _Val)
     {
         var _Loc = StringStringMapBuyNode(((std.StringStringMapBase*)(self)), _Val);
         StringStringMapInsertNode(self, ret, _Where, (std.StringStringPair*)((byte*)_Loc + 16), _Loc);
         return ret;
     }
 
-    internal static unsafe void iow(_stControlInfos** _First, _stControlInfos** _Last, std.ControlInfoPointerAllocator* _Al, std.true_type _Tag)
+    internal static unsafe void ControlInfoDestroyRange(_stControlInfos** _First, _stControlInfos** _Last, std.ControlInfoPointerAllocator* _Al, std.true_type _Tag)
     {
     }
 
-    internal static unsafe void iox(std.StringIntMapNodeAllocator* __unnamed000, std.StringIntMapNode** _Ptr)
+    internal static unsafe void StringIntMapDestroyLink(std.StringIntMapNodeAllocator* __unnamed000, std.StringIntMapNode** _Ptr)
     {
     }
 
-    internal static unsafe void ioy(std.IntStringMapNodeAllocator* __unnamed000, std.IntStringMapNode** _Ptr)
+    internal static unsafe void IntStringMapDestroyLink(std.IntStringMapNodeAllocator* __unnamed000, std.IntStringMapNode** _Ptr)
     {
     }
 
-    internal static unsafe std.IntLessFunctor* ioz(std.IntLessFunctor* _Arg) => _Arg;
+    internal static unsafe std.IntLessFunctor* IntLessForward(std.IntLessFunctor* _Arg) => _Arg;
 
     /// <summary>
     /// Zeroes both words of the two-word header so it starts empty.
     /// </summary>
-    internal static unsafe std.IntStringMapAllocPair* ipa(std.IntStringMapAllocPair* self, std._Zero_then_variadic_args_t _Tag)
+    internal static unsafe std.IntStringMapAllocPair* IntStringMapInnerPairInit(std.IntStringMapAllocPair* self, std._Zero_then_variadic_args_t _Tag)
     {
         *((uint*)(self)) = 0u;
         *((uint*)((byte*)self + 4)) = 0u;
         return self;
     }
 
-    internal static unsafe void ipb(std.StringStringMapNodeAllocator* __unnamed000, std.StringStringMapNode** _Ptr)
+    internal static unsafe void StringStringMapDestroyLink(std.StringStringMapNodeAllocator* __unnamed000, std.StringStringMapNode** _Ptr)
     {
     }
 
-    internal static unsafe std.WStringLessFunctor* ipc(std.WStringLessFunctor* _Arg) => _Arg;
+    internal static unsafe std.WStringLessFunctor* StringLessForward(std.WStringLessFunctor* _Arg) => _Arg;
 
-    internal static unsafe std.StringStringMapAllocPair* ipd(std.StringStringMapAllocPair* self, std._Zero_then_variadic_args_t _Tag)
-    {
-        *((uint*)(self)) = 0u;
-        *((uint*)((byte*)self + 4)) = 0u;
-        return self;
-    }
-
-    internal static unsafe std.StringIntMapAllocPair* ipe(std.StringIntMapAllocPair* self, std._Zero_then_variadic_args_t _Tag)
+    internal static unsafe std.StringStringMapAllocPair* StringStringMapInnerPairInit(std.StringStringMapAllocPair* self, std._Zero_then_variadic_args_t _Tag)
     {
         *((uint*)(self)) = 0u;
         *((uint*)((byte*)self + 4)) = 0u;
         return self;
     }
 
-    internal static unsafe void ipf(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, std.IClassPointerAllocator* _Al, std.true_type _Tag)
+    internal static unsafe std.StringIntMapAllocPair* StringIntMapInnerPairInit(std.StringIntMapAllocPair* self, std._Zero_then_variadic_args_t _Tag)
+    {
+        *((uint*)(self)) = 0u;
+        *((uint*)((byte*)self + 4)) = 0u;
+        return self;
+    }
+
+    internal static unsafe void IClassPtrDestroyRange(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, std.IClassPointerAllocator* _Al, std.true_type _Tag)
     {
     }
 
-    internal static unsafe std.IntStringMapNode** ipg(std.IntStringMapNode** _Arg) => _Arg;
+    internal static unsafe std.IntStringMapNode** IntStringMapLinkAddress(std.IntStringMapNode** _Arg) => _Arg;
 
-    internal static unsafe std.StringStringMapNode** iph(std.StringStringMapNode** _Arg) => _Arg;
+    internal static unsafe std.StringStringMapNode** StringStringMapLinkAddress(std.StringStringMapNode** _Arg) => _Arg;
 
-    internal static unsafe std.StringIntMapNode** ipi(std.StringIntMapNode** _Arg) => _Arg;
+    internal static unsafe std.StringIntMapNode** StringIntMapLinkAddress(std.StringIntMapNode** _Arg) => _Arg;
 
     /// <summary>
     /// Same bulk pointer copy, selected when the allocator allows a plain memory move. No
     /// per-element construction happens.
     /// </summary>
-    internal static unsafe _stControlInfos** ipj(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std.ControlInfoPointerAllocator* _Al)
+    internal static unsafe _stControlInfos** ControlInfoUninitializedMove(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std.ControlInfoPointerAllocator* _Al)
     {
         var bytes_to_copy = (uint)((byte*)_Last - (byte*)_First);
         memmove(_Dest, _First, bytes_to_copy);
         return (_stControlInfos**)((byte*)_Dest + bytes_to_copy);
     }
 
-    internal static unsafe int ipk(_stControlInfos*** _First, _stControlInfos*** _Last)
+    internal static unsafe int ControlInfoDistance(_stControlInfos*** _First, _stControlInfos*** _Last)
     {
         // Byte distance shifted right by 2 gives the element count for 4-byte pointers. For
         // example, 40 bytes gives 10.
         return (int)(((byte*)*_Last - (byte*)*_First) >> 2);
     }
 
-    internal static unsafe TalretecVBA.IClass** ipl(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest, std.IClassPointerAllocator* _Al)
+    internal static unsafe TalretecVBA.IClass** IClassPtrUninitializedMove(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest, std.IClassPointerAllocator* _Al)
     {
         var bytes_to_copy = (uint)((byte*)_Last - (byte*)_First);
         memmove(_Dest, _First, bytes_to_copy);
         return (TalretecVBA.IClass**)((byte*)_Dest + bytes_to_copy);
     }
 
-    internal static unsafe int ipm(TalretecVBA.IClass*** _First, TalretecVBA.IClass*** _Last)
+    internal static unsafe int IClassPtrDistance(TalretecVBA.IClass*** _First, TalretecVBA.IClass*** _Last)
     {
         return (int)(((byte*)*_Last - (byte*)*_First) >> 2);
     }
 
-    internal static unsafe std.IntStringMapData* ipn(std.IntStringMapData* self)
+    internal static unsafe std.IntStringMapData* IntStringMapDataInit(std.IntStringMapData* self)
     {
         *((uint*)(self)) = 0u;
         *((uint*)((byte*)self + 4)) = 0u;
         return self;
     }
 
-    internal static unsafe std.IntStringMapNodeAllocator* ipo(std.IntStringMapNodeAllocator* self) => self;
+    internal static unsafe std.IntStringMapNodeAllocator* IntStringMapAllocatorInit(std.IntStringMapNodeAllocator* self) => self;
 
-    internal static unsafe std.StringStringMapData* ipp(std.StringStringMapData* self)
+    internal static unsafe std.StringStringMapData* StringStringMapDataInit(std.StringStringMapData* self)
     {
         *((uint*)(self)) = 0u;
         *((uint*)((byte*)self + 4)) = 0u;
         return self;
     }
 
-    internal static unsafe std.StringStringMapNodeAllocator* ipq(std.StringStringMapNodeAllocator* self) => self;
+    internal static unsafe std.StringStringMapNodeAllocator* StringStringMapAllocatorInit(std.StringStringMapNodeAllocator* self) => self;
 
-    internal static unsafe void ipr(std.ControlInfoVectorConstIterator* self, _stControlInfos** _It)
+    internal static unsafe void ControlInfoConstIteratorInit(std.ControlInfoVectorConstIterator* self, _stControlInfos** _It)
     {
         *((uint*)(self)) = (uint)_It;
     }
 
-    internal static unsafe _stControlInfos** ips(_stControlInfos** _Ptr) => _Ptr;
+    internal static unsafe _stControlInfos** ControlInfoUnfancy(_stControlInfos** _Ptr) => _Ptr;
 
-    internal static unsafe std.StringIntMapData* ipt(std.StringIntMapData* self)
+    internal static unsafe std.StringIntMapData* StringIntMapDataInit(std.StringIntMapData* self)
     {
         *((uint*)(self)) = 0u;
         *((uint*)((byte*)self + 4)) = 0u;
         return self;
     }
 
-    internal static unsafe std.StringIntMapNodeAllocator* ipu(std.StringIntMapNodeAllocator* self) => self;
+    internal static unsafe std.StringIntMapNodeAllocator* StringIntMapAllocatorInit(std.StringIntMapNodeAllocator* self) => self;
 
-    internal static unsafe std.WStringLessFunctor* ipv(std.StringIntMapBase* self) => ((std.WStringLessFunctor*)(self));
+    internal static unsafe std.WStringLessFunctor* StringIntMapGetCompare(std.StringIntMapBase* self) => ((std.WStringLessFunctor*)(self));
 
-    internal static unsafe std.wstring* ipw(std.StringIntMap* self, std.StringIntMapNode* _Pnode) => (std.wstring*)((byte*)_Pnode + 16);
+    internal static unsafe std.wstring* StringIntMapNodeKey(std.StringIntMap* self, std.StringIntMapNode* _Pnode) => (std.wstring*)((byte*)_Pnode + 16);
 
-    internal static unsafe std.StringIntMapIterator* ipx(std.StringIntMap* self, std.StringIntMapIterator* ret, std.wstring* _Keyval)
+    internal static unsafe std.StringIntMapIterator* StringIntMapLowerBound(std.StringIntMap* self, std.StringIntMapIterator* ret, std.wstring* _Keyval)
     {
-        *((uint*)(ret)) = (uint)irf(self, _Keyval);
+        *((uint*)(ret)) = (uint)StringIntMapLowerBoundNode(self, _Keyval);
         return ret;
     }
 
-    internal static unsafe std.WStringLessFunctor* ipy(std.StringIntMapComparePair* self) => ((std.WStringLessFunctor*)(self));
+    internal static unsafe std.WStringLessFunctor* StringIntMapPairGetCompare(std.StringIntMapComparePair* self) => ((std.WStringLessFunctor*)(self));
 
-    internal static unsafe std.wstring* ipz(std.StringIntMap* self, std.StringIntPair* _Val) => ((std.wstring*)(_Val));
+    internal static unsafe std.wstring* StringIntMapKeyOf(std.StringIntMap* self, std.StringIntPair* _Val) => ((std.wstring*)(_Val));
 
-    internal static unsafe void iqa(std.ControlInfoVectorIterator* _First, std.ControlInfoVectorIterator* _Last, std.false_type _Tag)
+    internal static unsafe void ControlInfoVerifyRangeTagged(std.ControlInfoVectorIterator* _First, std.ControlInfoVectorIterator* _Last, std.false_type _Tag)
     {
     }
 
     /// <summary>
-    /// Same search as iok, entered through the iterator-tag overload. A match is on pointer
-    /// identity, not on the contents of the pointed-to object.
+    /// Same search as ControlInfoFind, entered through the iterator-tag overload. A match is on
+    /// pointer identity, not on the contents of the pointed-to object.
     /// </summary>
-    internal static unsafe _stControlInfos** iqb(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Val, std.false_type __unnamed003)
+    internal static unsafe _stControlInfos** ControlInfoFindUnchecked(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Val, std.false_type __unnamed003)
     {
         if (_First != _Last)
         {
@@ -282,101 +282,101 @@ internal partial class Module1
         return _First;
     }
 
-    internal static unsafe _stControlInfos** iqc(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest)
+    internal static unsafe _stControlInfos** ControlInfoCopyMemmove(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest)
     {
         var bytes_to_copy = (uint)((byte*)_Last - (byte*)_First);
         memmove(_Dest, _First, bytes_to_copy);
         return (_stControlInfos**)((byte*)_Dest + bytes_to_copy);
     }
 
-    internal static unsafe std.wstring* iqd(std.wstring* _Arg) => _Arg;
+    internal static unsafe std.wstring* WStringForward(std.wstring* _Arg) => _Arg;
 
-    internal static unsafe std.WStringRefTuple* iqe(std.WStringRefTuple* self, std.wstring* _Key)
+    internal static unsafe std.WStringRefTuple* WStringRefTupleFromKey(std.WStringRefTuple* self, std.wstring* _Key)
     {
         *((uint*)(self)) = (uint)_Key;
         return self;
     }
 
-    internal static unsafe std.EmptyTuple* iqf(std.EmptyTuple* self) => self;
+    internal static unsafe std.EmptyTuple* EmptyTupleInit(std.EmptyTuple* self) => self;
 
     /// <summary>
     /// Builds a map node from the key and value tuples and inserts it at _Where. The key/value pair
     /// starts at node offset 16.
     /// </summary>
-    internal static unsafe std.StringIntMapIterator* iqg(std.StringIntMap* self, std.StringIntMapIterator* ret, std.StringIntMapConstIterator _Where, std.piecewise_construct_t* _Piecewise, std.WStringRefTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
+    internal static unsafe std.StringIntMapIterator* StringIntMapEmplaceHintCopyKey(std.StringIntMap* self, std.StringIntMapIterator* ret, std.StringIntMapConstIterator _Where, std.piecewise_construct_t* _Piecewise, std.WStringRefTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
     {
         var _Loc = StringIntMapBuyNodeCopyKey(((std.StringIntMapBase*)(self)), _Piecewise, _Key_tuple, _Val_tuple);
         StringIntMapInsertNode(self, ret, _Where, (std.StringIntPair*)((byte*)_Loc + 16), _Loc);
         return ret;
     }
 
-    internal static unsafe std.wstring* iqj(std.wstring* _Arg) => _Arg;
+    internal static unsafe std.wstring* WStringMove(std.wstring* _Arg) => _Arg;
 
-    internal static unsafe std.WStringRvalueTuple* iqk(std.WStringRvalueTuple* self, std.wstring* _Key)
+    internal static unsafe std.WStringRvalueTuple* WStringRvalueTupleFromKey(std.WStringRvalueTuple* self, std.wstring* _Key)
     {
         *((uint*)(self)) = (uint)_Key;
         return self;
     }
 
-    internal static unsafe std.StringIntMapIterator* iql(std.StringIntMap* self, std.StringIntMapIterator* ret, std.StringIntMapConstIterator _Where, std.piecewise_construct_t* _Piecewise, std.WStringRvalueTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
+    internal static unsafe std.StringIntMapIterator* StringIntMapEmplaceHintMoveKey(std.StringIntMap* self, std.StringIntMapIterator* ret, std.StringIntMapConstIterator _Where, std.piecewise_construct_t* _Piecewise, std.WStringRvalueTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
     {
         var _Loc = StringIntMapBuyNodeMoveKey(((std.StringIntMapBase*)(self)), _Piecewise, _Key_tuple, _Val_tuple);
         StringIntMapInsertNode(self, ret, _Where, (std.StringIntPair*)((byte*)_Loc + 16), _Loc);
         return ret;
     }
 
-    internal static unsafe void iqm(std.IntStringPair** _First, std.IntStringPair** _Last, std.false_type _Tag)
+    internal static unsafe void IntStringPairVerifyRangeTagged(std.IntStringPair** _First, std.IntStringPair** _Last, std.false_type _Tag)
     {
     }
 
-    internal static unsafe std.IntStringPair* iqn(std.IntStringPair* _Arg) => _Arg;
+    internal static unsafe std.IntStringPair* IntStringPairForward(std.IntStringPair* _Arg) => _Arg;
 
-    internal static unsafe void iqq(std.StringStringPair** _First, std.StringStringPair** _Last, std.false_type _Tag)
+    internal static unsafe void StringStringPairVerifyRangeTagged(std.StringStringPair** _First, std.StringStringPair** _Last, std.false_type _Tag)
     {
     }
 
-    internal static unsafe std.StringStringPair* iqr(std.StringStringPair* _Arg) => _Arg;
+    internal static unsafe std.StringStringPair* StringStringPairForward(std.StringStringPair* _Arg) => _Arg;
 
-    internal static unsafe _stControlInfos** iqu(_stControlInfos** _Ptr) => _Ptr;
+    internal static unsafe _stControlInfos** ControlInfoGetUnwrapped(_stControlInfos** _Ptr) => _Ptr;
 
-    internal static unsafe int iqv(_stControlInfos*** _First, _stControlInfos*** _Last, std.random_access_iterator_tag __unnamed002)
+    internal static unsafe int ControlInfoDistanceRandomAccess(_stControlInfos*** _First, _stControlInfos*** _Last, std.random_access_iterator_tag __unnamed002)
     {
         return (int)(((byte*)*_Last - (byte*)*_First) >> 2);
     }
 
-    internal static unsafe _stControlInfos** iqw(_stControlInfos** _Src, int __unnamed001) => _Src;
+    internal static unsafe _stControlInfos** ControlInfoGetUnwrappedN(_stControlInfos** _Src, int __unnamed001) => _Src;
 
-    internal static unsafe _stControlInfos** iqx(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std.ControlInfoPointerAllocator* __unnamed003, std._Really_trivial_ptr_iterator_tag __unnamed004, std.true_type __unnamed005)
+    internal static unsafe _stControlInfos** ControlInfoUninitializedMoveTrivial(_stControlInfos** _First, _stControlInfos** _Last, _stControlInfos** _Dest, std.ControlInfoPointerAllocator* __unnamed003, std._Really_trivial_ptr_iterator_tag __unnamed004, std.true_type __unnamed005)
     {
         var bytes_to_copy = (uint)((byte*)_Last - (byte*)_First);
         memmove(_Dest, _First, bytes_to_copy);
         return (_stControlInfos**)((byte*)_Dest + bytes_to_copy);
     }
 
-    internal static unsafe void iqy(_stControlInfos*** _It, _stControlInfos** _UIt)
+    internal static unsafe void ControlInfoPtrSeek(_stControlInfos*** _It, _stControlInfos** _UIt)
     {
         _It[0L] = _UIt;
     }
 
-    internal static unsafe TalretecVBA.IClass** iqz(TalretecVBA.IClass** _Ptr) => _Ptr;
+    internal static unsafe TalretecVBA.IClass** IClassPtrGetUnwrapped(TalretecVBA.IClass** _Ptr) => _Ptr;
 
-    internal static unsafe int ira(TalretecVBA.IClass*** _First, TalretecVBA.IClass*** _Last, std.random_access_iterator_tag __unnamed002)
+    internal static unsafe int IClassPtrDistanceRandomAccess(TalretecVBA.IClass*** _First, TalretecVBA.IClass*** _Last, std.random_access_iterator_tag __unnamed002)
     {
         return (int)(((byte*)*_Last - (byte*)*_First) >> 2);
     }
 
-    internal static unsafe TalretecVBA.IClass** irb(TalretecVBA.IClass** _Src, int __unnamed001) => _Src;
+    internal static unsafe TalretecVBA.IClass** IClassPtrGetUnwrappedN(TalretecVBA.IClass** _Src, int __unnamed001) => _Src;
 
-    internal static unsafe std._Really_trivial_ptr_iterator_tag* irc(std._Really_trivial_ptr_iterator_tag* self, TalretecVBA.IClass*** _First, TalretecVBA.IClass*** _Last) => self;
+    internal static unsafe std._Really_trivial_ptr_iterator_tag* IClassPtrCategory(std._Really_trivial_ptr_iterator_tag* self, TalretecVBA.IClass*** _First, TalretecVBA.IClass*** _Last) => self;
 
-    internal static unsafe TalretecVBA.IClass** ird(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest, std.IClassPointerAllocator* __unnamed003, std._Really_trivial_ptr_iterator_tag __unnamed004, std.true_type __unnamed005)
+    internal static unsafe TalretecVBA.IClass** IClassPtrUninitializedMoveTrivial(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest, std.IClassPointerAllocator* __unnamed003, std._Really_trivial_ptr_iterator_tag __unnamed004, std.true_type __unnamed005)
     {
         var bytes_to_copy = (uint)((byte*)_Last - (byte*)_First);
         memmove(_Dest, _First, bytes_to_copy);
         return (TalretecVBA.IClass**)((byte*)_Dest + bytes_to_copy);
     }
 
-    internal static unsafe void ire(TalretecVBA.IClass*** _It, TalretecVBA.IClass** _UIt)
+    internal static unsafe void IClassPtrSeek(TalretecVBA.IClass*** _It, TalretecVBA.IClass** _UIt)
     {
         *_It = _UIt;
     }
@@ -386,7 +386,7 @@ internal partial class Module1
     /// byte 13 of a node is nonzero only on the sentinel. It returns the first node whose key at
     /// offset 16 is not less than the key passed in, or the head when no key qualifies.
     /// </summary>
-    internal static unsafe std.StringIntMapNode* irf(std.StringIntMap* self, std.wstring* _Keyval)
+    internal static unsafe std.StringIntMapNode* StringIntMapLowerBoundNode(std.StringIntMap* self, std.wstring* _Keyval)
     {
         var _Result = (std.StringIntMapNode*)(*((uint*)self));
         var _Trynode = (std.StringIntMapNode*)(*((uint*)((byte*)_Result + 4)));
@@ -415,109 +415,109 @@ internal partial class Module1
         return _Result;
     }
 
-    internal static unsafe std.wstring* irg(std.StringIntPair* _Val) => ((std.wstring*)(_Val));
+    internal static unsafe std.wstring* StringIntPairKey(std.StringIntPair* _Val) => ((std.wstring*)(_Val));
 
-    internal static unsafe std.IntStringMapConstIterator* irh(std.IntStringMapConstIterator* self)
+    internal static unsafe std.IntStringMapConstIterator* IntStringMapConstIteratorIncrement(std.IntStringMapConstIterator* self)
     {
         TreeIteratorNext(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
-    internal static unsafe std.IntStringMapConstIterator* ifx(std.IntStringMapConstIterator* self)
+    internal static unsafe std.IntStringMapConstIterator* IntStringMapConstIteratorInit(std.IntStringMapConstIterator* self)
     {
         *((uint*)(self)) = 0u;
         return self;
     }
 
-    internal static unsafe void iri(std.IntStringMapBase* self, std.IntStringMapNode* _Pnode)
+    internal static unsafe void IntStringMapFreeNode(std.IntStringMapBase* self, std.IntStringMapNode* _Pnode)
     {
         StringIntMapDeleteNode(((std.StringIntMapNodeAllocator*)(self)), (std.StringIntMapNode*)_Pnode);
     }
 
-    internal static unsafe uint irl(std.IntStringMap* self) => *((uint*)((byte*)self + 4));
+    internal static unsafe uint IntStringMapSize(std.IntStringMap* self) => *((uint*)((byte*)self + 4));
 
-    internal static unsafe std.StringStringMapConstIterator* irm(std.StringStringMapConstIterator* self)
+    internal static unsafe std.StringStringMapConstIterator* StringStringMapConstIteratorIncrement(std.StringStringMapConstIterator* self)
     {
         TreeIteratorNext(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
-    internal static unsafe std.StringStringMapConstIterator* igi(std.StringStringMapConstIterator* self)
+    internal static unsafe std.StringStringMapConstIterator* StringStringMapConstIteratorInit(std.StringStringMapConstIterator* self)
     {
         *((uint*)(self)) = 0u;
         return self;
     }
 
-    internal static unsafe void irn(std.StringStringMapBase* self, std.StringStringMapNode* _Pnode)
+    internal static unsafe void StringStringMapFreeNode(std.StringStringMapBase* self, std.StringStringMapNode* _Pnode)
     {
         StringIntMapDeleteNode(((std.StringIntMapNodeAllocator*)(self)), (std.StringIntMapNode*)_Pnode);
     }
 
-    internal static unsafe uint irq(std.StringStringMap* self) => *((uint*)((byte*)self + 4));
+    internal static unsafe uint StringStringMapSize(std.StringStringMap* self) => *((uint*)((byte*)self + 4));
 
-    internal static unsafe std.StringIntMapData* kzf(std.StringIntMapBase* self) => ((std.StringIntMapData*)(self));
+    internal static unsafe std.StringIntMapData* StringIntMapGetDataConst(std.StringIntMapBase* self) => ((std.StringIntMapData*)(self));
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool irr(std.StringIntMap* self, std.wstring* _Left, std.wstring* _Right) => WStringCompare(_Left, _Right) < 0;
+    internal static unsafe bool StringIntMapKeyLess(std.StringIntMap* self, std.wstring* _Left, std.wstring* _Right) => WStringCompare(_Left, _Right) < 0;
 
-    internal static unsafe std.TreeIteratorBase* ihu(std.TreeIteratorBase* self)
+    internal static unsafe std.TreeIteratorBase* TreeIteratorBaseInit(std.TreeIteratorBase* self)
     {
         *((uint*)(self)) = 0u;
         return self;
     }
 
-    internal static unsafe std.IntStringMapIteratorBase* ihz(std.IntStringMapIteratorBase* self)
+    internal static unsafe std.IntStringMapIteratorBase* ZeroSlotInit(std.IntStringMapIteratorBase* self)
     {
         *((uint*)(self)) = 0u;
         return self;
     }
 
-    internal static unsafe std.StringIntMapAllocPair* kzy(std.StringIntMapComparePair* self) => ((std.StringIntMapAllocPair*)(self));
+    internal static unsafe std.StringIntMapAllocPair* StringIntMapPairGetInner(std.StringIntMapComparePair* self) => ((std.StringIntMapAllocPair*)(self));
 
-    internal static unsafe std.StringIntMapData* kzz(std.StringIntMapAllocPair* self) => ((std.StringIntMapData*)(self));
+    internal static unsafe std.StringIntMapData* StringIntMapInnerPairGetData(std.StringIntMapAllocPair* self) => ((std.StringIntMapData*)(self));
 
-    internal static unsafe std.WStringLessFunctor* lat(std.StringIntMapBase* self) => ((std.WStringLessFunctor*)(self));
+    internal static unsafe std.WStringLessFunctor* StringIntMapGetCompareConst(std.StringIntMapBase* self) => ((std.WStringLessFunctor*)(self));
 
-    internal static unsafe std.WStringLessFunctor* lau(std.StringIntMapComparePair* self) => ((std.WStringLessFunctor*)(self));
+    internal static unsafe std.WStringLessFunctor* StringIntMapPairGetCompareConst(std.StringIntMapComparePair* self) => ((std.WStringLessFunctor*)(self));
 
-    internal static unsafe std.WStringRefTuple* iru(std.WStringRefTuple* self, std.wstring* _This_arg)
+    internal static unsafe std.WStringRefTuple* WStringRefTupleInit(std.WStringRefTuple* self, std.wstring* _This_arg)
     {
         *((uint*)(self)) = (uint)_This_arg;
         return self;
     }
 
-    internal static unsafe std.piecewise_construct_t* irv(std.piecewise_construct_t* _Arg) => _Arg;
+    internal static unsafe std.piecewise_construct_t* PiecewiseForward(std.piecewise_construct_t* _Arg) => _Arg;
 
-    internal static unsafe std.WStringRefTuple* irw(std.WStringRefTuple* _Arg) => _Arg;
+    internal static unsafe std.WStringRefTuple* WStringRefTupleForward(std.WStringRefTuple* _Arg) => _Arg;
 
-    internal static unsafe std.EmptyTuple* irx(std.EmptyTuple* _Arg) => _Arg;
+    internal static unsafe std.EmptyTuple* EmptyTupleForward(std.EmptyTuple* _Arg) => _Arg;
 
-    internal static unsafe std.StringIntMapIterator* isa(std.StringIntMapIterator* _Arg) => _Arg;
+    internal static unsafe std.StringIntMapIterator* StringIntMapIteratorForward(std.StringIntMapIterator* _Arg) => _Arg;
 
-    internal static unsafe std.StringIntMapIterator* isb(std.StringIntMapIterator* _Arg) => _Arg;
+    internal static unsafe std.StringIntMapIterator* StringIntMapIteratorMove(std.StringIntMapIterator* _Arg) => _Arg;
 
-    internal static unsafe std.WStringRvalueTuple* isc(std.WStringRvalueTuple* self, std.wstring* _This_arg)
+    internal static unsafe std.WStringRvalueTuple* WStringRvalueTupleInit(std.WStringRvalueTuple* self, std.wstring* _This_arg)
     {
         *((uint*)(self)) = (uint)_This_arg;
         return self;
     }
 
-    internal static unsafe std.WStringRvalueTuple* isd(std.WStringRvalueTuple* _Arg) => _Arg;
+    internal static unsafe std.WStringRvalueTuple* WStringRvalueTupleForward(std.WStringRvalueTuple* _Arg) => _Arg;
 
-    internal static unsafe std.IntStringPair* isg(std.IntStringPair* _Arg) => _Arg;
+    internal static unsafe std.IntStringPair* IntStringPairForwardToNode(std.IntStringPair* _Arg) => _Arg;
 
-    internal static unsafe void isj(std.StringStringMapNodeAllocator* __unnamed000, std.StringStringPair* _Ptr, std.StringStringPair* _Val) => StringStringPairCopy(_Ptr, _Val);
+    internal static unsafe void StringStringMapConstructPair(std.StringStringMapNodeAllocator* __unnamed000, std.StringStringPair* _Ptr, std.StringStringPair* _Val) => StringStringPairCopy(_Ptr, _Val);
 
-    internal static unsafe std.StringStringPair* isk(std.StringStringPair* _Arg) => _Arg;
+    internal static unsafe std.StringStringPair* StringStringPairForwardToNode(std.StringStringPair* _Arg) => _Arg;
 
-    internal static unsafe TalretecVBA.IClass** isn(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest)
+    internal static unsafe TalretecVBA.IClass** IClassPtrCopyMemmove(TalretecVBA.IClass** _First, TalretecVBA.IClass** _Last, TalretecVBA.IClass** _Dest)
     {
         var bytes_to_copy = (uint)((byte*)_Last - (byte*)_First);
         memmove(_Dest, _First, bytes_to_copy);
         return (TalretecVBA.IClass**)((byte*)_Dest + bytes_to_copy);
     }
 
-    internal static unsafe std.IntStringMapIterator* iso(std.IntStringMapIterator* self)
+    internal static unsafe std.IntStringMapIterator* IntStringMapIteratorIncrement(std.IntStringMapIterator* self)
     {
         TreeIteratorNext(((std.TreeIteratorBase*)(self)));
         return self;
@@ -526,9 +526,9 @@ internal partial class Module1
     /// <summary>
     /// Fixed maximum element count reported for this node allocator.
     /// </summary>
-    internal static unsafe uint isp(std.IntStringMap* self) => 97612893u;
+    internal static unsafe uint IntStringMapMaxSize(std.IntStringMap* self) => 97612893u;
 
-    internal static unsafe std.StringStringMapIterator* isq(std.StringStringMapIterator* self)
+    internal static unsafe std.StringStringMapIterator* StringStringMapIteratorIncrement(std.StringStringMapIterator* self)
     {
         TreeIteratorNext(((std.TreeIteratorBase*)(self)));
         return self;
@@ -538,118 +538,118 @@ internal partial class Module1
     /// Fixed maximum element count for this allocator, which uses a different node size than the
     /// one above.
     /// </summary>
-    internal static unsafe uint isr(std.StringStringMap* self) => 67108863u;
+    internal static unsafe uint StringStringMapMaxSize(std.StringStringMap* self) => 67108863u;
 
-    internal static unsafe std.StringIntMapConstIterator* iss(std.StringIntMapConstIterator* self)
+    internal static unsafe std.StringIntMapConstIterator* StringIntMapConstIteratorIncrement(std.StringIntMapConstIterator* self)
     {
         TreeIteratorNext(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
-    internal static unsafe std.StringIntMapConstIterator* ijg(std.StringIntMapConstIterator* self)
+    internal static unsafe std.StringIntMapConstIterator* StringIntMapConstIteratorInit(std.StringIntMapConstIterator* self)
     {
         *((uint*)(self)) = 0u;
         return self;
     }
 
-    internal static unsafe void ist(std.StringIntMapBase* self, std.StringIntMapNode* _Pnode)
+    internal static unsafe void StringIntMapFreeNode(std.StringIntMapBase* self, std.StringIntMapNode* _Pnode)
     {
         StringIntMapDeleteNode(((std.StringIntMapNodeAllocator*)(self)), _Pnode);
     }
 
-    internal static unsafe uint isw(std.StringIntMap* self) => *((uint*)((byte*)self + 4));
+    internal static unsafe uint StringIntMapSize(std.StringIntMap* self) => *((uint*)((byte*)self + 4));
 
-    internal static unsafe uint isx(std.IntStringMapNodeAllocator* _Al) => 97612893u;
+    internal static unsafe uint IntStringMapAllocatorMaxSize(std.IntStringMapNodeAllocator* _Al) => 97612893u;
 
-    internal static unsafe std.IntStringMapNodeAllocator* lah(std.IntStringMapBase* self) => ((std.IntStringMapNodeAllocator*)(self));
+    internal static unsafe std.IntStringMapNodeAllocator* IntStringMapGetAllocator(std.IntStringMapBase* self) => ((std.IntStringMapNodeAllocator*)(self));
 
-    internal static unsafe uint isy(std.StringStringMapNodeAllocator* _Al) => 67108863u;
+    internal static unsafe uint StringStringMapAllocatorMaxSize(std.StringStringMapNodeAllocator* _Al) => 67108863u;
 
-    internal static unsafe std.StringStringMapNodeAllocator* lai(std.StringStringMapBase* self) => ((std.StringStringMapNodeAllocator*)(self));
+    internal static unsafe std.StringStringMapNodeAllocator* StringStringMapGetAllocator(std.StringStringMapBase* self) => ((std.StringStringMapNodeAllocator*)(self));
 
-    internal static unsafe std.StringStringMapIteratorBase* ijw(std.StringStringMapIteratorBase* self)
+    internal static unsafe std.StringStringMapIteratorBase* ZeroSlotInit(std.StringStringMapIteratorBase* self)
     {
         *((uint*)(self)) = 0u;
         return self;
     }
 
-    internal static unsafe std.IntStringMapNodeAllocator* laq(std.IntStringMapAllocPair* self) => ((std.IntStringMapNodeAllocator*)(self));
+    internal static unsafe std.IntStringMapNodeAllocator* IntStringMapInnerPairGetAllocator(std.IntStringMapAllocPair* self) => ((std.IntStringMapNodeAllocator*)(self));
 
-    internal static unsafe std.StringStringMapNodeAllocator* lar(std.StringStringMapAllocPair* self) => ((std.StringStringMapNodeAllocator*)(self));
+    internal static unsafe std.StringStringMapNodeAllocator* StringStringMapInnerPairGetAllocator(std.StringStringMapAllocPair* self) => ((std.StringStringMapNodeAllocator*)(self));
 
-    internal static unsafe std.WStringRefTuple* ita(std.WStringRefTuple* self, std._Exact_args_t __unnamed000, std.wstring* _This_arg)
+    internal static unsafe std.WStringRefTuple* WStringRefTupleInitExact(std.WStringRefTuple* self, std._Exact_args_t __unnamed000, std.wstring* _This_arg)
     {
         *((uint*)(self)) = (uint)_This_arg;
         return self;
     }
 
-    internal static unsafe std.StringIntPair* itc(std.StringIntPair* _Arg) => _Arg;
+    internal static unsafe std.StringIntPair* StringIntPairForward(std.StringIntPair* _Arg) => _Arg;
 
-    internal static unsafe std.WStringRvalueTuple* itf(std.WStringRvalueTuple* self, std._Exact_args_t __unnamed000, std.wstring* _This_arg)
+    internal static unsafe std.WStringRvalueTuple* WStringRvalueTupleInitExact(std.WStringRvalueTuple* self, std._Exact_args_t __unnamed000, std.wstring* _This_arg)
     {
         *((uint*)(self)) = (uint)_This_arg;
         return self;
     }
 
-    internal static unsafe std.IntStringMapNode* ith(std.IntStringMap* self, std.IntStringMapNode* _Node, std.IntStringPair* __unnamed001) => _Node;
+    internal static unsafe std.IntStringMapNode* IntStringMapReturnNode(std.IntStringMap* self, std.IntStringMapNode* _Node, std.IntStringPair* __unnamed001) => _Node;
 
-    internal static unsafe std.StringStringMapNode* itk(std.StringStringMap* self, std.StringStringMapNode* _Node, std.StringStringPair* __unnamed001) => _Node;
+    internal static unsafe std.StringStringMapNode* StringStringMapReturnNode(std.StringStringMap* self, std.StringStringMapNode* _Node, std.StringStringPair* __unnamed001) => _Node;
 
-    internal static unsafe std.StringIntMapIterator* itp(std.StringIntMapIterator* self)
+    internal static unsafe std.StringIntMapIterator* StringIntMapIteratorIncrement(std.StringIntMapIterator* self)
     {
         TreeIteratorNext(((std.TreeIteratorBase*)(self)));
         return self;
     }
 
-    internal static unsafe uint itq(std.StringIntMap* self) => 97612893u;
+    internal static unsafe uint StringIntMapMaxSize(std.StringIntMap* self) => 97612893u;
 
-    internal static unsafe uint itr(std.StringIntMapNodeAllocator* _Al) => 97612893u;
+    internal static unsafe uint StringIntMapAllocatorMaxSize(std.StringIntMapNodeAllocator* _Al) => 97612893u;
 
-    internal static unsafe std.StringIntMapNodeAllocator* laa(std.StringIntMapBase* self) => ((std.StringIntMapNodeAllocator*)(self));
+    internal static unsafe std.StringIntMapNodeAllocator* StringIntMapGetAllocator(std.StringIntMapBase* self) => ((std.StringIntMapNodeAllocator*)(self));
 
-    internal static unsafe std.StringIntMapNodeAllocator* laj(std.StringIntMapAllocPair* self) => ((std.StringIntMapNodeAllocator*)(self));
+    internal static unsafe std.StringIntMapNodeAllocator* StringIntMapInnerPairGetAllocator(std.StringIntMapAllocPair* self) => ((std.StringIntMapNodeAllocator*)(self));
 
-    internal static unsafe std.EmptyTuple* its(std.EmptyTuple* self, std._Exact_args_t _Tag) => self;
+    internal static unsafe std.EmptyTuple* EmptyTupleInitExact(std.EmptyTuple* self, std._Exact_args_t _Tag) => self;
 
-    internal static unsafe std.WStringRefTupleValue* itt(std.WStringRefTupleValue* self, std.wstring* _Arg)
+    internal static unsafe std.WStringRefTupleValue* WStringRefTupleValueInit(std.WStringRefTupleValue* self, std.wstring* _Arg)
     {
         *((uint*)(self)) = (uint)_Arg;
         return self;
     }
 
-    internal static unsafe std.StringIntMapNode* itv(std.StringIntMap* self, std.StringIntMapNode* _Node, std.StringIntPair* __unnamed001) => _Node;
+    internal static unsafe std.StringIntMapNode* StringIntMapReturnNode(std.StringIntMap* self, std.StringIntMapNode* _Node, std.StringIntPair* __unnamed001) => _Node;
 
-    internal static unsafe std.WStringRvalueTupleValue* itw(std.WStringRvalueTupleValue* self, std.wstring* _Arg)
+    internal static unsafe std.WStringRvalueTupleValue* WStringRvalueTupleValueInit(std.WStringRvalueTupleValue* self, std.wstring* _Arg)
     {
         *((uint*)(self)) = (uint)_Arg;
         return self;
     }
 
-    internal static unsafe std.IntStringMapIterator* ity(std.IntStringMapIterator* _Arg) => _Arg;
+    internal static unsafe std.IntStringMapIterator* IntStringMapIteratorForward(std.IntStringMapIterator* _Arg) => _Arg;
 
-    internal static unsafe std.IntStringMapIterator* itz(std.IntStringMapIterator* _Arg) => _Arg;
+    internal static unsafe std.IntStringMapIterator* IntStringMapIteratorMove(std.IntStringMapIterator* _Arg) => _Arg;
 
-    internal static unsafe std.StringStringMapIterator* iua(std.StringStringMapIterator* _Arg) => _Arg;
+    internal static unsafe std.StringStringMapIterator* StringStringMapIteratorForward(std.StringStringMapIterator* _Arg) => _Arg;
 
-    internal static unsafe std.StringStringMapIterator* iub(std.StringStringMapIterator* _Arg) => _Arg;
+    internal static unsafe std.StringStringMapIterator* StringStringMapIteratorMove(std.StringStringMapIterator* _Arg) => _Arg;
 
-    internal static unsafe std.WStringRefTuple* iue(std.WStringRefTuple* _Arg) => _Arg;
+    internal static unsafe std.WStringRefTuple* WStringRefTupleForwardToNode(std.WStringRefTuple* _Arg) => _Arg;
 
-    internal static unsafe std.wstring* iuf(std.WStringRefTuple* _Tuple) => (std.wstring*)(*((uint*)(_Tuple)));
+    internal static unsafe std.wstring* WStringRefTupleGet(std.WStringRefTuple* _Tuple) => (std.wstring*)(*((uint*)(_Tuple)));
 
-    internal static unsafe std.WStringRvalueTuple* iug(std.WStringRvalueTuple* _Arg) => _Arg;
+    internal static unsafe std.WStringRvalueTuple* WStringRvalueTupleForwardToNode(std.WStringRvalueTuple* _Arg) => _Arg;
 
-    internal static unsafe std.wstring* iuh(std.WStringRvalueTuple* _Tuple) => (std.wstring*)(*((uint*)(_Tuple)));
+    internal static unsafe std.wstring* WStringRvalueTupleGet(std.WStringRvalueTuple* _Tuple) => (std.wstring*)(*((uint*)(_Tuple)));
 
-    internal static unsafe std.wstring* iui(std.wstring* _Arg) => _Arg;
+    internal static unsafe std.wstring* WStringForwardFromTuple(std.wstring* _Arg) => _Arg;
 
-    internal static unsafe std.WStringIterator* iuo(std.WStringIterator* _Arg) => _Arg;
+    internal static unsafe std.WStringIterator* WStringIteratorForward(std.WStringIterator* _Arg) => _Arg;
 
-    internal static unsafe std.WStringData* iup(std.WStringData* _Val) => _Val;
+    internal static unsafe std.WStringData* WStringValAddressOf(std.WStringData* _Val) => _Val;
 
-    internal static unsafe std.EmptyTuple* goq(std.EmptyTuple* self) => self;
+    internal static unsafe std.EmptyTuple* EmptyTupleIdentity(std.EmptyTuple* self) => self;
 
-    internal static uint iur(uint _Count)
+    internal static uint PointerArrayByteSize(uint _Count)
     {
         // The shift is computed before the check and may wrap. That wrapped value is only used
         // when the count is in range.
@@ -706,7 +706,7 @@ internal partial class Module1
     /// Same ordinal comparison as wmemcmp, kept as a separate entry point. Both buffers must hold
     /// at least _Count units.
     /// </summary>
-    internal static unsafe int iut(ushort* _First1, ushort* _First2, uint _Count)
+    internal static unsafe int WCharCompare(ushort* _First1, ushort* _First2, uint _Count)
     {
         var _UFirst2 = _First2;
         var _UFirst1 = _First1;
@@ -738,17 +738,17 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool iuw(std.wstring* _Left, std.wstring* _Right) => WStringCompare(_Left, _Right) < 0;
+    internal static unsafe bool WStringLess(std.wstring* _Left, std.wstring* _Right) => WStringCompare(_Left, _Right) < 0;
 
-    internal static unsafe std.wstring* iux(std.wstring* _Arg) => _Arg;
+    internal static unsafe std.wstring* WStringForwardKey(std.wstring* _Arg) => _Arg;
 
     /// <summary>
     /// Plain signed integer less-than used as the ordering predicate.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool iuy(std.IntLessFunctor* self, int* _Left, int* _Right) => (int)(_Left[0]) < (int)(_Right[0]);
+    internal static unsafe bool IntLess(std.IntLessFunctor* self, int* _Left, int* _Right) => (int)(_Left[0]) < (int)(_Right[0]);
 
-    internal static unsafe int iva(TalretecVBA.TString* self, int @base, bool* ok)
+    internal static unsafe int TStringParseInt(TalretecVBA.TString* self, int @base, bool* ok)
     {
         var num = (int)(TStringToInt(self, @base, ok));
         // A flag the conversion already set stays set, normalised to 1. A cleared flag is left as
@@ -761,9 +761,9 @@ internal partial class Module1
         return num;
     }
 
-    internal static unsafe std.WStringIterator* ivc(std.WStringIterator* _Arg) => _Arg;
+    internal static unsafe std.WStringIterator* WStringIteratorMove(std.WStringIterator* _Arg) => _Arg;
 
-    internal static unsafe void ivf(std.WStringData* self, uint _Off)
+    internal static unsafe void WStringCheckOffset(std.WStringData* self, uint _Off)
     {
         // An offset past the stored length (offset 16) is rejected through
         // ThrowInvalidStringPosition. An offset equal to the length is accepted.
@@ -773,9 +773,9 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.WStringIterator* ivh(std.wstring* self, std.WStringIterator* _It) => _It;
+    internal static unsafe std.WStringIterator* WStringReturnIterator(std.wstring* self, std.WStringIterator* _It) => _It;
 
-    internal static unsafe uint ivj(TalretecVBA.TString* self, TalretecVBA.TString* s, uint from, TalretecVBA.TString.CaseSensitivity cs)
+    internal static unsafe uint TStringIndexOf(TalretecVBA.TString* self, TalretecVBA.TString* s, uint from, TalretecVBA.TString.CaseSensitivity cs)
     {
         var _Data = ((ushort*)(s));
         var n = *((uint*)((byte*)s + 16));
@@ -790,22 +790,22 @@ internal partial class Module1
         return unchecked((uint)(TStringFind(self, _Data, n, from, cs)));
     }
 
-    internal static unsafe uint ivk(std.wstring* self) => *((uint*)((byte*)self + 16));
+    internal static unsafe uint WStringSize(std.wstring* self) => *((uint*)((byte*)self + 16));
 
-    internal static unsafe TalretecVBA.TString* gwm(TalretecVBA.TString* self)
+    internal static unsafe TalretecVBA.TString* TStringInit(TalretecVBA.TString* self)
     {
         WStringConstruct(((std.wstring*)(self)));
         return self;
     }
 
-    internal static unsafe TalretecVBA.TString* gwm(TalretecVBA.TString* self, ushort* _Ptr)
+    internal static unsafe TalretecVBA.TString* TStringInit(TalretecVBA.TString* self, ushort* _Ptr)
     {
         WStringConstruct(((std.wstring*)(self)), _Ptr);
         return self;
     }
 
     /// <summary>
-    /// The third field starts at zero. The 12-byte size matches the delete in ivn.
+    /// The third field starts at zero. The 12-byte size matches the delete in TControlDataDelete.
     /// </summary>
     internal static unsafe TControlData* TControlDataInit(TControlData* self, TalretecVBA.Storage.Forms.VBAFormCtrl* _pFormData, TalretecVBA.Storage.Forms.OleSiteConcreteControl* _pConData)
     {
@@ -815,7 +815,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void* ivn(TControlData* self, uint _Flags)
+    internal static unsafe void* TControlDataDelete(TControlData* self, uint _Flags)
     {
         // Bit 1 of the flags asks for the storage to be freed as well. Without it only the
         // destructor-style return happens.
@@ -827,42 +827,42 @@ internal partial class Module1
         return ((void*)(self));
     }
 
-    internal static unsafe int ivs(WDataObject* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal static unsafe int DataObjectClear(WDataObject* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         // The data-object handle is stored 4 bytes into the wrapper.
         var _this_obj = (DataObjectHandle*)((byte*)self + 4);
 
         // The held object is disposed when it supports disposal, then the handle is pointed at
         // null. The GC handle slot itself stays allocated.
-        if (iwa(_this_obj) is System.IDisposable disposable1)
+        if (DataObjectHandleValue(_this_obj) is System.IDisposable disposable1)
         {
             disposable1.Dispose();
         }
 
-        iwb(_this_obj, null);
+        DataObjectHandleAssign(_this_obj, null);
         return 0;
     }
 
-    internal static unsafe int ivw(WDataObject* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal static unsafe int DataObjectPutInClipboard(WDataObject* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         // Puts the currently held data object on the system clipboard. Clipboard access requires
         // an STA thread.
-        System.Windows.Forms.Clipboard.SetDataObject(iwa((DataObjectHandle*)((byte*)self + 4)));
+        System.Windows.Forms.Clipboard.SetDataObject(DataObjectHandleValue((DataObjectHandle*)((byte*)self + 4)));
         return 0;
     }
 
-    internal static unsafe int ivx(WDataObject* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal static unsafe int DataObjectGetFromClipboard(WDataObject* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         // Replaces the held object with whatever the clipboard currently exposes, which may be
         // null.
-        iwb((DataObjectHandle*)((byte*)self + 4), System.Windows.Forms.Clipboard.GetDataObject());
+        DataObjectHandleAssign((DataObjectHandle*)((byte*)self + 4), System.Windows.Forms.Clipboard.GetDataObject());
         return 0;
     }
 
-    internal static unsafe int ivy(WDataObject* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result) => 0;
+    internal static unsafe int DataObjectNoOp(WDataObject* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result) => 0;
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Windows.Forms.IDataObject ivz(DataObjectHandle* self)
+    internal static unsafe System.Windows.Forms.IDataObject DataObjectHandleDeref(DataObjectHandle* self)
     {
         // The pointer-sized slot stores a GCHandle as a 32-bit integer, so this layout assumes a
         // 32-bit process.
@@ -870,14 +870,14 @@ internal partial class Module1
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static unsafe System.Windows.Forms.IDataObject iwa(DataObjectHandle* self)
+    internal static unsafe System.Windows.Forms.IDataObject DataObjectHandleValue(DataObjectHandle* self)
     {
         return (System.Windows.Forms.IDataObject)(System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(*((int*)(self)))).Target);
     }
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe DataObjectHandle* iwb(DataObjectHandle* self, System.Windows.Forms.IDataObject t)
+    internal static unsafe DataObjectHandle* DataObjectHandleAssign(DataObjectHandle* self, System.Windows.Forms.IDataObject t)
     {
         // The handle is reused and only its target changes. No new handle is allocated, so one
         // allocation per wrapper holds.
@@ -888,7 +888,7 @@ internal partial class Module1
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void iwc(DataObjectHandle* self)
+    internal static unsafe void DataObjectHandleFree(DataObjectHandle* self)
     {
         // Freeing the handle and then zeroing the slot makes a later FromIntPtr on this slot fail
         // instead of touching a freed handle.
@@ -896,10 +896,11 @@ internal partial class Module1
         *((int*)(self)) = 0;
     }
 
-    internal static unsafe DataObjectHandle* iwd(DataObjectHandle* self, System.Windows.Forms.IDataObject t)
+    internal static unsafe DataObjectHandle* DataObjectHandleInit(DataObjectHandle* self, System.Windows.Forms.IDataObject t)
     {
-        // Allocates a normal (non-pinned) GCHandle that keeps the object alive until iwc frees it.
-        // Every iwd must be matched by one iwc, or the object leaks.
+        // Allocates a normal (non-pinned) GCHandle that keeps the object alive until
+        // DataObjectHandleFree frees it. Every DataObjectHandleInit must be matched by one
+        // DataObjectHandleFree, or the object leaks.
         var num = (uint)(System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(t)).ToPointer());
 
         *((uint*)(self)) = num;
@@ -908,67 +909,67 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe DataObjectHandle* iwd(DataObjectHandle* self)
+    internal static unsafe DataObjectHandle* DataObjectHandleInit(DataObjectHandle* self)
     {
-        // Allocates the handle with a null target up front, so iwb can later set a target without
-        // allocating.
+        // Allocates the handle with a null target up front, so DataObjectHandleAssign can later set
+        // a target without allocating.
         var num = (uint)(System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(null)).ToPointer());
 
         *((uint*)(self)) = num;
         return self;
     }
 
-    internal static unsafe void iwj(CTalretecVBAFormsReturnEffect* self)
+    internal static unsafe void ReturnEffectRelease(CTalretecVBAFormsReturnEffect* self)
     {
         ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
-    internal static unsafe void iwl(CTalretecVBAFormsReturnBoolean* self)
+    internal static unsafe void ReturnBooleanRelease(CTalretecVBAFormsReturnBoolean* self)
     {
         ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
-    internal static unsafe void iwn(CTalretecVBAFormsReturnInteger* self)
+    internal static unsafe void ReturnIntegerRelease(CTalretecVBAFormsReturnInteger* self)
     {
         ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
-    internal static unsafe void iwp(CTalretecVBAFormsReturnSingle* self)
+    internal static unsafe void ReturnSingleRelease(CTalretecVBAFormsReturnSingle* self)
     {
         ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
-    internal static unsafe void iwr(CTalretecVBAFormsReturnString* self)
+    internal static unsafe void ReturnStringRelease(CTalretecVBAFormsReturnString* self)
     {
         ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
-    internal static unsafe void iwu(CTalretecVBAFormsIReturnEffect* self)
+    internal static unsafe void IReturnEffectRelease(CTalretecVBAFormsIReturnEffect* self)
     {
         ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
-    internal static unsafe void iwx(CTalretecVBAFormsIReturnBoolean* self)
+    internal static unsafe void IReturnBooleanRelease(CTalretecVBAFormsIReturnBoolean* self)
     {
         ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
-    internal static unsafe void ixa(CTalretecVBAFormsIReturnInteger* self)
+    internal static unsafe void IReturnIntegerRelease(CTalretecVBAFormsIReturnInteger* self)
     {
         ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
-    internal static unsafe void ixd(CTalretecVBAFormsIReturnSingle* self)
+    internal static unsafe void IReturnSingleRelease(CTalretecVBAFormsIReturnSingle* self)
     {
         ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
-    internal static unsafe void ixg(CTalretecVBAFormsIReturnString* self)
+    internal static unsafe void IReturnStringRelease(CTalretecVBAFormsIReturnString* self)
     {
         ReleaseObject(((ITalretecVBAUnknown*)(self)));
     }
 
-    internal static unsafe int ixn(WReturnValue* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
+    internal static unsafe int ReturnValueSetValue(WReturnValue* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         // This error code is returned only when no argument variant was passed. With any non-null
         // argument the result is 0.

@@ -169,9 +169,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int WStringCompare(std.wstring* _Left, std.wstring* _Right)
     {
-        uint leftSize = ivk(_Left);
-        uint rightSize = ivk(_Right);
-        int result = iut(_Myptr(_Left), _Myptr(_Right), leftSize < rightSize ? leftSize : rightSize);
+        uint leftSize = WStringSize(_Left);
+        uint rightSize = WStringSize(_Right);
+        int result = WCharCompare(_Myptr(_Left), _Myptr(_Right), leftSize < rightSize ? leftSize : rightSize);
         if (result != 0)
         {
             return result;
@@ -289,7 +289,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Lower bound on a tree with int keys, as irf is for string keys.
+    /// Lower bound on a tree with int keys, as StringIntMapLowerBoundNode is for string keys.
     /// </summary>
     internal static unsafe std.IntStringMapNode* IntStringMapLowerBoundNode(std.IntStringMap* self, int* _Keyval)
     {
@@ -297,7 +297,7 @@ internal partial class Module1
         int node = *(int*)(result + 4);
         while (*(sbyte*)(node + 13) == 0)
         {
-            if (iuy(null, (int*)(node + 16), _Keyval))
+            if (IntLess(null, (int*)(node + 16), _Keyval))
             {
                 node = *(int*)(node + 8);
             }
@@ -341,7 +341,7 @@ internal partial class Module1
     internal static unsafe std.StringIntMapNode* StringIntMapBuyNodeCopyKey(std.StringIntMapBase* self, std.piecewise_construct_t* _Piecewise, std.WStringRefTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
     {
         byte* node = _Buynode(self, 44);
-        WStringConstruct((std.wstring*)(node + 16), _Myptr(iuf(_Key_tuple)));
+        WStringConstruct((std.wstring*)(node + 16), _Myptr(WStringRefTupleGet(_Key_tuple)));
         return (std.StringIntMapNode*)node;
     }
 
@@ -352,7 +352,7 @@ internal partial class Module1
     internal static unsafe std.StringIntMapNode* StringIntMapBuyNodeMoveKey(std.StringIntMapBase* self, std.piecewise_construct_t* _Piecewise, std.WStringRvalueTuple* _Key_tuple, std.EmptyTuple* _Val_tuple)
     {
         byte* node = _Buynode(self, 44);
-        std.wstring* key = iuh(_Key_tuple);
+        std.wstring* key = WStringRvalueTupleGet(_Key_tuple);
         *(std.wstring*)(node + 16) = *key;
         WStringSetEmpty(key);
         return (std.StringIntMapNode*)node;
@@ -392,7 +392,7 @@ internal partial class Module1
         return ret;
     }
 
-    internal static unsafe bool _IntKeyLess(int left, int right) => iuy(null, (int*)(left + 16), (int*)(right + 16));
+    internal static unsafe bool _IntKeyLess(int left, int right) => IntLess(null, (int*)(left + 16), (int*)(right + 16));
 
     internal static unsafe bool _StringKeyLess(int left, int right) => WStringCompare((std.wstring*)(left + 16), (std.wstring*)(right + 16)) < 0;
 

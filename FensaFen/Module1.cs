@@ -1119,7 +1119,7 @@ internal partial class Module1
 
     internal static unsafe std.StringStringMapIterator* StringStringMapLowerBound(std.StringStringMap* self, std.StringStringMapIterator* target, std.wstring* _Keyval)
     {
-        *(int*)target = (int)irf((std.StringIntMap*)self, _Keyval);
+        *(int*)target = (int)StringIntMapLowerBoundNode((std.StringIntMap*)self, _Keyval);
         return target;
     }
 

@@ -268,9 +268,9 @@ public unsafe class Module1Tests
         std.StringIntMap* tree = (std.StringIntMap*)(self + 208);
         Module1.StringIntMapInit(tree, null);
         InsertKey(tree, "Option1");
-        Assert.Equal(1u, Module1.isw(tree));
+        Assert.Equal(1u, Module1.StringIntMapSize(tree));
         Module1.ControlsReset(controls);
-        Assert.Equal((0u, 0, 0), (Module1.isw(tree), *(int*)(self + 260), *(int*)(self + 264)));
+        Assert.Equal((0u, 0, 0), (Module1.StringIntMapSize(tree), *(int*)(self + 260), *(int*)(self + 264)));
         Assert.Equal(*(int*)tree, *(int*)(*(int*)tree + 4));
     }
 
@@ -281,19 +281,19 @@ public unsafe class Module1Tests
             Module1.WStringConstruct(text, (ushort*)chars);
         std.StringIntMapIterator* ret = (std.StringIntMapIterator*)Heap.Alloc(4);
         int keyTuple = (int)text;
-        return Module1.iqg(tree, ret, default, null, (std.WStringRefTuple*)&keyTuple, null);
+        return Module1.StringIntMapEmplaceHintCopyKey(tree, ret, default, null, (std.WStringRefTuple*)&keyTuple, null);
     }
 
     [Fact]
     public void DataObjectGoesThroughTheClipboard()
     {
         byte* self = Native(0);
-        Module1.iwd((DataObjectHandle*)(self + 4), new DataObject(DataFormats.UnicodeText, "Order 7"));
-        Assert.Equal(0, Module1.ivw((WDataObject*)self, null, null));
-        Module1.ivs((WDataObject*)self, null, null);
-        Assert.Null(Module1.iwa((DataObjectHandle*)(self + 4)));
-        Assert.Equal(0, Module1.ivx((WDataObject*)self, null, null));
-        Assert.Equal("Order 7", Module1.iwa((DataObjectHandle*)(self + 4)).GetData(DataFormats.UnicodeText));
+        Module1.DataObjectHandleInit((DataObjectHandle*)(self + 4), new DataObject(DataFormats.UnicodeText, "Order 7"));
+        Assert.Equal(0, Module1.DataObjectPutInClipboard((WDataObject*)self, null, null));
+        Module1.DataObjectClear((WDataObject*)self, null, null);
+        Assert.Null(Module1.DataObjectHandleValue((DataObjectHandle*)(self + 4)));
+        Assert.Equal(0, Module1.DataObjectGetFromClipboard((WDataObject*)self, null, null));
+        Assert.Equal("Order 7", Module1.DataObjectHandleValue((DataObjectHandle*)(self + 4)).GetData(DataFormats.UnicodeText));
     }
 
     [Fact]
@@ -301,12 +301,12 @@ public unsafe class Module1Tests
     {
         byte* self = Native(0);
         tagTVariant* result = Var(0, 0);
-        Assert.Equal(0, Module1.ixn((WReturnValue*)self, Var(0x400C, (int)Text("ok")), null));
+        Assert.Equal(0, Module1.ReturnValueSetValue((WReturnValue*)self, Var(0x400C, (int)Text("ok")), null));
         Assert.Equal(0, Module1.ReturnValueGetValue((WReturnValue*)self, null, result));
         Assert.Equal("ok", TextOf(result));
         Assert.NotEqual(Value(result), *(int*)(self + 32));
-        Assert.Equal(NoArgument, Module1.ixn((WReturnValue*)self, null, null));
-        Assert.Equal(0, Module1.ixn((WReturnValue*)self, Var(0x0FFF, 0), null));
+        Assert.Equal(NoArgument, Module1.ReturnValueSetValue((WReturnValue*)self, null, null));
+        Assert.Equal(0, Module1.ReturnValueSetValue((WReturnValue*)self, Var(0x0FFF, 0), null));
         Assert.Equal((10, Variant.DISP_E_BADVARTYPE), ((int)*(ushort*)(self + 24), *(int*)(self + 32)));
 
         CVariant* v = (CVariant*)result;
@@ -352,46 +352,46 @@ public unsafe class Module1Tests
         TString* text = (TString*)Heap.Alloc(24);
         TString* part = (TString*)Heap.Alloc(24);
         fixed (char* chars = "Orders shipped")
-            Module1.gwm(text, (ushort*)chars);
+            Module1.TStringInit(text, (ushort*)chars);
         fixed (char* chars = "SHIP")
-            Module1.gwm(part, (ushort*)chars);
+            Module1.TStringInit(part, (ushort*)chars);
         std.wstring* kd = (std.wstring*)text;
-        Assert.Equal(14u, Module1.ivk(kd));
+        Assert.Equal(14u, Module1.WStringSize(kd));
         Assert.Equal(5u, Module1.WStringFindChar(kd, 's', 0));
         Assert.Equal(7u, Module1.WStringFindChar(kd, 's', 6));
         Assert.Equal(uint.MaxValue, Module1.WStringFindChar(kd, 's', 14));
-        Assert.Equal(uint.MaxValue, Module1.ivj(text, part, 0, TString.CaseSensitivity.CaseSensitive));
-        Assert.Equal(7u, Module1.ivj(text, part, 0, TString.CaseSensitivity.CaseInsensitive));
+        Assert.Equal(uint.MaxValue, Module1.TStringIndexOf(text, part, 0, TString.CaseSensitivity.CaseSensitive));
+        Assert.Equal(7u, Module1.TStringIndexOf(text, part, 0, TString.CaseSensitivity.CaseInsensitive));
         Assert.True(Module1.WStringCompare(kd, (std.wstring*)part) < 0);
         Assert.True(Module1.WStringCompare((std.wstring*)part, kd) > 0);
         Assert.Equal(0, Module1.WStringCompare(kd, kd));
 
         bool ok;
         fixed (char* chars = "-42")
-            Module1.gwm(part, (ushort*)chars);
-        Assert.Equal(-42, Module1.iva(part, 10, &ok));
+            Module1.TStringInit(part, (ushort*)chars);
+        Assert.Equal(-42, Module1.TStringParseInt(part, 10, &ok));
         Assert.True(ok);
-        Module1.iva(text, 10, &ok);
+        Module1.TStringParseInt(text, 10, &ok);
         Assert.False(ok);
 
         std.StringIntMap* tree = (std.StringIntMap*)Heap.Alloc(8);
         Module1.StringIntMapInit(tree, null);
         foreach (string key in new[] { "m", "c", "x", "a", "e", "c" })
             InsertKey(tree, key);
-        Assert.Equal(5u, Module1.isw(tree));
+        Assert.Equal(5u, Module1.StringIntMapSize(tree));
         std.wstring* find = (std.wstring*)Heap.Alloc(24);
         string Lookup(string key)
         {
             fixed (char* chars = key)
                 Module1.WStringConstruct(find, (ushort*)chars);
-            std.StringIntMapNode* node = Module1.irf(tree, find);
+            std.StringIntMapNode* node = Module1.StringIntMapLowerBoundNode(tree, find);
             return (int)node == *(int*)tree ? null : Strings.Text((TString*)((byte*)node + 16));
         }
         Assert.Equal(("c", "e", "m", null), (Lookup("c"), Lookup("d"), Lookup("f"), Lookup("y")));
         std.StringIntMapConstIterator it = default;
         *(int*)&it = *(int*)*(int*)tree;
         string order = "";
-        for (; *(int*)&it != *(int*)tree; Module1.iss(&it))
+        for (; *(int*)&it != *(int*)tree; Module1.StringIntMapConstIteratorIncrement(&it))
             order += Strings.Text((TString*)(*(int*)&it + 16));
         Assert.Equal("acemx", order);
     }
