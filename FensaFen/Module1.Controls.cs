@@ -184,7 +184,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same pattern as the Label handles, but for ListBox targets kept in an ListBoxHandle slot.
+	/// Same pattern as the Label handles, but for ListBox targets kept in a ListBoxHandle slot.
 	/// </summary>
 	[SecuritySafeCritical]
 	internal unsafe static FensaFen.ListBox ListBoxHandleDeref(ListBoxHandle* handle)

@@ -862,8 +862,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same bounds check as ControlInfoVectorAt. An out-of-range position calls ier before the
-    /// element address is formed.
+    /// Same bounds check as ControlInfoVectorAt. An out-of-range position calls
+    /// ThrowInvalidVectorSubscript before the element address is formed.
     /// </summary>
     internal static unsafe PageProps** PagePropsVectorAt(std.PagePropsVector* self, uint _Pos)
     {
