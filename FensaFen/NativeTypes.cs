@@ -1,5 +1,5 @@
-// Plain declarations of the native types the C++/CLI module names (32-bit layouts, see
-// ../shared/NOTES.md). Sized where the code reads the layout, empty where it is only pointed at.
+// Plain declarations of the native types the C++/CLI module names (32-bit MSVC layouts). Sized
+// where the code reads the layout, empty where it is only pointed at.
 using System.Runtime.InteropServices;
 
 namespace FensaFen;

@@ -86,8 +86,8 @@ namespace Talretec.OAuth
             return tokenInfo;
         }
 
-        // No decoder is written here (see NOTES, Hidden strings): the value is handed back as it
-        // stands, so the client supplies its values as they are to be sent.
+        // No decoder is written here: the value is handed back as it stands, so the client
+        // supplies its values as they are to be sent.
         protected string Decrypt256(string value, string key)
         {
             return value;

@@ -15,7 +15,7 @@ namespace TalretecVBA
 
     public struct ITypeLib { }
 
-    /// <summary>The engine's string, laid out as std::wstring (see the Layouts in NOTES).</summary>
+    /// <summary>The engine's string, laid out as std::wstring.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 24)]
     public struct TString
     {
