@@ -33,16 +33,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ITypeLibPointerIsSet(ITypeLibPointer* self)
     {
-        int hasValue;
-        if (*(int*)self == 0)
-        {
-            hasValue = 0;
-        }
-        else
-        {
-            hasValue = 1;
-        }
-        return (byte)hasValue != 0;
+        return *(int*)self != 0;
     }
 
     internal static unsafe WControlEventListener* EventListenerPointerGet(WControlEventListenerPointer* self)
@@ -81,16 +72,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IClassPointerIsSet(IClassPointer* self)
     {
-        int hasValue;
-        if (*(int*)self == 0)
-        {
-            hasValue = 0;
-        }
-        else
-        {
-            hasValue = 1;
-        }
-        return (byte)hasValue != 0;
+        return *(int*)self != 0;
     }
 
     internal static unsafe IClassPointer* IClassPointerClear(IClassPointer* self)
@@ -221,9 +203,8 @@ internal partial class Module1
     internal static unsafe uint EventListenerAddRef(WControlEventListener* self)
     {
         uint count = (uint)(*(int*)((nint)self + 4) + 1);
-        uint result = count;
         *(int*)((nint)self + 4) = (int)count;
-        return result;
+        return count;
     }
 
     /// <summary>
@@ -603,7 +584,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IClassVectorConstIteratorLess(std.IClassVectorConstIterator* self, std.IClassVectorConstIterator* _Right)
     {
-        return (byte)(((uint)(*(int*)self) < (uint)(*(int*)_Right)) ? 1 : 0) != 0;
+        return (uint)(*(int*)self) < (uint)(*(int*)_Right);
     }
 
     internal static unsafe IClass** IClassVectorIteratorDeref(std.IClassVectorIterator* self)
@@ -627,7 +608,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IntStringMapConstIteratorNotEquals(std.IntStringMapConstIterator* self, std.IntStringMapConstIterator* _Right)
     {
-        return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0) == 0 ? 1 : 0) != 0;
+        return *(int*)self != *(int*)_Right;
     }
 
     internal static unsafe std.IntStringMapIterator* IntStringMapIteratorNext(std.IntStringMapIterator* self)
@@ -658,7 +639,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool StringStringMapConstIteratorNotEquals(std.StringStringMapConstIterator* self, std.StringStringMapConstIterator* _Right)
     {
-        return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0) == 0 ? 1 : 0) != 0;
+        return *(int*)self != *(int*)_Right;
     }
 
     internal static unsafe std.StringStringPair* StringStringMapIteratorDeref(std.StringStringMapIterator* self)
@@ -687,7 +668,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ControlInfoVectorConstIteratorNotEquals(std.ControlInfoVectorConstIterator* self, std.ControlInfoVectorConstIterator* _Right)
     {
-        return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0) == 0 ? 1 : 0) != 0;
+        return *(int*)self != *(int*)_Right;
     }
 
     internal static unsafe _stControlInfos** ControlInfoVectorIteratorDeref(std.ControlInfoVectorIterator* self)
@@ -1021,7 +1002,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IntStringMapConstIteratorEquals(std.IntStringMapConstIterator* self, std.IntStringMapConstIterator* _Right)
     {
-        return (byte)((*(int*)self == *(int*)_Right) ? 1 : 0) != 0;
+        return *(int*)self == *(int*)_Right;
     }
 
     internal static unsafe std.IntStringMapConstIterator* IntStringMapConstIteratorNext(std.IntStringMapConstIterator* self)
@@ -1083,7 +1064,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool StringStringMapConstIteratorEquals(std.StringStringMapConstIterator* self, std.StringStringMapConstIterator* _Right)
     {
-        return (byte)((*(int*)self == *(int*)_Right) ? 1 : 0) != 0;
+        return *(int*)self == *(int*)_Right;
     }
 
     internal static unsafe std.StringStringPair* StringStringMapIteratorArrow(std.StringStringMapIterator* self)
@@ -1134,7 +1115,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ControlInfoVectorConstIteratorEquals(std.ControlInfoVectorConstIterator* self, std.ControlInfoVectorConstIterator* _Right)
     {
-        return (byte)((*(int*)self == *(int*)_Right) ? 1 : 0) != 0;
+        return *(int*)self == *(int*)_Right;
     }
 
     internal static unsafe _stControlInfos** ControlInfoVectorConstIteratorDeref(std.ControlInfoVectorConstIterator* self)
@@ -1226,16 +1207,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ControlInfoVectorHasRoom(std.ControlInfoVector* self)
     {
-        int hasRoom;
-        if (*(int*)((nint)self + 8) == *(int*)((nint)self + 4))
-        {
-            hasRoom = 0;
-        }
-        else
-        {
-            hasRoom = 1;
-        }
-        return (byte)hasRoom != 0;
+        return *(int*)((nint)self + 8) != *(int*)((nint)self + 4);
     }
 
     internal static unsafe std.StringIntPair* StringIntMapIteratorDeref(std.StringIntMapIterator* self)
@@ -1282,7 +1254,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool WStringLessFunctorInvoke(std.WStringLessFunctor* self, std.wstring* _Left, std.wstring* _Right)
     {
-        return (byte)((WStringCompare(_Left, _Right) < 0) ? 1 : 0) != 0;
+        return WStringCompare(_Left, _Right) < 0;
     }
 
     internal static unsafe void IClassVectorDestroyRange(std.IClassVector* self, IClass** first, IClass** last)
@@ -1292,16 +1264,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IClassVectorHasRoom(std.IClassVector* self)
     {
-        int hasRoom;
-        if (*(int*)((nint)self + 8) == *(int*)((nint)self + 4))
-        {
-            hasRoom = 0;
-        }
-        else
-        {
-            hasRoom = 1;
-        }
-        return (byte)hasRoom != 0;
+        return *(int*)((nint)self + 8) != *(int*)((nint)self + 4);
     }
 
     internal static unsafe PageProps*** PagePropsVectorBaseFirst(std.PagePropsVectorBase* self)
