@@ -63,7 +63,7 @@ internal partial class Module1
 
             while ((uint)(*_Next) != _Uval)
             {
-                _Next = _Next + 1L;
+                _Next++;
                 if (_Next == _Last)
                 {
                     break;
@@ -271,7 +271,7 @@ internal partial class Module1
 
             while ((uint)(*_First) != _Uval)
             {
-                _First = _First + 1L;
+                _First++;
                 if (_First == _Last)
                 {
                     break;
@@ -355,7 +355,7 @@ internal partial class Module1
 
     internal static unsafe void ControlInfoPtrSeek(_stControlInfos*** _It, _stControlInfos** _UIt)
     {
-        _It[0L] = _UIt;
+        *_It = _UIt;
     }
 
     internal static unsafe TalretecVBA.IClass** IClassPtrGetUnwrapped(TalretecVBA.IClass** _Ptr) => _Ptr;
@@ -654,19 +654,14 @@ internal partial class Module1
         // The shift is computed before the check and may wrap. That wrapped value is only used
         // when the count is in range.
         var _Bytes = _Count << 2;
-        uint num;
         // 1073741823 is the largest count whose byte size (count * 4) still fits in 32 bits.
         // Anything larger gives uint.MaxValue, so an allocation of that size fails and the shift
         // never silently wraps. For example, 1073741824 elements would shift to 0 bytes.
         if (1073741823u < _Count)
         {
-            num = uint.MaxValue;
+            _Bytes = uint.MaxValue;
         }
-        else
-        {
-            num = _Bytes;
-        }
-        _Bytes = num;
+
         return _Bytes;
     }
 
@@ -681,10 +676,10 @@ internal partial class Module1
         {
             do
             {
-                if ((uint)(_S1[0]) != (uint)(_S2[0]))
+                if (_S1[0] != _S2[0])
                 {
                     var _Ans = -1;
-                    if ((uint)(_S1[0]) >= (uint)(_S2[0]))
+                    if (_S1[0] >= _S2[0])
                     {
                         _Ans = -_Ans;
                     }
@@ -692,9 +687,9 @@ internal partial class Module1
                     return _Ans;
                 }
 
-                _S1 = _S1 + 1L;
-                _S2 = _S2 + 1L;
-                _N = _N - 1u;
+                _S1++;
+                _S2++;
+                _N--;
             }
             while (0u < _N);
         }
@@ -708,18 +703,14 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int WCharCompare(ushort* _First1, ushort* _First2, uint _Count)
     {
-        var _UFirst2 = _First2;
-        var _UFirst1 = _First1;
-        var _UCount = _Count;
-
-        if (0u < _UCount)
+        if (0u < _Count)
         {
             do
             {
-                if ((uint)(_UFirst1[0]) != (uint)(_UFirst2[0]))
+                if (_First1[0] != _First2[0])
                 {
                     var _Ans = -1;
-                    if ((uint)(_UFirst1[0]) >= (uint)(_UFirst2[0]))
+                    if (_First1[0] >= _First2[0])
                     {
                         _Ans = -_Ans;
                     }
@@ -727,11 +718,11 @@ internal partial class Module1
                     return _Ans;
                 }
 
-                _UFirst1 = _UFirst1 + 1L;
-                _UFirst2 = _UFirst2 + 1L;
-                _UCount = _UCount - 1u;
+                _First1++;
+                _First2++;
+                _Count--;
             }
-            while (0u < _UCount);
+            while (0u < _Count);
         }
 
         return 0;
@@ -746,11 +737,11 @@ internal partial class Module1
     /// Plain signed integer less-than used as the ordering predicate.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IntLess(std.IntLessFunctor* self, int* _Left, int* _Right) => (int)(_Left[0]) < (int)(_Right[0]);
+    internal static unsafe bool IntLess(std.IntLessFunctor* self, int* _Left, int* _Right) => _Left[0] < _Right[0];
 
     internal static unsafe int TStringParseInt(TalretecVBA.TString* self, int @base, bool* ok)
     {
-        var num = (int)(TStringToInt(self, @base, ok));
+        var num = TStringToInt(self, @base, ok);
         // A flag the conversion already set stays set, normalised to 1. A cleared flag is left as
         // it is.
         if ((ok != null) && (*((byte*)ok) != 0))
@@ -824,7 +815,7 @@ internal partial class Module1
             delete(self, 12u);
         }
 
-        return ((void*)(self));
+        return self;
     }
 
     internal static unsafe int DataObjectClear(WDataObject* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
@@ -901,9 +892,7 @@ internal partial class Module1
         // Allocates a normal (non-pinned) GCHandle that keeps the object alive until
         // DataObjectHandleFree frees it. Every DataObjectHandleInit must be matched by one
         // DataObjectHandleFree, or the object leaks.
-        var num = (uint)(System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(t)).ToPointer());
-
-        *((uint*)(self)) = num;
+        *(uint*)self = (uint)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(t)).ToPointer();
         return self;
     }
 
@@ -913,9 +902,7 @@ internal partial class Module1
     {
         // Allocates the handle with a null target up front, so DataObjectHandleAssign can later set
         // a target without allocating.
-        var num = (uint)(System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(null)).ToPointer());
-
-        *((uint*)(self)) = num;
+        *(uint*)self = (uint)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(null)).ToPointer();
         return self;
     }
 
@@ -982,7 +969,7 @@ internal partial class Module1
             // Unwraps a by-reference variant: the type is 12 (VT_VARIANT) with the 16384
             // (VT_BYREF) flag set and the 8192 (VT_ARRAY) flag clear, so the pointer at offset 8
             // is followed to the inner variant. Any other type is copied as it stands.
-            if ((((ushort)(vt & 4095) == 12) && ((ushort)(vt & 16384) != 0)) && ((ushort)(vt & 8192) == 0))
+            if ((vt & 4095) == 12 && (vt & 16384) != 0 && (vt & 8192) == 0)
             {
                 pValue = (TalretecVBA.tagTVariant*)(*((uint*)((byte*)@params + 8)));
             }
@@ -995,9 +982,9 @@ internal partial class Module1
             var dst = (TalretecVBA.VariantUtil.CVariant*)((byte*)self + 24);
             // Copying a variant onto itself is skipped, because the copy would clear the
             // destination before reading from it.
-            if ((void*)dst != (void*)pValue)
+            if (dst != pValue)
             {
-                var res = unchecked((int)(VariantCopy(((TalretecVBA.tagTVariant*)(dst)), pValue)));
+                var res = VariantCopy((TalretecVBA.tagTVariant*)dst, pValue);
                 // When the copy fails, the stored value becomes type 10 (VT_ERROR) carrying the
                 // failing HRESULT, so later readers see the error and not a half-copied value. The
                 // call still returns 0.
