@@ -15,7 +15,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static TalretecVBA.VariantUtil.CVariant* CVariantAssign(TalretecVBA.VariantUtil.CVariant* variant, TalretecVBA.tagTVariant* source)
     {
-        if ((void*)(variant) != (void*)(source))
+        if (variant != source)
         {
             // A negative hr is a failed COM status. The target then becomes VT_ERROR (10) carrying
             // that status, so the caller still receives a well-formed VARIANT instead of a
@@ -237,11 +237,11 @@ internal partial class Module1
         {
             System.Drawing.Graphics graphics;
             TalretecVBA.tagTVariant* source;
-            ushort vt = ((TalretecVBA.tagTVariant*)(@params))->vt;
+            ushort vt = @params->vt;
             // A by-reference VARIANT (VT_BYREF | VT_VARIANT, not VT_ARRAY) holds a pointer at
             // offset 8, so the value is read through that pointer. Any other argument is read
             // directly.
-            if ((((ushort)(((ushort)(vt & unchecked((int)4095)))) == 12) && ((vt & 16384) != 0)) && ((vt & 8192) == 0))
+            if ((vt & 4095) == 12 && (vt & 16384) != 0 && (vt & 8192) == 0)
             {
                 source = *((TalretecVBA.tagTVariant**)((byte*)(@params) + 8));
             }
@@ -251,7 +251,7 @@ internal partial class Module1
             }
             // VT_NULL (1 after masking with VT_TYPEMASK 4095) is accepted as a no-op success. The
             // cached value and the form are left untouched.
-            if ((((ushort)(((TalretecVBA.tagTVariant*)(source))->vt & unchecked((int)4095))) != 1))
+            if ((source->vt & 4095) != 1)
             {
                 // VariantToInt converts the argument into the cached int. A negative hr stops here,
                 // before any pixel value is written.
@@ -296,8 +296,8 @@ internal partial class Module1
         {
             System.Drawing.Graphics graphics;
             TalretecVBA.tagTVariant* source;
-            ushort vt = ((TalretecVBA.tagTVariant*)(@params))->vt;
-            if ((((ushort)(((ushort)(vt & unchecked((int)4095)))) == 12) && ((vt & 16384) != 0)) && ((vt & 8192) == 0))
+            ushort vt = @params->vt;
+            if ((vt & 4095) == 12 && (vt & 16384) != 0 && (vt & 8192) == 0)
             {
                 source = *((TalretecVBA.tagTVariant**)((byte*)(@params) + 8));
             }
@@ -305,7 +305,7 @@ internal partial class Module1
             {
                 source = @params;
             }
-            if ((((ushort)(((TalretecVBA.tagTVariant*)(source))->vt & unchecked((int)4095))) != 1))
+            if ((source->vt & 4095) != 1)
             {
                 hr = VariantToInt(source, ((int*)((byte*)(self) - 24)));
                 if (hr >= 0)
@@ -342,8 +342,8 @@ internal partial class Module1
         {
             System.Drawing.Graphics graphics;
             TalretecVBA.tagTVariant* source;
-            ushort vt = ((TalretecVBA.tagTVariant*)(@params))->vt;
-            if ((((ushort)(((ushort)(vt & unchecked((int)4095)))) == 12) && ((vt & 16384) != 0)) && ((vt & 8192) == 0))
+            ushort vt = @params->vt;
+            if ((vt & 4095) == 12 && (vt & 16384) != 0 && (vt & 8192) == 0)
             {
                 source = *((TalretecVBA.tagTVariant**)((byte*)(@params) + 8));
             }
@@ -351,7 +351,7 @@ internal partial class Module1
             {
                 source = @params;
             }
-            if ((((ushort)(((TalretecVBA.tagTVariant*)(source))->vt & unchecked((int)4095))) != 1))
+            if ((source->vt & 4095) != 1)
             {
                 hr = VariantToInt(source, ((int*)((byte*)(self) - 28)));
                 if (hr >= 0)
@@ -388,8 +388,8 @@ internal partial class Module1
         {
             System.Drawing.Graphics graphics;
             TalretecVBA.tagTVariant* source;
-            ushort vt = ((TalretecVBA.tagTVariant*)(@params))->vt;
-            if ((((ushort)(((ushort)(vt & unchecked((int)4095)))) == 12) && ((vt & 16384) != 0)) && ((vt & 8192) == 0))
+            ushort vt = @params->vt;
+            if ((vt & 4095) == 12 && (vt & 16384) != 0 && (vt & 8192) == 0)
             {
                 source = *((TalretecVBA.tagTVariant**)((byte*)(@params) + 8));
             }
@@ -397,7 +397,7 @@ internal partial class Module1
             {
                 source = @params;
             }
-            if ((((ushort)(((TalretecVBA.tagTVariant*)(source))->vt & unchecked((int)4095))) != 1))
+            if ((source->vt & 4095) != 1)
             {
                 hr = VariantToInt(source, ((int*)((byte*)(self) - 20)));
                 if (hr >= 0)
@@ -435,8 +435,7 @@ internal partial class Module1
     internal unsafe static int FormToggleHelpCursor(WForm* self, TalretecVBA.tagTVariant* @params, TalretecVBA.tagTVariant* result)
     {
         FormHandle* formHandle = ((FormHandle*)((byte*)(self) + 4));
-        System.Windows.Forms.Cursor current = System.Windows.Forms.Cursor.Current;
-        if (current == System.Windows.Forms.Cursors.Help)
+        if (System.Windows.Forms.Cursor.Current == System.Windows.Forms.Cursors.Help)
         {
             FormHandleDeref(formHandle).Cursor = System.Windows.Forms.Cursors.Arrow;
         }
@@ -453,16 +452,12 @@ internal partial class Module1
     [System.Security.SecuritySafeCriticalAttribute()]
     internal unsafe static FensaFen.WApplicationContext ApplicationContextHandleDeref(ApplicationContextHandle* slot)
     {
-        System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
-        System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
-        return ((FensaFen.WApplicationContext)(handle.Target));
+        return (FensaFen.WApplicationContext)((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)slot)).Target;
     }
     [System.Security.SecuritySafeCriticalAttribute()]
     internal unsafe static FensaFen.WApplicationContext ApplicationContextHandleValue(ApplicationContextHandle* slot)
     {
-        System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
-        System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
-        return ((FensaFen.WApplicationContext)(handle.Target));
+        return (FensaFen.WApplicationContext)((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)slot)).Target;
     }
     /// <summary>
     /// Retargets the existing handle in place. The slot keeps the same handle value.
@@ -497,8 +492,7 @@ internal partial class Module1
     [System.Security.SecuritySafeCriticalAttribute()]
     internal unsafe static ApplicationContextHandle* ApplicationContextHandleInit(ApplicationContextHandle* slot)
     {
-        System.IntPtr pointer = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
-        *((int*)(slot)) = ((int)(void*)(pointer));
+        *(int*)slot = (int)(void*)(System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         return slot;
     }
     /// <summary>
@@ -508,9 +502,7 @@ internal partial class Module1
     [System.Security.SecuritySafeCriticalAttribute()]
     internal unsafe static FensaFen.Form FormHandleDeref(FormHandle* slot)
     {
-        System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
-        System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
-        return ((FensaFen.Form)(handle.Target));
+        return (FensaFen.Form)((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)slot)).Target;
     }
     /// <summary>
     /// Retargets the form handle in place.
@@ -543,8 +535,7 @@ internal partial class Module1
     [System.Security.SecuritySafeCriticalAttribute()]
     internal unsafe static FormHandle* FormHandleInit(FormHandle* slot)
     {
-        System.IntPtr pointer = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
-        *((int*)(slot)) = ((int)(void*)(pointer));
+        *(int*)slot = (int)(void*)(System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         return slot;
     }
 
@@ -871,16 +862,12 @@ internal partial class Module1
     [System.Security.SecuritySafeCriticalAttribute()]
     internal unsafe static FensaFen.Frame FrameHandleDeref(FrameHandle* slot)
     {
-        System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
-        System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
-        return ((FensaFen.Frame)(handle.Target));
+        return (FensaFen.Frame)((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)slot)).Target;
     }
     [System.Security.SecuritySafeCriticalAttribute()]
     internal unsafe static FensaFen.Frame FrameHandleValue(FrameHandle* slot)
     {
-        System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
-        System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
-        return ((FensaFen.Frame)(handle.Target));
+        return (FensaFen.Frame)((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)slot)).Target;
     }
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
@@ -907,8 +894,7 @@ internal partial class Module1
     [System.Security.SecuritySafeCriticalAttribute()]
     internal unsafe static FrameHandle* FrameHandleInit(FrameHandle* slot)
     {
-        System.IntPtr pointer = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
-        *((int*)(slot)) = ((int)(void*)(pointer));
+        *(int*)slot = (int)(void*)(System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         return slot;
     }
 
@@ -926,16 +912,12 @@ internal partial class Module1
     [System.Security.SecuritySafeCriticalAttribute()]
     internal unsafe static FensaFen.Image ImageHandleDeref(ImageHandle* slot)
     {
-        System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
-        System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
-        return ((FensaFen.Image)(handle.Target));
+        return (FensaFen.Image)((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)slot)).Target;
     }
     [System.Security.SecuritySafeCriticalAttribute()]
     internal unsafe static FensaFen.Image ImageHandleValue(ImageHandle* slot)
     {
-        System.IntPtr pointer = new System.IntPtr(*((int*)(slot)));
-        System.Runtime.InteropServices.GCHandle handle = ((System.Runtime.InteropServices.GCHandle)(pointer));
-        return ((FensaFen.Image)(handle.Target));
+        return (FensaFen.Image)((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)slot)).Target;
     }
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Security.SecurityCriticalAttribute()]
@@ -962,8 +944,7 @@ internal partial class Module1
     [System.Security.SecuritySafeCriticalAttribute()]
     internal unsafe static ImageHandle* ImageHandleInit(ImageHandle* slot)
     {
-        System.IntPtr pointer = (System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
-        *((int*)(slot)) = ((int)(void*)(pointer));
+        *(int*)slot = (int)(void*)(System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         return slot;
     }
 
