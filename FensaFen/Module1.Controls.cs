@@ -69,8 +69,7 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal unsafe static LabelHandle* LabelHandleInit(LabelHandle* handle)
 	{
-		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
-		*(int*)handle = (int)handlePtr;
+		*(int*)handle = (int)(IntPtr)GCHandle.Alloc(null);
 		return handle;
 	}
 
@@ -81,11 +80,11 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int ListBoxClear(WListBox* listBox, tagTVariant* @params, tagTVariant* result)
 	{
-		WListBox* ptr = (WListBox*)((ulong)(nint)listBox + 4uL);
-		ListBoxHandleDeref((ListBoxHandle*)ptr).DataSource = null;
-		if (!ListBoxHandleDeref((ListBoxHandle*)ptr).VirtualMode)
+		ListBoxHandle* ptr = (ListBoxHandle*)((nint)listBox + 4);
+		ListBoxHandleDeref(ptr).DataSource = null;
+		if (!ListBoxHandleDeref(ptr).VirtualMode)
 		{
-			ListBoxHandleDeref((ListBoxHandle*)ptr).Items.Clear();
+			ListBoxHandleDeref(ptr).Items.Clear();
 		}
 		return 0;
 	}
@@ -144,8 +143,8 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int ListBoxGetValue(WListBox* listBox, tagTVariant* @params, tagTVariant* result)
 	{
-		WListBox* ptr = (WListBox*)((ulong)(nint)listBox + 4uL);
-		ListBoxHandleDeref((ListBoxHandle*)ptr).GetValue(ListBoxHandleDeref((ListBoxHandle*)ptr).BoundColumn, result);
+		ListBoxHandle* ptr = (ListBoxHandle*)((nint)listBox + 4);
+		ListBoxHandleDeref(ptr).GetValue(ListBoxHandleDeref(ptr).BoundColumn, result);
 		return 0;
 	}
 
@@ -160,9 +159,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int ListBoxClearSelection(WListBox* listBox, tagTVariant* @params, tagTVariant* result)
 	{
-		WListBox* ptr = (WListBox*)((ulong)(nint)listBox + 132uL);
-		ListBoxHandleDeref((ListBoxHandle*)ptr).SelectedIndices.Clear();
-		ListBoxHandleDeref((ListBoxHandle*)ptr).FocusedItem = null;
+		ListBoxHandle* ptr = (ListBoxHandle*)((nint)listBox + 132);
+		ListBoxHandleDeref(ptr).SelectedIndices.Clear();
+		ListBoxHandleDeref(ptr).FocusedItem = null;
 		return ControlRaiseChange((WControl*)listBox, @params, result);
 	}
 
@@ -172,7 +171,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int ListBoxHeaderRowCount(WListBox* listBox)
 	{
-		return ListBoxHandleDeref((ListBoxHandle*)((ulong)(nint)listBox + 196uL)).ColumnHeads ? 1 : 0;
+		return ListBoxHandleDeref((ListBoxHandle*)((nint)listBox + 196)).ColumnHeads ? 1 : 0;
 	}
 
 	/// <summary>
@@ -226,8 +225,7 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal unsafe static ListBoxHandle* ListBoxHandleInit(ListBoxHandle* handle)
 	{
-		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
-		*(int*)handle = (int)handlePtr;
+		*(int*)handle = (int)(IntPtr)GCHandle.Alloc(null);
 		return handle;
 	}
 
@@ -251,7 +249,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int MultiPageGetObject(WMultiPage* multiPage, tagTVariant* @params, tagTVariant* result)
 	{
-		return ReturnDispatch((IClass**)((ulong)(nint)multiPage - 32uL), result);
+		return ReturnDispatch((IClass**)((nint)multiPage - 32), result);
 	}
 
 	[SecuritySafeCritical]
@@ -294,8 +292,7 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal unsafe static MultiPageHandle* MultiPageHandleInit(MultiPageHandle* handle)
 	{
-		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
-		*(int*)handle = (int)handlePtr;
+		*(int*)handle = (int)(IntPtr)GCHandle.Alloc(null);
 		return handle;
 	}
 
@@ -344,8 +341,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static FontHandle* FontHandleInit(FontHandle* handle, Font value)
 	{
-		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(value);
-		*(int*)handle = (int)handlePtr;
+		*(int*)handle = (int)(IntPtr)GCHandle.Alloc(value);
 		return handle;
 	}
 
@@ -353,8 +349,7 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal unsafe static FontHandle* FontHandleInit(FontHandle* handle)
 	{
-		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
-		*(int*)handle = (int)handlePtr;
+		*(int*)handle = (int)(IntPtr)GCHandle.Alloc(null);
 		return handle;
 	}
 
@@ -377,7 +372,7 @@ internal partial class Module1
 	internal unsafe static CVariant* CVariantFromUInt(CVariant* variant, uint nSrc)
 	{
 		*(short*)variant = 19;
-		*(int*)((ulong)(nint)variant + 8uL) = (int)nSrc;
+		*(int*)((nint)variant + 8) = (int)nSrc;
 		return variant;
 	}
 
@@ -386,7 +381,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int OptionButtonGetValue(WOptionButton* optionButton, tagTVariant* @params, tagTVariant* result)
 	{
-		return ReturnInt((int*)((ulong)(nint)optionButton - 84uL), result);
+		return ReturnInt((int*)((nint)optionButton - 84), result);
 	}
 
 	internal unsafe static int OptionButtonNoOp1(WOptionButton* optionButton, tagTVariant* @params, tagTVariant* result)
@@ -439,8 +434,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static OptionButtonHandle* OptionButtonHandleInit(OptionButtonHandle* handle)
 	{
-		IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
-		*(int*)handle = (int)handlePtr;
+		*(int*)handle = (int)(IntPtr)GCHandle.Alloc(null);
 		return handle;
 	}
 
@@ -454,13 +448,13 @@ internal partial class Module1
 		string value;
 		if (FmStringLength((CountOfSizeWithCompressionFlag*)lpCaption) > 0)
 		{
-			text = (std.wstring*)((ulong)(nint)lpCaption + 8uL);
+			text = (std.wstring*)((nint)lpCaption + 8);
 			ushort* chars = (ushort*)text;
 			// When the capacity field at +20 is 8 or more, the first word of the buffer holds a
 			// pointer to the characters. Otherwise the characters are inline. For example, a
 			// capacity of 7 reads inline and a capacity of 8 follows the pointer. The text must be
 			// zero-terminated because new string(char*) stops at the first zero.
-			if (*(uint*)((ulong)(nint)text + 20uL) >= 8u)
+			if (*(uint*)((nint)text + 20) >= 8u)
 			{
 				chars = (ushort*)*(int*)text;
 			}
@@ -471,7 +465,7 @@ internal partial class Module1
 			value = null;
 		}
 		// The page's control handle lives at offset 84.
-		ControlHandleDeref((ControlHandle*)((ulong)(nint)page + 84uL)).Text = value;
+		ControlHandleDeref((ControlHandle*)((nint)page + 84)).Text = value;
 	}
 
 	/// <summary>
@@ -480,9 +474,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void PageSetToolTip(WPage* page, fmString* lpTooltip)
 	{
-		std.wstring* text = (std.wstring*)((ulong)(nint)lpTooltip + 8uL);
+		std.wstring* text = (std.wstring*)((nint)lpTooltip + 8);
 		ushort* chars = (ushort*)text;
-		if (*(uint*)((ulong)(nint)text + 20uL) >= 8u)
+		if (*(uint*)((nint)text + 20) >= 8u)
 		{
 			chars = (ushort*)*(int*)text;
 		}
@@ -490,7 +484,7 @@ internal partial class Module1
 		// only when BStrCopy returns a different pointer, so the same buffer is never freed and then
 		// kept.
 		ushort* newTip = BStrCopy(chars);
-		ushort* tipSlot = (ushort*)((ulong)(nint)page + 112uL);
+		ushort* tipSlot = (ushort*)((nint)page + 112);
 		ushort* oldTip = (ushort*)*(int*)tipSlot;
 		if (oldTip != newTip)
 		{
@@ -499,8 +493,7 @@ internal partial class Module1
 		}
 		// Reads the slot back instead of using newTip, so the page always shows whatever the slot
 		// holds.
-		ushort* pTxt = (ushort*)*(int*)tipSlot;
-		PageHandleDeref((PageHandle*)((ulong)(nint)page + 276uL)).setToolTipText(new string((char*)pTxt));
+		PageHandleDeref((PageHandle*)((nint)page + 276)).setToolTipText(new string((char*)*(int*)tipSlot));
 	}
 
 	/// <summary>
@@ -513,9 +506,9 @@ internal partial class Module1
 		string value;
 		if (FmStringLength((CountOfSizeWithCompressionFlag*)lpTabName) > 0)
 		{
-			text = (std.wstring*)((ulong)(nint)lpTabName + 8uL);
+			text = (std.wstring*)((nint)lpTabName + 8);
 			ushort* chars = (ushort*)text;
-			if (*(uint*)((ulong)(nint)text + 20uL) >= 8u)
+			if (*(uint*)((nint)text + 20) >= 8u)
 			{
 				chars = (ushort*)*(int*)text;
 			}
@@ -525,7 +518,7 @@ internal partial class Module1
 		{
 			value = null;
 		}
-		ControlHandleDeref((ControlHandle*)((ulong)(nint)page + 84uL)).Name = value;
+		ControlHandleDeref((ControlHandle*)((nint)page + 84)).Name = value;
 	}
 
 	/// <summary>
@@ -537,9 +530,9 @@ internal partial class Module1
 		string value;
 		if (FmStringLength((CountOfSizeWithCompressionFlag*)lpTag) > 0)
 		{
-			text = (std.wstring*)((ulong)(nint)lpTag + 8uL);
+			text = (std.wstring*)((nint)lpTag + 8);
 			ushort* chars = (ushort*)text;
-			if (*(uint*)((ulong)(nint)text + 20uL) >= 8u)
+			if (*(uint*)((nint)text + 20) >= 8u)
 			{
 				chars = (ushort*)*(int*)text;
 			}
@@ -549,7 +542,7 @@ internal partial class Module1
 		{
 			value = null;
 		}
-		ControlHandleDeref((ControlHandle*)((ulong)(nint)page + 84uL)).Tag = value;
+		ControlHandleDeref((ControlHandle*)((nint)page + 84)).Tag = value;
 	}
 
 	internal unsafe static void PageSetAccelerator(WPage* page, fmString* lpAccelerator)
@@ -557,9 +550,9 @@ internal partial class Module1
 		string value;
 		if (FmStringLength((CountOfSizeWithCompressionFlag*)lpAccelerator) > 0)
 		{
-			std.wstring* text = (std.wstring*)((ulong)(nint)lpAccelerator + 8uL);
+			std.wstring* text = (std.wstring*)((nint)lpAccelerator + 8);
 			ushort* chars = (ushort*)text;
-			if (*(uint*)((ulong)(nint)text + 20uL) >= 8u)
+			if (*(uint*)((nint)text + 20) >= 8u)
 			{
 				chars = (ushort*)*(int*)text;
 			}
@@ -572,7 +565,7 @@ internal partial class Module1
 		// An empty or missing accelerator leaves the current one unchanged; it is never cleared.
 		if (value != null && value.Length > 0)
 		{
-			PageHandleDeref((PageHandle*)((ulong)(nint)page + 276uL)).Accelerator = value;
+			PageHandleDeref((PageHandle*)((nint)page + 276)).Accelerator = value;
 		}
 	}
 
@@ -582,9 +575,9 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void PageSetFlags(WPage* page, TabStripTabFlag* pFlag)
 	{
-		WPage* ptr = (WPage*)((ulong)(nint)page + 84uL);
-		ControlHandleDeref((ControlHandle*)ptr).Enabled = ((*(uint*)pFlag >> 1) & 1) != 0;
-		ControlHandleDeref((ControlHandle*)ptr).Visible = (*(uint*)pFlag & 1) != 0;
+		ControlHandle* ptr = (ControlHandle*)((nint)page + 84);
+		ControlHandleDeref(ptr).Enabled = ((*(uint*)pFlag >> 1) & 1) != 0;
+		ControlHandleDeref(ptr).Visible = (*(uint*)pFlag & 1) != 0;
 	}
 
 	/// <summary>
@@ -593,8 +586,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void PageApplyToolTip(WPage* page)
 	{
-		ushort* pTxt = (ushort*)*(int*)((ulong)(nint)page + 112uL);
-		PageHandleDeref((PageHandle*)((ulong)(nint)page + 276uL)).setToolTipText(new string((char*)pTxt));
+		PageHandleDeref((PageHandle*)((nint)page + 276)).setToolTipText(new string((char*)*(int*)((nint)page + 112)));
 	}
 
 	/// <summary>
@@ -602,7 +594,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int PageGetObject(WPage* page, tagTVariant* @params, tagTVariant* result)
 	{
-		return ReturnDispatch((IClass**)((ulong)(nint)page - 32uL), result);
+		return ReturnDispatch((IClass**)((nint)page - 32), result);
 	}
 
 	internal unsafe static int PageNoOp1(WPage* page, tagTVariant* @params, tagTVariant* result)
@@ -660,8 +652,7 @@ internal partial class Module1
 		int hr = ControlSetControlTipText((WControl*)page, @params, result);
 		if (hr >= 0)
 		{
-			ushort* pTxt = (ushort*)*(int*)((ulong)(nint)page + 40uL);
-			PageHandleDeref((PageHandle*)((ulong)(nint)page + 204uL)).setToolTipText(new string((char*)pTxt));
+			PageHandleDeref((PageHandle*)((nint)page + 204)).setToolTipText(new string((char*)*(int*)((nint)page + 40)));
 		}
 		return hr;
 	}
