@@ -15,7 +15,7 @@ internal partial class Module1
 	/// that slot.
 	/// </summary>
 	[SecurityCritical]
-	internal static unsafe void DestroyLanguageSupport(f.LanguageSupport* a)
+	internal static unsafe void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* a)
 	{
 		FreeHandle((StringHandle*)a);
 	}
@@ -27,7 +27,7 @@ internal partial class Module1
 	[SecurityCritical]
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal static unsafe void InitializeLanguageSupport(f.LanguageSupport* a)
+	internal static unsafe void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* a)
 	{
 		bool counted = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
@@ -333,7 +333,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static ModuleHandle GetThisModuleHandle()
 	{
-		return typeof(f.ThisModule).Module.ModuleHandle;
+		return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
 	}
 
 	[DebuggerStepThrough]

@@ -35,7 +35,7 @@ internal partial class Module1
     [ModuleInitializer]
     internal static unsafe void ModuleInitializer()
     {
-        f.LanguageSupport languageSupport;
+        CrtImplementationDetails.LanguageSupport languageSupport;
         AllocateHandle((StringHandle*)&languageSupport);
         InitializeLanguageSupport(&languageSupport);
         DestroyLanguageSupport(&languageSupport);
@@ -45,14 +45,14 @@ internal partial class Module1
     /// Starts language support: the module's and the application domain's exit lists.
     /// </summary>
     [SecurityCritical]
-    internal static unsafe void InitializeExitLists(f.LanguageSupport* a)
+    internal static unsafe void InitializeExitLists(CrtImplementationDetails.LanguageSupport* a)
     {
         _initatexit_m();
         _initatexit_app_domain();
     }
 
     [SecurityCritical]
-    internal static unsafe void CleanupLanguageSupport(f.LanguageSupport* a, Exception problem)
+    internal static unsafe void CleanupLanguageSupport(CrtImplementationDetails.LanguageSupport* a, Exception problem)
     {
         Interlocked.Decrement(ref InitializedCount);
     }

@@ -239,7 +239,7 @@ internal static class d
     internal struct di { }
 }
 
-internal static class f
+internal static class CrtImplementationDetails
 {
     /// <summary>Holds the GC handle of the load-failure message in its first word.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 4)]
